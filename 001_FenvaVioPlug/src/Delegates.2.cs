@@ -1,0 +1,9 @@
+namespace FenvaVio.Plug
+{
+    /// <summary>
+    /// Declares no members and carries no state or behaviour.
+    /// </summary>
+    public class Delegates
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace FenvaVio.Plug
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    public class Delegates
+    {
+    }
+
+}

@@ -1,0 +1,115 @@
+using Chloe.Annotations;
+using System;
+
+namespace FenvaVio.Plug.Model.Spirit4
+{
+    /// <summary>
+    /// Table row, also listed in drop-downs through IDropItem, which show NoteName.
+    /// </summary>
+    [Table("NoteBook")]
+    public class MyNoteBook : IDropItem
+    {
+        /// <summary>
+        /// 生词本id
+        /// </summary>
+        [Column(IsPrimaryKey = true)]
+        public string NoteId { get; set; }
+
+        /// <summary>
+        /// 生词本名称 
+        /// </summary>
+        public string NoteName { get; set; }
+
+        /// <summary>
+        /// 加入回顾
+        /// </summary>
+        public bool? IsReview { get; set; }
+
+        /// <summary>
+        /// 回顾计划
+        /// </summary>
+        public string ReviewPlan { get; set; }
+        /// <summary>
+        /// 回顾到第几次结束
+        /// </summary>
+        public int? ReviewSeq { get; set; }
+
+        /// <summary>
+        /// 默认生词本
+        /// </summary>
+        public bool? IsDefault { get; set; }
+
+        /// <summary>
+        /// 创建时间
+        /// </summary>
+        public DateTime? CreateTime { get; set; }
+
+        /// <summary>
+        /// 同步版本号
+        /// </summary>
+        public int? SynchVersion { get; set; }
+
+
+        /// <summary>
+        /// 最大的回顾次数
+        /// </summary>
+        public int? MaxReviewCount { get; set; }
+
+        /// <summary>
+        /// 每日学习目标(默认20个)
+        /// </summary>
+        public int? DayLearnTarget { get; set; }
+
+        /// <summary>
+        /// 用户ID
+        /// </summary>
+        [NotMapped]
+        public string UserId { get; set; }
+        /// <summary>
+        /// 词条个数
+        /// </summary>
+        [NotMapped]
+        public int? WordNum { get; set; }
+
+        /// <summary>
+        /// 需要回顾的数量
+        /// </summary>
+        [NotMapped]
+        public int NeedReviewCount { get; set; }
+
+        /// <summary>
+        /// 已回顾的数量
+        /// </summary>
+        [NotMapped]
+        public int ReadyReviewCount { get; set; }
+
+        /// <summary>
+        /// 回顾的进度（0-100）
+        /// </summary>
+        [NotMapped]
+        public double ReviewProgress
+        {
+            get
+            {
+                // A zero need count reports 0 progress instead of dividing by zero.
+                if (NeedReviewCount == 0)
+                    return 0;
+                // Example: 15 ready of 20 needed gives 75.
+                double rate = (double)ReadyReviewCount / NeedReviewCount * 100;
+                // Capped, so 25 ready of 20 needed still shows 100.
+                if (rate > 100)
+                    rate = 100;//已回顾大于需要回顾的
+                return rate;
+            }
+        }
+
+        /// <summary>
+        /// Drop-down text is the note book name.
+        /// </summary>
+        public string GetDropText()
+        {
+            return this.NoteName;
+        }
+    }
+
+}

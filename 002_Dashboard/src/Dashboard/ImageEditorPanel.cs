@@ -1,0 +1,178 @@
+namespace Dashboard
+{
+	using System;
+	using System.CodeDom.Compiler;
+	using System.ComponentModel;
+	using System.Diagnostics;
+	using System.Windows;
+	using System.Windows.Automation;
+	using System.Windows.Automation.Peers;
+	using System.Windows.Baml2006;
+	using System.Windows.Controls;
+	using System.Windows.Controls.Primitives;
+	using System.Windows.Ink;
+	using System.Windows.Markup;
+	using System.Windows.Media.Animation;
+	using System.Windows.Media.Effects;
+	using System.Windows.Media.Media3D;
+	using System.Windows.Media.TextFormatting;
+	using FenvaVio.Plug.Model.Spirit4;
+	using Newtonsoft.Json;
+	using Newtonsoft.Json.Linq;
+
+	/// <summary>
+	/// ImageEditorPanel
+	/// </summary>
+	public sealed class ImageEditorPanel : UserControl, IComponentConnector
+	{
+
+		internal StackPanel itemsPanel;
+		internal ActionButton addButton;
+		private bool contentLoaded;
+
+		public FenvaVio.Plug.Model.Spirit4.MyResLibraryItem Item = null;
+
+		public ImageEditorPanel()
+		{
+			InitializeComponent();
+		}
+
+		private void OnLoaded(object sender, RoutedEventArgs e)
+		{
+		}
+
+		public void LoadItem(FenvaVio.Plug.Model.Spirit4.MyResLibraryItem item)
+		{
+			itemsPanel.Children.Clear();
+			Item = item;
+			if (string.IsNullOrEmpty(Item.HoverTip))
+			{
+				TipLineEditor emptyEditor = new TipLineEditor();
+				emptyEditor.Margin = new Thickness(10.0, 10.0, 10.0, 0.0);
+				itemsPanel.Children.Add(emptyEditor);
+			}
+			else
+			{
+				JArray tips = JArray.Parse(Item.HoverTip);
+				foreach (JToken cmd in tips)
+				{
+					JArray lines = cmd[ResourceStrings.Get(-712787997)] as JArray;
+					if (!(lines == null))
+					{
+						string text = string.Empty;
+						foreach (JToken line in lines)
+						{
+							text = text + (line == null ? null : line.ToString()) + ResourceStrings.Get(-712782818);
+						}
+						TipLineEditor editor = new TipLineEditor();
+						editor.Margin = new Thickness(10.0, 10.0, 10.0, 0.0);
+						editor.SetText(text);
+						itemsPanel.Children.Add(editor);
+					}
+				}
+				if (tips.Count == 0)
+				{
+					TipLineEditor add = new TipLineEditor();
+					add.Margin = new Thickness(10.0, 10.0, 10.0, 0.0);
+					itemsPanel.Children.Add(add);
+				}
+			}
+		}
+
+		public void SaveItem()
+		{
+			if (Item == null)
+			{
+				return;
+			}
+			JArray tips = new JArray();
+			foreach (TipLineEditor editor in itemsPanel.Children)
+			{
+				string[] lines = editor.GetText().Split(new string[] { ResourceStrings.Get(-712782818) }, StringSplitOptions.RemoveEmptyEntries);
+				JObject jobject = new JObject();
+				jobject.Add(ResourceStrings.Get(-712804201), string.Empty);
+				jobject.Add(ResourceStrings.Get(-712787997), JArray.FromObject(lines));
+				tips.Add(jobject);
+			}
+			string json = tips.ToString(Formatting.None, new JsonConverter[0]);
+			if (json == Item.HoverTip)
+			{
+				return;
+			}
+			DbSession session = AppHost.GetInstance().GetDbSession();
+			session.TrackEntity(Item);
+			Item.HoverTip = json;
+			Item.UserId = AppHost.GetInstance().GetCurrentUser().userId;
+			Item.SynchVersion = new int?(SyncVersion.Next(true));
+			session.Update<FenvaVio.Plug.Model.Spirit4.MyResLibraryItem>(Item);
+		}
+
+		public void ApplyTo(FenvaVio.Plug.Model.Spirit4.MyResLibraryItem item)
+		{
+			JArray jarray = new JArray();
+			foreach (TipLineEditor editor in itemsPanel.Children)
+			{
+				string[] lines = editor.GetText().Split(new string[] { ResourceStrings.Get(-712782818) }, StringSplitOptions.RemoveEmptyEntries);
+				JObject jobject = new JObject();
+				jobject.Add(ResourceStrings.Get(-712804201), string.Empty);
+				jobject.Add(ResourceStrings.Get(-712787997), JArray.FromObject(lines));
+				jarray.Add(jobject);
+			}
+			string json = jarray.ToString(Formatting.None, new JsonConverter[0]);
+			item.HoverTip = json;
+		}
+
+		private void OnAddClicked(object sender, EventArgs e)
+		{
+			TipLineEditor editor = new TipLineEditor();
+			editor.Margin = new Thickness(10.0, 10.0, 10.0, 0.0);
+			itemsPanel.Children.Add(editor);
+		}
+
+		/// <summary>
+		/// InitializeComponent
+		/// </summary>
+		[GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+		[DebuggerNonUserCodeAttribute()]
+		public void InitializeComponent()
+		{
+			if (contentLoaded)
+			{
+				return;
+			}
+			contentLoaded = true;
+			Uri resourceLocator = new Uri(ResourceStrings.Get(-712827604), UriKind.Relative);
+			Application.LoadComponent(this, resourceLocator);
+		}
+
+		[GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+		[DebuggerNonUserCodeAttribute()]
+		internal Delegate CreateDelegate(Type delegateType, string handler)
+		{
+			Delegate created = Delegate.CreateDelegate(delegateType, this, handler);
+			return created;
+		}
+
+		[EditorBrowsableAttribute(EditorBrowsableState.Never)]
+		[GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+		[DebuggerNonUserCodeAttribute()]
+		void IComponentConnector.Connect(int connectionId, object target)
+		{
+			switch (connectionId)
+			{
+			case 1:
+				((ImageEditorPanel)target).Loaded += OnLoaded;
+				break;
+			case 2:
+				itemsPanel = (StackPanel)target;
+				break;
+			case 3:
+				addButton = (ActionButton)target;
+				break;
+			default:
+				contentLoaded = true;
+				break;
+			}
+		}
+	}
+}

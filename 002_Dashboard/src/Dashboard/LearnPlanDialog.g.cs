@@ -1,0 +1,256 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using FenvaVio.Plug.Model.Other;
+using FenvaVio.Plug.Model.Spirit4;
+using Newtonsoft.Json;
+
+namespace Dashboard {
+
+    public sealed class LearnPlanDialog : BaseWindow, System.Windows.Markup.IComponentConnector {
+
+        internal MessageDialog hostWindow;
+
+        internal System.Windows.Controls.ComboBox libraryComboBox;
+
+        internal System.Windows.Controls.Border optionBorder;
+
+        internal System.Windows.Controls.TextBox planNameTextBox;
+
+        internal System.Windows.Controls.TextBox dayGoalTextBox;
+
+        internal System.Windows.Controls.ComboBox learnSeqComboBox;
+
+        internal System.Windows.Controls.DataGrid timeIntervalGrid;
+
+        internal System.Windows.Controls.ContextMenu timeContextMenu;
+
+        internal System.Windows.Controls.MenuItem deleteMenuItem;
+
+        internal System.Windows.Controls.Image addTimeImage;
+
+        internal System.Windows.Controls.Image removeTimeImage;
+
+        internal ProficiencyIndicator enableToggle;
+
+        internal ActionButton okButton;
+
+        internal ActionButton cancelButton;
+
+        private bool _contentLoaded;
+
+        private LearnPlan plan = null;
+
+        private List<TimeInterval> timeIntervals = new List<TimeInterval>();
+
+        public LearnPlanDialog() {
+            InitializeComponent();
+        }
+
+        public LearnPlanDialog(LearnPlan plan) {
+            InitializeComponent();
+            this.plan = plan;
+        }
+
+        private void OnDeleteMenuClick(object sender, RoutedEventArgs e) {
+            if (timeIntervalGrid.SelectedItem == null) {
+                return;
+            }
+            timeIntervals.Remove(timeIntervalGrid.SelectedItem as TimeInterval);
+            List<TimeInterval> refreshed = timeIntervals.ToList();
+            timeIntervals = refreshed;
+            timeIntervalGrid.ItemsSource = timeIntervals;
+        }
+
+        private void ii1i1i1IIlll(object sender, EventArgs e) {
+            if (libraryComboBox.SelectedItem == null) {
+                MessageBoxHelper.ShowMessage(Localizer.GetString(-712816817));
+                return;
+            }
+            if (planNameTextBox.Text.Trim() == string.Empty) {
+                MessageBoxHelper.ShowMessage(Localizer.GetString(-712816774));
+                planNameTextBox.Focus();
+                return;
+            }
+            int dayGoal = -1;
+            if (!int.TryParse(dayGoalTextBox.Text.Trim(), out dayGoal)) {
+                MessageBoxHelper.ShowMessage(Localizer.GetString(-712816799));
+                dayGoalTextBox.Focus();
+                return;
+            }
+            if (dayGoal < 1) {
+                MessageBoxHelper.ShowMessage(Localizer.GetString(-712816799));
+                dayGoalTextBox.Focus();
+                return;
+            }
+            if (timeIntervalGrid.Items.Count == 0) {
+                MessageBoxHelper.ShowMessage(Localizer.GetString(-712817022));
+                return;
+            }
+            DbSession db = AppHost.GetInstance().OpenDb();
+            if (plan == null) {
+                WordLibrary library = libraryComboBox.SelectedItem as WordLibrary;
+                plan = new LearnPlan();
+                plan.DayGoalNum = dayGoal;
+                plan.IsEnable = enableToggle.Level == 1;
+                plan.LearnSeq = learnSeqComboBox.SelectedIndex;
+                plan.LibraryId = library.LibraryId;
+                plan.LibraryName = library.LibraryName;
+                plan.PlanId = Guid.NewGuid().ToString();
+                plan.PlanName = planNameTextBox.Text.Trim();
+                plan.ShowTimes = JsonConvert.SerializeObject(timeIntervals);
+                plan.CreateTime = DateTime.Now;
+                plan.SynchVersion = TimeHelper.GetSyncVersion(true);
+                db.Insert<LearnPlan>(plan);
+            } else {
+                db.TrackEntity(plan);
+                plan.PlanName = planNameTextBox.Text.Trim();
+                plan.DayGoalNum = dayGoal;
+                plan.IsEnable = enableToggle.Level == 1;
+                plan.LearnSeq = learnSeqComboBox.SelectedIndex;
+                plan.ShowTimes = JsonConvert.SerializeObject(timeIntervals);
+                plan.SynchVersion = TimeHelper.GetSyncVersion(true);
+                db.Update<LearnPlan>(plan);
+            }
+            DialogResult = true;
+        }
+
+        private void I1iIil1Il1II(object sender, EventArgs e) {
+            DialogResult = false;
+        }
+
+        private void l1lilliIililI(object sender, RoutedEventArgs e) {
+            hostWindow.Message = Localizer.GetString(-712816985);
+            DbSession db = AppHost.GetInstance().OpenDb();
+            List<WordLibrary> libraries = db.Query<WordLibrary>().OrderBy(library => library.CreateTime).ToList();
+            libraryComboBox.DisplayMemberPath = Localizer.GetString(-712816942);
+            libraryComboBox.ItemsSource = libraries;
+            if (plan == null) {
+                timeIntervals.Add(new TimeInterval() { StartTime = Localizer.GetString(-712816900), EndTime = Localizer.GetString(-712816912) });
+            } else {
+                timeIntervals = JsonConvert.DeserializeObject<List<TimeInterval>>(plan.ShowTimes);
+                int index = libraries.FindIndex(IsPlanLibrary);
+                if (index > -1) {
+                    libraryComboBox.SelectedIndex = index;
+                }
+                libraryComboBox.IsReadOnly = true;
+                learnSeqComboBox.SelectedIndex = plan.LearnSeq.Value;
+                planNameTextBox.Text = plan.PlanName;
+                dayGoalTextBox.Text = plan.DayGoalNum.ToString();
+                enableToggle.Level = plan.IsEnable.Value ? 1 : 0;
+            }
+            timeIntervalGrid.ItemsSource = timeIntervals;
+        }
+
+        private void l11iIIlIi1iI1(object sender, MouseButtonEventArgs e) {
+            enableToggle.Level = enableToggle.Level == 1 ? 0 : 1;
+        }
+
+        private void OnAddTimeMouseDown(object sender, MouseButtonEventArgs e) {
+            TimeIntervalDialog dialog = new TimeIntervalDialog();
+            if (dialog.ShowDialog() == true) {
+                timeIntervals.Add(dialog.GetTimeInterval());
+                List<TimeInterval> refreshed = timeIntervals.ToList();
+                timeIntervalGrid.ItemsSource = refreshed;
+                timeIntervals = refreshed;
+            }
+        }
+
+        private void OnRemoveTimeMouseDown(object sender, MouseButtonEventArgs e) {
+            if (timeIntervalGrid.SelectedItem == null) {
+                return;
+            }
+            timeIntervals.Remove(timeIntervalGrid.SelectedItem as TimeInterval);
+            List<TimeInterval> refreshed = timeIntervals.ToList();
+            timeIntervals = refreshed;
+            timeIntervalGrid.ItemsSource = timeIntervals;
+        }
+
+        private void OnLibrarySelectionChanged(object sender, SelectionChangedEventArgs e) {
+            if (libraryComboBox.SelectedItem != null) {
+                WordLibrary library = libraryComboBox.SelectedItem as WordLibrary;
+                planNameTextBox.Text = library.LibraryName;
+            }
+        }
+
+        private bool IsPlanLibrary(WordLibrary library) {
+            return library.LibraryId == plan.LibraryId;
+        }
+
+        [System.Diagnostics.DebuggerNonUserCode()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        public void InitializeComponent() {
+            if (_contentLoaded) {
+                return;
+            }
+            _contentLoaded = true;
+            System.Uri resourceLocater = new System.Uri(Localizer.GetString(-712816924), System.UriKind.Relative);
+            System.Windows.Application.LoadComponent(this, resourceLocater);
+        }
+
+        [System.Diagnostics.DebuggerNonUserCode()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        internal System.Delegate CreateHandlerDelegate(System.Type delegateType, string handler) {
+            return System.Delegate.CreateDelegate(delegateType, this, handler);
+        }
+
+        [System.Diagnostics.DebuggerNonUserCode()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
+            switch (connectionId)
+            {
+            case 1:
+            this.hostWindow = ((MessageDialog)(target));
+            return;
+            case 2:
+            this.libraryComboBox = ((System.Windows.Controls.ComboBox)(target));
+            this.libraryComboBox.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.OnLibrarySelectionChanged);
+            return;
+            case 3:
+            this.optionBorder = ((System.Windows.Controls.Border)(target));
+            return;
+            case 4:
+            this.planNameTextBox = ((System.Windows.Controls.TextBox)(target));
+            return;
+            case 5:
+            this.dayGoalTextBox = ((System.Windows.Controls.TextBox)(target));
+            return;
+            case 6:
+            this.learnSeqComboBox = ((System.Windows.Controls.ComboBox)(target));
+            return;
+            case 7:
+            this.timeIntervalGrid = ((System.Windows.Controls.DataGrid)(target));
+            return;
+            case 8:
+            this.timeContextMenu = ((System.Windows.Controls.ContextMenu)(target));
+            return;
+            case 9:
+            this.deleteMenuItem = ((System.Windows.Controls.MenuItem)(target));
+            this.deleteMenuItem.Click += new System.Windows.RoutedEventHandler(this.OnDeleteMenuClick);
+            return;
+            case 10:
+            this.addTimeImage = ((System.Windows.Controls.Image)(target));
+            this.addTimeImage.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.OnAddTimeMouseDown);
+            return;
+            case 11:
+            this.removeTimeImage = ((System.Windows.Controls.Image)(target));
+            this.removeTimeImage.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.OnRemoveTimeMouseDown);
+            return;
+            case 12:
+            this.enableToggle = ((ProficiencyIndicator)(target));
+            return;
+            case 13:
+            this.okButton = ((ActionButton)(target));
+            return;
+            case 14:
+            this.cancelButton = ((ActionButton)(target));
+            return;
+            }
+            this._contentLoaded = true;
+        }
+    }
+}

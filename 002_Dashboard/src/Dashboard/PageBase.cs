@@ -1,0 +1,178 @@
+/*
+ * Gives dictionary pages shared helpers for navigation, server calls and reading values out of the
+ * current page URI. The navigation helpers act on the page's own NavigationService, so they work
+ * only once the page is hosted in a frame or navigation window. Server calls either run
+ * synchronously through SendRequest or are handed to small worker objects. Each worker has the
+ * URL, body and callbacks copied into its fields, and its Run method executes on a new background
+ * thread.
+ */
+using System;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Controls;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using FenvaVio.Plug;
+
+namespace Dashboard
+{
+	public partial class PageBase : Page
+	{
+		public PageBase()
+		{
+		}
+
+		/// <summary>
+		/// Returns an empty string when the page has no current source. Otherwise it applies a
+		/// pattern built around name to the source URI, and when the match has four groups (group 0
+		/// plus three captures) it passes the text of group 2 through TokenSigner.avi; any other
+		/// result gives an empty string.
+		/// </summary>
+		protected string ReadNavigationParam(string name)
+		{
+			bool flag = base.NavigationService.CurrentSource == null;
+			string text;
+			if (flag)
+			{
+				text = string.Empty;
+			}
+			else
+			{
+				Regex regex = new Regex(Localizer.ut(-712777473) + name + Localizer.ut(-712777492));
+				Match match = regex.Match(base.NavigationService.CurrentSource.OriginalString);
+				bool flag2 = match != null && match.Groups.Count == 4;
+				if (flag2)
+				{
+					text = TokenSigner.avi(match.Groups[2].Value);
+				}
+				else
+				{
+					text = string.Empty;
+				}
+			}
+			return text;
+		}
+
+		public void NavigateTo(string path)
+		{
+			base.NavigationService.Navigate(new Uri(path, UriKind.Relative));
+		}
+
+		protected void GoBackIfPossible()
+		{
+			bool flag = base.NavigationService == null;
+			if (!flag)
+			{
+				base.NavigationService.GoBack();
+			}
+		}
+
+		public void StartBackgroundCall(string url, string body, CallBackStr callback)
+		{
+			PageBase.CallStrWorker callStrWorker = new PageBase.CallStrWorker();
+			callStrWorker.Url = url;
+			callStrWorker.Body = body;
+			callStrWorker.Callback = callback;
+			callStrWorker.Owner = this;
+			// IsBackground is set so a pending call never keeps the process alive after the last
+			// foreground thread exits.
+			Thread thread = new Thread(new ThreadStart(callStrWorker.Run));
+			thread.IsBackground = true;
+			thread.Start();
+		}
+
+		public void StartBackgroundJsonCall(string url, object payload, CallBackJson jsonCallback, CallBackStr textCallback)
+		{
+			PageBase.JsonCallWorker jsonCallWorker = new PageBase.JsonCallWorker();
+			jsonCallWorker.Owner = this;
+			jsonCallWorker.Url = url;
+			jsonCallWorker.Payload = payload;
+			jsonCallWorker.TextCallback = textCallback;
+			jsonCallWorker.JsonCallback = jsonCallback;
+			Thread thread = new Thread(new ThreadStart(jsonCallWorker.Run));
+			thread.IsBackground = true;
+			thread.Start();
+		}
+
+		/// <summary>
+		/// Returns either a string or a JObject, so callers must check the type. An empty response,
+		/// or any exception while parsing or reading fields, yields a localized string. Either of
+		/// the two recognized status values yields the decoded text as a string, and any other
+		/// status yields that decoded text parsed as a JSON object.
+		/// </summary>
+		protected object SendRequest(string name, object value)
+		{
+			object obj;
+			string text = AppVersionProvider.acy(Localizer.ut(-712777698)) + Localizer.ut(-712777709);
+			SingleEntryDictionary<string, object> entry = new SingleEntryDictionary<string, object>(name, value);
+			// The single name/value entry is serialized without indentation and then passed
+			// through PayloadCodec2.acu before it is sent with the URL.
+			string text2 = JObject.FromObject(entry).ToString(Newtonsoft.Json.Formatting.None, new JsonConverter[0]);
+			text2 = PayloadCodec2.acu(text2);
+			string text3 = WordNormalizer.yf(text, text2);
+			bool flag = text3 == string.Empty;
+			if (flag)
+			{
+				obj = Localizer.ut(-712777671);
+			}
+			else
+			{
+				try
+				{
+					JObject jobject = JObject.Parse(text3);
+					bool flag2 = jobject[Localizer.ut(-712777634)].ToString() == Localizer.ut(-712777647);
+					if (flag2)
+					{
+						string text4 = jobject[Localizer.ut(-712777653)].ToString();
+						obj = PayloadCodec2.acv(text4);
+					}
+					else
+					{
+						bool flag3 = jobject[Localizer.ut(-712777634)].ToString() == Localizer.ut(-712777602);
+						if (flag3)
+						{
+							string text5 = jobject[Localizer.ut(-712777653)].ToString();
+							obj = PayloadCodec2.acv(text5);
+						}
+						else
+						{
+							string text6 = jobject[Localizer.ut(-712777653)].ToString();
+							text6 = PayloadCodec2.acv(text6);
+							JObject jobject2 = JObject.Parse(text6);
+							obj = jobject2;
+						}
+					}
+				}
+				catch
+				{
+					obj = Localizer.ut(-712777616);
+				}
+			}
+			return obj;
+		}
+
+		private sealed partial class CallStrWorker
+		{
+			public string Url;
+
+			public string Body;
+
+			public CallBackStr Callback;
+
+			public PageBase Owner;
+		}
+
+		private sealed partial class JsonCallWorker
+		{
+			public PageBase Owner;
+
+			public string Url;
+
+			public object Payload;
+
+			public CallBackStr TextCallback;
+
+			public CallBackJson JsonCallback;
+		}
+	}
+}
