@@ -16,11 +16,6 @@ namespace FenvaVio.Plug
 
     }
 
-    public interface IWordSession
-    {
-
-    }
-
     public interface IDbSession
     {
         System.Data.Common.DbConnection GetUserDbConnection();

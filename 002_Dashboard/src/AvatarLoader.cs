@@ -109,6 +109,16 @@ public sealed partial class AvatarLoader
         public string cachePath;
         public Border border;
         public string fallbackUri;
+
+        public void DownloadImage()
+        {
+            Download(sourceUrl, cachePath);
+        }
+
+        public void ApplyImage()
+        {
+            border.Background = new ImageBrush(Load(cachePath, fallbackUri));
+        }
     }
 
     private sealed partial class ImageLoadState
@@ -117,5 +127,59 @@ public sealed partial class AvatarLoader
         public string cachePath;
         public Image image;
         public string fallbackUri;
+
+        public void DownloadImage()
+        {
+            Download(sourceUrl, cachePath);
+        }
+
+        public void ApplyImage()
+        {
+            image.Source = Load(cachePath, fallbackUri);
+        }
     }
+
+    public static void ant(DependencyObject owner, string url, Border border, string defaultImage) { LoadBorderBackground(owner, url, border, defaultImage); }
+
+    public static void LoadImage(DependencyObject owner, string url, Border border, string defaultImage) { LoadBorderBackground(owner, url, border, defaultImage); }
+
+    /// <summary>Downloads url into cachePath; a failed download leaves no file behind.</summary>
+    private static void Download(string url, string cachePath)
+    {
+        try
+        {
+            using (var client = new System.Net.WebClient())
+            {
+                client.DownloadFile(url, cachePath);
+            }
+        }
+        catch
+        {
+            File.Delete(cachePath);
+        }
+    }
+
+    /// <summary>The cached picture, or the default one when the download failed.</summary>
+    private static BitmapImage Load(string cachePath, string fallbackUri)
+    {
+        if (!File.Exists(cachePath))
+        {
+            return new BitmapImage(new Uri(fallbackUri, UriKind.RelativeOrAbsolute));
+        }
+        var bitmap = new BitmapImage();
+        bitmap.BeginInit();
+        bitmap.CacheOption = BitmapCacheOption.OnLoad;
+        bitmap.UriSource = new Uri(cachePath, UriKind.Absolute);
+        bitmap.EndInit();
+        bitmap.Freeze();
+        return bitmap;
+    }
+}
+
+/// <summary>The same picture loader under the name the main window calls it by.</summary>
+public static class ImageLoader
+{
+    public static void LoadBackground(DependencyObject owner, string url, Border border, string defaultImage) { AvatarLoader.LoadBorderBackground(owner, url, border, defaultImage); }
+
+    public static void ant(DependencyObject owner, string url, Border border, string defaultImage) { AvatarLoader.LoadBorderBackground(owner, url, border, defaultImage); }
 }

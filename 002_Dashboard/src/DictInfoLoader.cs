@@ -4,6 +4,7 @@
  * prefetching for a list of words. Each request packs its inputs into a small context object whose
  * method is run through UiDispatcher.Async.
  */
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -83,10 +84,45 @@ public sealed partial class DictInfoLoader
         public DbSession Context;
         public Window Owner;
         public ReadDictInfoCallBack Callback;
+
+        public void StartQueryCb()
+        {
+            DictInfo = Fetch(Context, Word);
+            Owner.Dispatcher.BeginInvoke(new Action(() => Callback(DictInfo)));
+        }
     }
 
     private sealed partial class WordListContext
     {
         public List<string> Words;
+
+        public void QueryWords()
+        {
+            var db = AppHost.getInstance().FenvaVioDb;
+            foreach (var word in Words)
+            {
+                if (db.Query<WordDescribe>().Where(e => e.Word == word).FirstOrDefault() == null)
+                {
+                    Fetch(db, word);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Asks the server for word's entry and stores it as the word's WordDescribe row; null when
+    /// the server gives none.
+    /// </summary>
+    private static DictInfo Fetch(DbSession db, string word)
+    {
+        var result = ApiClient.Post("查询单词", new { Word = word }) as JObject;
+        if (result == null)
+        {
+            return null;
+        }
+        var info = result.ToObject<DictInfo>();
+        db.Delete<WordDescribe>(e => e.Word == word);
+        db.Insert(new WordDescribe { Word = word, FullyContent = JsonConvert.SerializeObject(info) });
+        return info;
     }
 }

@@ -89,4 +89,6 @@ public sealed class Notifier2
         lines.Insert(index, string.Format(ResourceStrings.Get(-712775004) + key + ResourceStrings.Get(-712774953) + value + ResourceStrings.Get(-712774969), new object[0]));
         File.WriteAllLines(settingsPath, lines.ToArray(), Encoding.UTF8);
     }
+
+    public static void aoj(string key, string value) { WriteSetting(key, value); }
 }

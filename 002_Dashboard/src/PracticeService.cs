@@ -37,7 +37,7 @@ public sealed class PracticeService
                 }
                 // Excluding the word's own topic_id keeps distractors out of its topic, and
                 // Take(2) keeps the first two matches.
-                list2 = db.Query<EnglishLib>().Where((EnglishLib c) => list.Contains(c.topic_id) && c.topic_id != englishLib.topic_id).Take(2).ToList<EnglishLib>();
+                list2 = db.Query<EnglishLib>().Where((EnglishLib c) => list.Contains(c.topic_id) && c.topic_id != englishLib.topic_id).Take(2).ToList();
             }
             while (list2.Count < 2);
             var testOption = new TestOption();

@@ -56,7 +56,7 @@ public sealed class UserWordService
         }
         hb.apx(c, ju.AddWord);
         // This is string concatenation, so the argument is "900010".
-        AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9("9000" + 10);
+        AppHost.hhv().hii().ShowTip("9000" + 10);
         return _userWord;
     }
 
@@ -291,7 +291,7 @@ public sealed class UserWordService
         c.Update(_userWord);
         hb.apx(c, ju.ReviewWord);
         // This is string concatenation, so the argument is "90003", not 9003.
-        AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9("9000" + 3);
+        AppHost.hhv().hii().ShowTip("9000" + 3);
         return _addReviewPlan;
     }
 

@@ -95,60 +95,11 @@ namespace Dashboard
 		}
 
 		/// <summary>
-		/// Returns either a string or a JObject, so callers must check the type. An empty response,
-		/// or any exception while parsing or reading fields, yields a localized string. Either of
-		/// the two recognized status values yields the decoded text as a string, and any other
-		/// status yields that decoded text parsed as a JSON object.
+		/// Returns either a string or a JObject, so callers must check the type (ApiClient.Post).
 		/// </summary>
 		protected object SendRequest(string name, object value)
 		{
-			object obj;
-			string text = AppVersionProvider.acy(Localizer.ut(-712777698)) + Localizer.ut(-712777709);
-			SingleEntryDictionary<string, object> entry = new SingleEntryDictionary<string, object>(name, value);
-			// The single name/value entry is serialized without indentation and then passed
-			// through PayloadCodec2.acu before it is sent with the URL.
-			string text2 = JObject.FromObject(entry).ToString(Newtonsoft.Json.Formatting.None, new JsonConverter[0]);
-			text2 = PayloadCodec2.acu(text2);
-			string text3 = WordNormalizer.yf(text, text2);
-			bool flag = text3 == string.Empty;
-			if (flag)
-			{
-				obj = Localizer.ut(-712777671);
-			}
-			else
-			{
-				try
-				{
-					JObject jobject = JObject.Parse(text3);
-					bool flag2 = jobject[Localizer.ut(-712777634)].ToString() == Localizer.ut(-712777647);
-					if (flag2)
-					{
-						string text4 = jobject[Localizer.ut(-712777653)].ToString();
-						obj = PayloadCodec2.acv(text4);
-					}
-					else
-					{
-						bool flag3 = jobject[Localizer.ut(-712777634)].ToString() == Localizer.ut(-712777602);
-						if (flag3)
-						{
-							string text5 = jobject[Localizer.ut(-712777653)].ToString();
-							obj = PayloadCodec2.acv(text5);
-						}
-						else
-						{
-							string text6 = jobject[Localizer.ut(-712777653)].ToString();
-							text6 = PayloadCodec2.acv(text6);
-							JObject jobject2 = JObject.Parse(text6);
-							obj = jobject2;
-						}
-					}
-				}
-				catch
-				{
-					obj = Localizer.ut(-712777616);
-				}
-			}
-			return obj;
+			return ApiClient.Post(name, value);
 		}
 
 		private sealed partial class CallStrWorker
@@ -160,6 +111,12 @@ namespace Dashboard
 			public CallBackStr Callback;
 
 			public PageBase Owner;
+
+			public void Run()
+			{
+				string text = WordNormalizer.yf(Url, Body);
+				Owner.Dispatcher.BeginInvoke(new Action(() => Callback(text)));
+			}
 		}
 
 		private sealed partial class JsonCallWorker
@@ -173,6 +130,22 @@ namespace Dashboard
 			public CallBackStr TextCallback;
 
 			public CallBackJson JsonCallback;
+
+			public void Run()
+			{
+				object result = Owner.SendRequest(Url, Payload);
+				Owner.Dispatcher.BeginInvoke(new Action(() =>
+				{
+					if (result is JObject)
+					{
+						JsonCallback((JObject)result);
+					}
+					else
+					{
+						TextCallback(result as string);
+					}
+				}));
+			}
 		}
 	}
 }

@@ -103,6 +103,35 @@ namespace FenvaVio.Plug.Model.Spirit4
             }
         }
 
+        [NotMapped]
+        public int? FinishNum { get; set; }
+
+        /// <summary>
+        /// 完成度
+        /// </summary>
+        [NotMapped]
+        public double FinishProgress
+        {
+            get
+            {
+                // A missing or zero word count or finish count yields 0, so a null never reaches
+                // the division.
+                if (this.WordNum.GetValueOrDefault() == 0 || this.FinishNum.GetValueOrDefault() == 0)
+                {
+                    return 0;
+                }
+                // 45 finished of 300 words gives 15, and the result is capped at 100.
+                double ret = ((double)(this.FinishNum.GetValueOrDefault()) / (double)(this.WordNum.GetValueOrDefault())) * 100;
+
+
+                if (ret > 100)
+                {
+                    ret = 100;
+                }
+                return ret;
+            }
+        }
+
         /// <summary>
         /// Drop-down text is the note book name.
         /// </summary>

@@ -78,6 +78,9 @@ namespace FenvaVio.Plug.Model.Spirit4
         [NotMapped]
         public string UserId { get; set; }
 
+        [NotMapped]
+        public string ItemId { get; set; }
+
         /// <summary>
         /// Member-wise copy is independent, since every field is a string, a nullable value or
         /// another immutable type.

@@ -1,5 +1,6 @@
 using Chloe.Annotations;
 using System;
+using System.Windows.Media;
 
 namespace FenvaVio.Plug.Model.Spirit4
 {
@@ -61,6 +62,12 @@ namespace FenvaVio.Plug.Model.Spirit4
 
 
         /// <summary>
+        /// ReviewCount, UserId and IsTest are not mapped; the ORM never reads or writes them.
+        /// </summary>
+        [NotMapped]
+        public int? ReviewCount { get; set; }
+
+        /// <summary>
         /// 用户ID
         /// </summary>
         [NotMapped]
@@ -104,6 +111,56 @@ namespace FenvaVio.Plug.Model.Spirit4
                 // this suffix.
                 str += "后";
                 return str;
+            }
+        }
+
+        /// <summary>
+        /// 超时状态
+        /// </summary>
+        [NotMapped]
+        public string TimeoutShow
+        {
+            get
+            {
+                // A null ReviewTime compares false here, so it takes the overdue branch.
+                if (this.ReviewTime > DateTime.Now)
+                {
+                    return "未超时";
+                }
+                TimeSpan s = DateTime.Now.Subtract(this.ReviewTime.GetValueOrDefault());
+                string ret = "";
+                if (s.Days > 0)
+                {
+                    ret += s.Days.ToString() + "天";
+                }
+                if (s.Hours > 0)
+                {
+                    ret += s.Hours.ToString() + "小时";
+                }
+                if (s.Minutes > 0)
+                {
+                    ret += s.Minutes.ToString() + "分钟";
+                }
+                // Less than one minute overdue leaves the string empty.
+                return ret;
+            }
+        }
+
+        /// <summary>
+        /// 超时颜色状态
+        /// </summary>
+        [NotMapped]
+        public Brush TimeoutShowColor
+        {
+            get
+            {
+                // Black while the review is still due in the future; red once it is overdue, and
+                // also when ReviewTime is null.
+                if (this.ReviewTime > DateTime.Now)
+                {
+                    return Brushes.Black;
+                }
+                return Brushes.Red;
             }
         }
     }

@@ -65,6 +65,9 @@ namespace FenvaVio.Plug.Model.Spirit4
         /// 样式配置（JSON对象）
         /// </summary>
         public string StyleConfig { get; set; }
+        public string Labels { get; set; }
+        public DateTime? LatelyTime { get; set; }
+        public bool? IsFamiliar { get; set; }
         /// <summary>
         /// 测试后加入到生词本
         /// </summary>
@@ -88,5 +91,8 @@ namespace FenvaVio.Plug.Model.Spirit4
         /// </summary>
         [NotMapped]
         public bool Checked { get; set; }
+
+        [NotMapped]
+        public int MaxReviewCount { get; set; }
     }
 }

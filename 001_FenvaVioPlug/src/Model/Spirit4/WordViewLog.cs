@@ -39,5 +39,8 @@ namespace FenvaVio.Plug.Model.Spirit4
         /// 同步版本号
         /// </summary>
         public int? SynchVersion { get; set; }
+
+        [NotMapped]
+        public string UserId { get; set; }
     }
 }

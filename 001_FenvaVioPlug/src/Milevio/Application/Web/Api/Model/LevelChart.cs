@@ -5,8 +5,14 @@ namespace Milevio.Application.Web.Api.Model
     /// </summary>
     public class LevelChart
     {
+        /// <summary>
+        /// 难度描述
+        /// </summary>
         public string LevelName { get; set; }
 
+        /// <summary>
+        /// 数量
+        /// </summary>
         public int LevelNum { get; set; }
     }
 }

@@ -5,8 +5,14 @@ namespace Milevio.Application.Web.Api.Model
     /// </summary>
     public class ReviewChart
     {
+        /// <summary>
+        /// 当前需要回顾的总数
+        /// </summary>
         public int TotalReviewNum { get; set; }
 
+        /// <summary>
+        /// 当前已回顾的数量
+        /// </summary>
         public int TodayReviewNum { get; set; }
 
         /// <summary>

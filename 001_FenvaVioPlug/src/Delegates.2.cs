@@ -1,9 +1,0 @@
-namespace FenvaVio.Plug
-{
-    /// <summary>
-    /// Declares no members and carries no state or behaviour.
-    /// </summary>
-    public class Delegates
-    {
-    }
-}

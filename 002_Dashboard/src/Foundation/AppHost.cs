@@ -1,0 +1,122 @@
+/*
+ * The application's one instance and the services it hands out: the signed-in user, the user and
+ * server config, the user and resource databases (a new session on each call, since some callers
+ * dispose it), the registry of named and typed parts, and the per-table sync versions. The other
+ * accessor and getter names the code calls it by forward to one member each.
+ */
+using System;
+using System.Collections.Generic;
+using FenvaVio.Plug.Model.Net;
+using FenvaVio.Plug.Model.Other;
+
+public sealed class AppHost
+{
+    private static readonly AppHost instance = new AppHost();
+
+    private UserToken user = SignInStandIn.LocalUser();
+
+    private readonly RuntimeUserConfig config = new RuntimeUserConfig();
+
+    private readonly SystemParam serverConfig = new SystemParam();
+
+    private readonly Dictionary<string, object> named = new Dictionary<string, object>();
+
+    private readonly Dictionary<Type, object> typed = new Dictionary<Type, object>();
+
+    private readonly Dictionary<string, int> syncVersions = new Dictionary<string, int>();
+
+    public static AppHost GetInstance() { return instance; }
+    public static AppHost hhv() { return instance; }
+    public static AppHost Current() { return instance; }
+    public static AppHost Instance() { return instance; }
+    public static AppHost GetIntence() { return instance; }
+    public static AppHost GetCurrent() { return instance; }
+    public static AppHost getInstance() { return instance; }
+    public static AppHost Singleton() { return instance; }
+
+    /// <summary>The signed-in user; the live object, so callers may change it.</summary>
+    public UserToken GetLoginUser() { return user; }
+    public UserToken hid() { return user; }
+    public UserToken GetUser() { return user; }
+    public UserToken GetCurrentUser() { return user; }
+    public UserToken GetUserInfo() { return user; }
+    public UserToken LoginUser() { return user; }
+
+    public void SetUserToken(UserToken token) { user = token; }
+
+    public RuntimeUserConfig GetSettings() { return config; }
+    public RuntimeUserConfig hhx() { return config; }
+    public RuntimeUserConfig GetConfig() { return config; }
+    public RuntimeUserConfig GetAllConfig() { return config; }
+    public RuntimeUserConfig GetUserData() { return config; }
+
+    public SystemParam GetServerConfig() { return serverConfig; }
+    public SystemParam hhy() { return serverConfig; }
+    public SystemParam GlobalCtrl() { return serverConfig; }
+
+    /// <summary>A new session on the user DB (the Spirit4 tables).</summary>
+    public DbSession GetUserDb() { return new DbSession(ConnectionFactory.CreateConnection()); }
+    public DbSession hio() { return GetUserDb(); }
+    public DbSession hit() { return GetUserDb(); }
+    public DbSession GetDb() { return GetUserDb(); }
+    public DbSession Db() { return GetUserDb(); }
+    public DbSession CreateDbSession() { return GetUserDb(); }
+    public DbSession GetDbSession() { return GetUserDb(); }
+    public DbSession GetNoteDb() { return GetUserDb(); }
+    public DbSession GetPlanDb() { return GetUserDb(); }
+    public DbSession GetWordDb() { return GetUserDb(); }
+    public DbSession OpenDb() { return GetUserDb(); }
+    public DbSession OpenSession() { return GetUserDb(); }
+    public DbSession OpenUserDb() { return GetUserDb(); }
+    public DbSession GetUserContext() { return GetUserDb(); }
+    public DbSession GetDbContext() { return GetUserDb(); }
+    public DbSession SpiritContext() { return GetUserDb(); }
+    public DbSession NetUserDictDb() { return GetUserDb(); }
+    public DbSession NetCommonDict2Db() { return GetUserDb(); }
+
+    /// <summary>A new session on the resource DB (the Res tables).</summary>
+    public DbSession GetResourceDb() { return new DbSession(ConnectionFactory.CreateResConnection()); }
+    public DbSession hiu() { return GetResourceDb(); }
+    public DbSession GetResDb() { return GetResourceDb(); }
+    public DbSession GetResDbContext() { return GetResourceDb(); }
+    public DbSession GetResContext() { return GetResourceDb(); }
+    public DbSession ResContext() { return GetResourceDb(); }
+    public DbSession LocalCommonDictDb() { return GetResourceDb(); }
+    public DbSession OpenResourceDb() { return GetResourceDb(); }
+    public DbSession FenvaVioDb { get { return GetResourceDb(); } }
+
+    public void Register(string name, object part)
+    {
+        lock (named) { named[name] = part; }
+    }
+
+    public void Register<T>(T part)
+    {
+        lock (typed) { typed[typeof(T)] = part; }
+    }
+
+    /// <summary>The part registered under name, or null.</summary>
+    public object arv(string name)
+    {
+        lock (named)
+        {
+            object part;
+            return named.TryGetValue(name, out part) ? part : null;
+        }
+    }
+
+    private T Resolve<T>() where T : class
+    {
+        lock (typed)
+        {
+            object part;
+            return typed.TryGetValue(typeof(T), out part) ? (T)part : null;
+        }
+    }
+
+    /// <summary>The roller host, registered by the main window.</summary>
+    public IRollerHost hii() { return Resolve<IRollerHost>(); }
+
+    /// <summary>The highest synced version of each table, kept in memory and shared by pull and push.</summary>
+    public Dictionary<string, int> GetSyncVersions() { return syncVersions; }
+}

@@ -1,0 +1,59 @@
+/*
+ * Small list and text helpers the services call: chunking a word list for IN queries, rounding,
+ * regex matches and text cut at a marker. DateFormatter, RegexHelper and TextChecker are these
+ * helpers under the names the other files call them by.
+ */
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+
+public static partial class ListChunker
+{
+    /// <summary>Splits items into lists of at most size, in order.</summary>
+    public static IEnumerable<List<string>> Split(List<string> items, int size)
+    {
+        for (int i = 0; i < items.Count; i += size)
+        {
+            yield return items.GetRange(i, Math.Min(size, items.Count - i));
+        }
+    }
+
+    public static IEnumerable<List<string>> SplitList(List<string> items, int size) { return Split(items, size); }
+
+    /// <summary>The whole number nearest to value.</summary>
+    public static int DoubleToInt(double value)
+    {
+        return Convert.ToInt32(value);
+    }
+}
+
+public static partial class DateFormatter
+{
+    public static IEnumerable<List<string>> awf(List<string> items, int size) { return ListChunker.Split(items, size); }
+}
+
+public static partial class TextChecker
+{
+    public static MatchCollection aqx(string pattern, string input)
+    {
+        return Regex.Matches(input, pattern);
+    }
+
+    /// <summary>The text after marker, up to the end of its line; empty when marker is absent.</summary>
+    public static string GetLeft(string marker, string text)
+    {
+        int at = text == null ? -1 : text.IndexOf(marker, StringComparison.Ordinal);
+        if (at < 0)
+        {
+            return string.Empty;
+        }
+        string rest = text.Substring(at + marker.Length);
+        int end = rest.IndexOfAny(new[] { '\r', '\n' });
+        return (end < 0 ? rest : rest.Substring(0, end)).Trim();
+    }
+}
+
+public static partial class RegexHelper
+{
+    public static MatchCollection aqx(string pattern, string input) { return TextChecker.aqx(pattern, input); }
+}

@@ -1,0 +1,34 @@
+/*
+ * The program's hidden-string look-up. The first commit hides its own strings behind numbered keys
+ * and ships no table for them, so the look-up gives the key itself back as text ("-712782107").
+ * Nothing is decoded here. StringTable, ResourceStrings and StringDecoder are the same look-up
+ * under the other names the code calls it by.
+ */
+public static class Localizer
+{
+    public static string ut(int key)
+    {
+        return key.ToString();
+    }
+
+    public static string GetString(int key) { return ut(key); }
+}
+
+public static class StringTable
+{
+    public static string ut(int key) { return Localizer.ut(key); }
+
+    public static string Get(int key) { return Localizer.ut(key); }
+}
+
+public static class ResourceStrings
+{
+    public static string Get(int key) { return Localizer.ut(key); }
+
+    public static string ut(int key) { return Localizer.ut(key); }
+}
+
+public static class StringDecoder
+{
+    public static string ut(int key) { return Localizer.ut(key); }
+}

@@ -1,0 +1,45 @@
+/*
+ * The study score: each day has one UserScore row in the user DB, and each scored act adds its
+ * points to today's row (adding a word 10, reviewing one 3: the numbers the notices carry).
+ * hb is the same service under its other name.
+ */
+using System;
+using System.Linq;
+using FenvaVio.Plug.Model.Spirit4;
+
+public enum ju
+{
+    AddWord = 10,
+    ReviewWord = 3,
+}
+
+public static class UserScoreService
+{
+    /// <summary>Today's score row, or null before anything is scored today.</summary>
+    public static UserScore apx(DbSession c)
+    {
+        DateTime today = DateTime.Today;
+        return c.Query<UserScore>().Where(s => s.StatisticDate == today).FirstOrDefault();
+    }
+
+    public static void apx(DbSession c, int points)
+    {
+        UserScore score = apx(c);
+        if (score == null)
+        {
+            score = new UserScore { RowId = Guid.NewGuid().ToString(), StatisticDate = DateTime.Today, Score = points, SynchVersion = SyncClock.ady(true) };
+            c.Insert(score);
+            return;
+        }
+        score.Score = score.Score.GetValueOrDefault() + points;
+        score.SynchVersion = SyncClock.ady(true);
+        c.Update(score);
+    }
+
+    public static void apx(DbSession c, ju act) { apx(c, (int)act); }
+}
+
+public static class hb
+{
+    public static void apx(DbSession c, ju act) { UserScoreService.apx(c, act); }
+}
