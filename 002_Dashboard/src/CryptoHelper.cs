@@ -268,13 +268,6 @@ public sealed class ResLibraryRepository
     /// </summary>
     public FenvaVio.Plug.Model.Spirit4.MyResLibraryItem GetOrCreateResLibraryItem(DbSession session, string itemName, string noteId, string itemType)
     {
-        //查找资源库的单词记忆，如果这个单词已经添加了那么资源库就不用再添加该单词
-        var existingItem = session.SqlQuery<FenvaVio.Plug.Model.Spirit4.MyResLibraryItem>("select * from MyResLibraryItem where ItemName=@ItemName and ResId=@ResId", new DbParam("ItemName", itemName), new DbParam("ResId", itemType)).FirstOrDefault();
-        if (existingItem != null)
-        {
-            return existingItem;
-        }
-
         var noteBook = session.Query<FenvaVio.Plug.Model.Spirit4.MyNoteBook>().Where(x => x.NoteId == noteId).FirstOrDefault();
         var library = session.Query<FenvaVio.Plug.Model.Spirit4.MyResLibrary>().Where(x => x.ItemType == itemType).OrderBy(x => x.Sort).FirstOrDefault();
         if (library == null)
@@ -291,6 +284,12 @@ public sealed class ResLibraryRepository
             library.Title = noteBook.NoteName;
             library.ItemType = itemType;
             session.Insert(library);
+        }
+        //查找资源库的单词记忆，如果这个单词已经添加了那么资源库就不用再添加该单词
+        var existingItem = session.SqlQuery<FenvaVio.Plug.Model.Spirit4.MyResLibraryItem>("select * from MyResLibraryItem where ItemName=@ItemName and ResId=@ResId", new DbParam("ItemName", itemName), new DbParam("ResId", library.ResId)).FirstOrDefault();
+        if (existingItem != null)
+        {
+            return existingItem;
         }
 
 
@@ -316,10 +315,10 @@ public sealed class ResLibraryRepository
     /// </summary>
     public void AddResLibraryItems(DbSession session, List<string> itemNames, string noteId, string itemType)
     {
-        string sql = "select * from MyResLibraryItem where ResId=@ResId";
-        List<FenvaVio.Plug.Model.Spirit4.MyResLibraryItem> existingItems = session.SqlQuery<FenvaVio.Plug.Model.Spirit4.MyResLibraryItem>(sql, new DbParam("ResId", itemType)).ToList();
         var noteBook = session.Query<FenvaVio.Plug.Model.Spirit4.MyNoteBook>().Where(x => x.NoteId == noteId).FirstOrDefault();
         var library = session.Query<FenvaVio.Plug.Model.Spirit4.MyResLibrary>().Where(x => x.ItemType == itemType).OrderBy(x => x.Sort).FirstOrDefault();
+        string sql = "select * from MyResLibraryItem where ResId=@ResId";
+        List<FenvaVio.Plug.Model.Spirit4.MyResLibraryItem> existingItems = session.SqlQuery<FenvaVio.Plug.Model.Spirit4.MyResLibraryItem>(sql, new DbParam("ResId", library?.ResId)).ToList();
         foreach (var itemName in itemNames)
         {
             if (existingItems.Where(x => x.ItemName == itemName).FirstOrDefault() == null)
@@ -401,7 +400,7 @@ public sealed class ResLibraryRepository
     /// </summary>
     public List<FenvaVio.Plug.Model.Spirit4.MyResLibraryItem> ListItemsByIdAndType(DbSession session, string resId, string customGroup)
     {
-        string sql = "select * from MyResLibraryItem where CustomGroup='' and customGroup<>'6' and ResId=@ResId";
+        string sql = "select * from MyResLibraryItem where CustomGroup=@CustomGroup and customGroup<>'6' and ResId=@ResId";
         DbParam[] queryParams = new DbParam[] { new DbParam("ResId", resId), new DbParam("CustomGroup", customGroup) };
         var items = session.SqlQuery<FenvaVio.Plug.Model.Spirit4.MyResLibraryItem>(sql, queryParams).ToList();
         return items;

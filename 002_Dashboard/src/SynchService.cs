@@ -149,8 +149,7 @@ public sealed class SynchService
                         case "WordLibraryItem":
                             var wordLibraryItems = item["Result"].ToObject<List<WordLibraryItem>>();
                             if (wordLibraryItems.Count == 0) break;
-                            // This table, WordExtend and UserScore are only inserted into.
-                            // Existing local rows with the same keys are not deleted first.
+                            foreach (var taskArr in ListChunker.Split(wordLibraryItems.Select(a => a.WordId).ToList(), 200)) db.Delete<WordLibraryItem>(a => taskArr.Contains(a.WordId));
                             db.InsertRange<WordLibraryItem>(wordLibraryItems);
                             insertCount += wordLibraryItems.Count;
                             versionDic[tName] = wordLibraryItems.Max(a => a.SynchVersion).Value;
@@ -159,6 +158,7 @@ public sealed class SynchService
                         case "WordExtend":
                             var wordExtends = item["Result"].ToObject<List<WordExtend>>();
                             if (wordExtends.Count == 0) break;
+                            foreach (var taskArr in ListChunker.Split(wordExtends.Select(a => a.WExtId).ToList(), 200)) db.Delete<WordExtend>(a => taskArr.Contains(a.WExtId));
                             db.InsertRange<WordExtend>(wordExtends);
                             insertCount += wordExtends.Count;
                             versionDic[tName] = wordExtends.Max(a => a.SynchVersion).Value;
@@ -167,6 +167,7 @@ public sealed class SynchService
                         case "UserScore":
                             var userScores = item["Result"].ToObject<List<UserScore>>();
                             if (userScores.Count == 0) break;
+                            foreach (var taskArr in ListChunker.Split(userScores.Select(a => a.RowId).ToList(), 200)) db.Delete<UserScore>(a => taskArr.Contains(a.RowId));
                             db.InsertRange<UserScore>(userScores);
                             insertCount += userScores.Count;
                             versionDic[tName] = userScores.Max(a => a.SynchVersion).Value;

@@ -363,8 +363,8 @@ public sealed class UserWordService
         // Every earlier log for the word is reset to 0 before the new one is added.
         var updateSql = "update WordViewLog set ViewResult=0 where UserWordId=@userWordId";
         c.Session.ExecuteNonQuery(updateSql, new DbParam("userWordId", userWordId));
-        var insertSql = "INSERT INTO  WordViewLog ( LogId, ViewResult, Word, UserWordId, SynchVersion) VALUES ( newId(), 0, @word, @userWordId, ';@a')";
-        c.Session.ExecuteNonQuery(insertSql, new DbParam("word", wordName));
+        var insertSql = "INSERT INTO  WordViewLog ( LogId, ViewResult, Word, UserWordId, SynchVersion, CreateTime) VALUES ( @logId, 0, @word, @userWordId, @synchVersion, @createTime)";
+        c.Session.ExecuteNonQuery(insertSql, new DbParam("logId", Guid.NewGuid().ToString()), new DbParam("word", wordName), new DbParam("userWordId", userWordId), new DbParam("synchVersion", SyncClock.ady(true)), new DbParam("createTime", DateTime.Now));
     }
 
     public void DeleteUserWordAndPlans(DbSession c, string userWordId)
@@ -399,14 +399,13 @@ public sealed class UserWordService
                 }
                 var matcher = RegexHelper.aqx("[a-zA-Z]+", recommendDist);
                 int iii = 0;
-                // Each match overwrites Descript, so it ends up holding the last of at most three
-                // matches. For "run, go, move, walk" the result is "move；", which is trimmed to
-                // "move" below.
+                // Each of at most three matches is appended to Descript. For "run, go, move, walk"
+                // the result is "run；go；move；", which is trimmed to "run；go；move" below.
                 foreach (Match desWord in matcher)
                 {
                     if (iii < 3)
                     {
-                        userWord.Descript = desWord.Value + "；";
+                        userWord.Descript += desWord.Value + "；";
                     }
                     else
                     {

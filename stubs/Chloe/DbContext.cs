@@ -30,10 +30,7 @@ namespace Chloe
 
         public IDbSession Session { get; private set; }
 
-        public virtual IQuery<T> Query<T>()
-        {
-            return new Query<T>(this);
-        }
+        public virtual IQuery<T> Query<T>() => new Query<T>(this);
 
         /// <summary>Runs the SQL at once; columns fill same-named properties (any case), or T itself if simple.</summary>
         public virtual IEnumerable<T> SqlQuery<T>(string sql, params DbParam[] parameters)
@@ -134,15 +131,9 @@ namespace Chloe
             tracked.Add(entity, snapshot);
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
-            Dispose(true);
-            GC.SuppressFinalize(this);
-        }
-
-        protected virtual void Dispose(bool disposing)
-        {
-            if (disposing && connection != null)
+            if (connection != null)
                 connection.Dispose();
             connection = null;
         }
@@ -203,11 +194,8 @@ namespace Chloe
                 return cmd.ExecuteNonQuery();
         }
 
-        internal IDataReader Reader(string sql, List<KeyValuePair<string, object>> ps)
-        {
-            // The command is left to the reader, which the caller disposes.
-            return Command(sql, ps).ExecuteReader();
-        }
+        // The command is left to the reader, which the caller disposes.
+        internal IDataReader Reader(string sql, List<KeyValuePair<string, object>> ps) => Command(sql, ps).ExecuteReader();
 
         /// <summary>DbParam names get "@" unless they already carry a prefix or the SQL uses ":" or "$".</summary>
         internal static List<KeyValuePair<string, object>> FromDbParams(string sql, DbParam[] parameters)
@@ -291,26 +279,11 @@ namespace Chloe
         sealed class RawSession : IDbSession
         {
             readonly DbContext db;
+            public RawSession(DbContext db) { this.db = db; }
 
-            public RawSession(DbContext db)
-            {
-                this.db = db;
-            }
-
-            public int ExecuteNonQuery(string sql, params DbParam[] parameters)
-            {
-                return db.Execute(sql, FromDbParams(sql, parameters));
-            }
-
-            public object ExecuteScalar(string sql, params DbParam[] parameters)
-            {
-                return db.Scalar(sql, FromDbParams(sql, parameters));
-            }
-
-            public IDataReader ExecuteReader(string sql, params DbParam[] parameters)
-            {
-                return db.Reader(sql, FromDbParams(sql, parameters));
-            }
+            public int ExecuteNonQuery(string sql, params DbParam[] parameters) => db.Execute(sql, FromDbParams(sql, parameters));
+            public object ExecuteScalar(string sql, params DbParam[] parameters) => db.Scalar(sql, FromDbParams(sql, parameters));
+            public IDataReader ExecuteReader(string sql, params DbParam[] parameters) => db.Reader(sql, FromDbParams(sql, parameters));
         }
     }
 }

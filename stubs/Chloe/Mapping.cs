@@ -25,10 +25,7 @@ namespace Chloe
         public readonly List<PropertyInfo> Settable = new List<PropertyInfo>();
         public readonly PropertyInfo Key;
 
-        public static EntityMap Get(Type type)
-        {
-            return Cache.GetOrAdd(type, t => new EntityMap(t));
-        }
+        public static EntityMap Get(Type type) => Cache.GetOrAdd(type, t => new EntityMap(t));
 
         EntityMap(Type type)
         {
@@ -52,10 +49,7 @@ namespace Chloe
                 ?? Columns.FirstOrDefault(p => p.Name == "Id");
         }
 
-        public PropertyInfo Column(string name)
-        {
-            return Columns.FirstOrDefault(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
-        }
+        public PropertyInfo Column(string name) => Columns.FirstOrDefault(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
 
         public PropertyInfo RequireKey()
         {
@@ -64,10 +58,7 @@ namespace Chloe
             return Key;
         }
 
-        public static string Quote(string name)
-        {
-            return "\"" + name.Replace("\"", "\"\"") + "\"";
-        }
+        public static string Quote(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
     }
 
     /// <summary>Converts values to what is stored in SQLite and back to property types.</summary>

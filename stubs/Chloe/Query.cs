@@ -31,7 +31,7 @@ namespace Chloe
             this.project = project;
         }
 
-        EntityMap Map { get { return EntityMap.Get(source); } }
+        EntityMap Map => EntityMap.Get(source);
 
         public IQuery<T> Where(Expression<Func<T, bool>> predicate)
         {
@@ -40,15 +40,8 @@ namespace Chloe
             return new Query<T>(db, source, more, orders, take, project);
         }
 
-        public IOrderedQuery<T> OrderBy<TKey>(Expression<Func<T, TKey>> keySelector)
-        {
-            return AddOrder(keySelector, false);
-        }
-
-        public IOrderedQuery<T> OrderByDesc<TKey>(Expression<Func<T, TKey>> keySelector)
-        {
-            return AddOrder(keySelector, true);
-        }
+        public IOrderedQuery<T> OrderBy<TKey>(Expression<Func<T, TKey>> keySelector) => AddOrder(keySelector, false);
+        public IOrderedQuery<T> OrderByDesc<TKey>(Expression<Func<T, TKey>> keySelector) => AddOrder(keySelector, true);
 
         IOrderedQuery<T> AddOrder(LambdaExpression key, bool descending)
         {
@@ -62,11 +55,7 @@ namespace Chloe
         {
             Func<T, TResult> f = selector.Compile();
             Func<object, T> before = project;
-            Func<object, TResult> after;
-            if (before == null)
-                after = o => f((T)o);
-            else
-                after = o => f(before(o));
+            Func<object, TResult> after = before == null ? (Func<object, TResult>)(o => f((T)o)) : o => f(before(o));
             return new Query<TResult>(db, source, conditions, orders, take, after);
         }
 
@@ -76,10 +65,7 @@ namespace Chloe
             return new Query<T>(db, source, conditions, orders, n, project);
         }
 
-        public T FirstOrDefault()
-        {
-            return ((Query<T>)Take(1)).ToList().FirstOrDefault();
-        }
+        public T FirstOrDefault() => Take(1).ToList().FirstOrDefault();
 
         public List<T> ToList()
         {
@@ -91,10 +77,7 @@ namespace Chloe
             return rows.Select(r => project == null ? (T)r : project(r)).ToList();
         }
 
-        public int Count()
-        {
-            return Convert.ToInt32(Aggregate("COUNT(*)", new SqlBuilder()));
-        }
+        public int Count() => Convert.ToInt32(Aggregate("COUNT(*)", new SqlBuilder()));
 
         public TResult Max<TResult>(Expression<Func<T, TResult>> selector)
         {

@@ -81,10 +81,7 @@ namespace Chloe
             }
         }
 
-        string NotPred(Expression e)
-        {
-            return e.NodeType == ExpressionType.Call ? Call((MethodCallExpression)e, true) : "NOT (" + Pred(e) + ")";
-        }
+        string NotPred(Expression e) => e.NodeType == ExpressionType.Call ? Call((MethodCallExpression)e, true) : "NOT (" + Pred(e) + ")";
 
         static bool IsCondition(Expression e)
         {
@@ -185,10 +182,7 @@ namespace Chloe
             throw Unsupported(e);
         }
 
-        static Exception Unsupported(Expression e)
-        {
-            return new NotSupportedException("The Chloe stand-in cannot translate this to SQL: " + e);
-        }
+        static Exception Unsupported(Expression e) => new NotSupportedException("The Chloe stand-in cannot translate this to SQL: " + e);
 
         bool UsesRow(Expression e)
         {
@@ -223,15 +217,11 @@ namespace Chloe
         {
             readonly ParameterExpression target;
             public bool Found;
-
-            public ParameterFinder(ParameterExpression target)
-            {
-                this.target = target;
-            }
+            public ParameterFinder(ParameterExpression target) { this.target = target; }
 
             protected override Expression VisitParameter(ParameterExpression node)
             {
-                if (node == target) Found = true;
+                Found |= node == target;
                 return node;
             }
         }

@@ -109,7 +109,7 @@ namespace Dashboard
             // empty.
             System.IO.File.Copy(this.currentImagePath, tem_file);
             //保存为云胶囊当中
-            ReviewService tem_bll = new ReviewService();
+            UserWordService tem_bll = new UserWordService();
             tem_bll.FindOrAddUserWord(data, tem_word, tem_book.NoteId, null);
 
             //保存到云词库

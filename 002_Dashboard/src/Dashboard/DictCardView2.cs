@@ -1,6 +1,6 @@
 /*
  * Floating card for one word root, stored by Display and read through GetRoot in every handler.
- * The first pointer move passes a time one day ahead to ReviewScheduler.afn, redraws the progress
+ * The first pointer move passes a time one day ahead to UserWordService.afn, redraws the progress
  * bar and posts the review to the server. OnSizeChanged keeps the ReviewInterval the host returns
  * for the card's coordinates, and OnDismissed uses that interval to pick tomorrow, today or some
  * minutes ahead.
@@ -81,7 +81,7 @@ namespace Dashboard
             isHover = true;
             string _string = string.Format(Localizer.ut(-712834656), this.GetRoot().RootName);
             AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(_string, null);
-            ReviewScheduler _ui = new ReviewScheduler();
+            UserWordService _ui = new UserWordService();
             _ui.afn(GetRoot(), DateTime.Now.AddDays(1));
             ReLoadPlanTime();
             gotoLearn_RootPage();
@@ -151,7 +151,7 @@ namespace Dashboard
                 this.AddPlanTime.dwh(false);
                 this.__n27dc8250549b4ef6618c1c4f(new CallBack(RemoveAfterPlan));
 
-                ReviewScheduler _ui = new ReviewScheduler();
+                UserWordService _ui = new UserWordService();
                 // Minute doubles as a code: -1 and -2 select the fixed cases, and any other value
                 // is an offset, so 30 gives DateTime.Now.AddMinutes(30).
                 if (AddPlanTime.Minute == -1) //计划为明天

@@ -24,7 +24,7 @@ namespace Dashboard
         /// </summary>
         List<FenvaVio.Plug.Model.Local.MdDictRoot> option = new List<FenvaVio.Plug.Model.Local.MdDictRoot>();
         List<FenvaVio.Plug.Model.Local.MdDictRoot> searchOption = new List<FenvaVio.Plug.Model.Local.MdDictRoot>();
-        ReviewScheduler reviewScheduler = new ReviewScheduler();
+        UserWordService reviewScheduler = new UserWordService();
 
         /// <summary>
         /// Used as the page size: page 3 shows items 20 to 29 of searchOption.

@@ -352,7 +352,7 @@ namespace Dashboard
 			// The control is hidden first, so the saving loop runs after it has left the view.
 			this.Visibility = Visibility.Collapsed;
 
-			ReviewService reviewService = new ReviewService();
+			UserWordService reviewService = new UserWordService();
 			DbSession dbContext = AppHost.hhv().hio();
 			foreach (FastReviewModel model in reviewModels)
 			{

@@ -151,7 +151,7 @@ namespace Dashboard {
 
         /// <summary>
         /// Picks the notebook flagged IsDefault, or else the earliest one by CreateTime, adds the
-        /// current word to it through ReviewService, then saves a LearnPlanResult row.
+        /// current word to it through UserWordService, then saves a LearnPlanResult row.
         /// </summary>
         public void JoinDefaultNote() {
             DbSession db = AppHost.hhv().hit();
@@ -166,7 +166,7 @@ namespace Dashboard {
                 this.autoJoinNote = false;
                 return;
             }
-            ReviewService service = new ReviewService();
+            UserWordService service = new UserWordService();
             ReviewPlan plan = new ReviewPlan();
             // plan starts empty and is passed in for the service to fill; ReviewTime is read from
             // it afterwards.

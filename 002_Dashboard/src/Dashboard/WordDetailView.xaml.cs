@@ -261,7 +261,7 @@ namespace Dashboard
             if (WordLoaded != null)
                 WordLoaded();
             var dc = AppHost.hhv().hio();
-            var data = new ReviewService();
+            var data = new UserWordService();
             data.FindOrAddUserWord(dc, name, id, null);
         }
 

@@ -52,7 +52,7 @@ namespace Dashboard
 
 		private void OnPageLoaded(object sender, RoutedEventArgs e)
 		{
-			new ReviewService().FillEnglishLibDescriptions(groupItem.GetGroupEntity().ListWord);
+			new UserWordService().FillEnglishLibDescriptions(groupItem.GetGroupEntity().ListWord);
 			wordGrid.ItemsSource = groupItem.GetGroupEntity().ListWord;
 		}
 

@@ -314,7 +314,7 @@ namespace Dashboard
                 return;
             }
             DbSession myDbCOntext = AppHost.GetIntence().GetUserContext();
-            ReviewService wordUtil = new ReviewService();
+            UserWordService wordUtil = new UserWordService();
             if (userWord == null)
             {
                 ReviewPlan reviewPlan = new ReviewPlan();
@@ -364,7 +364,7 @@ namespace Dashboard
                     reviewPlan.SynchVersion = TimeHelper.GetNetTimeSecod(true);
                     myDbCOntext.Insert(reviewPlan);
                 }
-                // AddToReviewToggle rebuilds the word's schedule through ReviewService on both the
+                // AddToReviewToggle rebuilds the word's schedule through UserWordService on both the
                 // new-word and the existing-word path.
                 if (AddToReviewToggle.Tag != null)
                 {

@@ -192,7 +192,7 @@ namespace Dashboard
 			else
 			{
 				ReviewPlan reviewPlan = new ReviewPlan();
-				new ReviewService().FindOrAddUserWord(AppHost.GetInstance().GetNoteDb(), this.CurrentWord.Word, noteBook.NoteId, reviewPlan);
+				new UserWordService().FindOrAddUserWord(AppHost.GetInstance().GetNoteDb(), this.CurrentWord.Word, noteBook.NoteId, reviewPlan);
 				string text = ResourceStrings.Get(-712834897) + this.CurrentWord.Word + ResourceStrings.Get(-712782825);
 				bool flag = reviewPlan.ReviewTime != null;
 				if (flag)

@@ -57,3 +57,11 @@ public static partial class RegexHelper
 {
     public static MatchCollection aqx(string pattern, string input) { return TextChecker.aqx(pattern, input); }
 }
+
+/// <summary>The file helper under the name the other screens call it by.</summary>
+public static class PathHelper
+{
+    public static string EnsureDirectory(string folderName) { return FileHelper.EnsureDirectory(folderName); }
+
+    public static string hjo(string folderName) { return FileHelper.EnsureDirectory(folderName); }
+}

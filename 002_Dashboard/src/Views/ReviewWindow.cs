@@ -67,7 +67,7 @@ namespace Views
 
 		private UserWord _currentWord;
 
-		private ReviewScheduler _scheduler;
+		private UserWordService _scheduler;
 
 		private List<UserWord> _words;
 
@@ -77,7 +77,7 @@ namespace Views
 			_index = -1;
 			_dictInfo = null;
 			_currentWord = null;
-			_scheduler = new ReviewScheduler();
+			_scheduler = new UserWordService();
 			_words = new List<UserWord>();
 			InitializeComponent();
 		}
@@ -88,7 +88,7 @@ namespace Views
 			_index = -1;
 			_dictInfo = null;
 			_currentWord = null;
-			_scheduler = new ReviewScheduler();
+			_scheduler = new UserWordService();
 			_words = new List<UserWord>();
 			_words = words;
 			InitializeComponent();
@@ -183,7 +183,7 @@ namespace Views
 					Item_MouseDown(itemControl, null);
 				}
 			}
-			WordViewLog viewLog = new ReviewScheduler().AddWordViewLog(db, _currentWord.UserWordId, _currentWord.Word);
+			WordViewLog viewLog = new UserWordService().AddWordViewLog(db, _currentWord.UserWordId, _currentWord.Word);
 			List<ReviewTime> reviewTimes = JsonConvert.DeserializeObject<List<ReviewTime>>(noteBook.ReviewPlan);
 			bool inPlan = reviewTimes.Count > _currentWord.ReviewCount && _currentWord.AddTime.HasValue && _currentWord.ReviewCount > 0;
 			if (inPlan)

@@ -110,7 +110,7 @@ namespace Views
 			DbSession db = AppHost.Current().GetDb();
 			this.WordListPanel.Visibility = System.Windows.Visibility.Collapsed;
 			this.ReviewPanel.Visibility = System.Windows.Visibility.Visible;
-			ReviewScheduler scheduler = new ReviewScheduler();
+			UserWordService scheduler = new UserWordService();
 			// A non-null Tag is the "on" state for every toggle here. string.Empty is only a
 			// marker value.
 			bool reviewed = this.ReviewToggle.Tag != null;
@@ -246,7 +246,7 @@ namespace Views
 				this.userWord = db.Query<FenvaVio.Plug.Model.Spirit4.UserWord>().Where(x => x.UserWordId == plan.UserWordId).FirstOrDefault();
 				if (this.userWord != null)
 				{
-					FenvaVio.Plug.Model.Spirit4.WordViewLog wordViewLog = new ReviewScheduler().AddWordViewLog(db, plan.UserWordId, plan.Word);
+					FenvaVio.Plug.Model.Spirit4.WordViewLog wordViewLog = new UserWordService().AddWordViewLog(db, plan.UserWordId, plan.Word);
 					System.Collections.Generic.List<FenvaVio.Plug.Model.Other.ReviewTime> reviewTimes = Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.List<FenvaVio.Plug.Model.Other.ReviewTime>>(myNoteBook.ReviewPlan);
 					int? reviewCount = this.userWord.ReviewCount;
 					bool testDue = false;
