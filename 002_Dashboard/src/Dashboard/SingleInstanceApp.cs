@@ -9,7 +9,7 @@ using System.Windows.Threading;
 
 namespace Dashboard
 {
-	public sealed class SingleInstanceApp : Application
+	public sealed partial class SingleInstanceApp : Application
 	{
 		private bool contentLoaded;
 
