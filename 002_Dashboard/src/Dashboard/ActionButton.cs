@@ -141,6 +141,11 @@ namespace Dashboard
 			}
 		}
 
+		/// <summary>
+		/// The name xaml uses (Click="..."): the same event as Clicked.
+		/// </summary>
+		public event EventHandler Click { add { Clicked += value; } remove { Clicked -= value; } }
+
 		private static void OnTextChanged(DependencyObject A_0, DependencyPropertyChangedEventArgs A_1)
 		{
 			ActionButton val = A_0 as ActionButton;
@@ -260,6 +265,8 @@ namespace Dashboard
 				border.Opacity = 1.0;
 			}
 		}
+
+		public void gdf(bool A_0) { SetEnabled(A_0); }
 
 		public bool GetEnabled()
 		{

@@ -168,6 +168,7 @@ namespace Dashboard
 				break;
 			case 3:
 				addButton = (ActionButton)target;
+				addButton.Clicked += OnAddClicked;
 				break;
 			default:
 				contentLoaded = true;

@@ -245,9 +245,11 @@ namespace Dashboard {
             return;
             case 13:
             this.okButton = ((ActionButton)(target));
+            this.okButton.Clicked += new System.EventHandler(this.ii1i1i1IIlll);
             return;
             case 14:
             this.cancelButton = ((ActionButton)(target));
+            this.cancelButton.Clicked += new System.EventHandler(this.I1iIil1Il1II);
             return;
             }
             this._contentLoaded = true;

@@ -146,15 +146,18 @@ namespace Dashboard
                     break;
                 case 4:
                     this.TypeChoice = (InfoPanelControl)target;
+                    this.TypeChoice.SegmentClick += this.OnTypeSelected;
                     break;
                 case 5:
                     this.SortBox = (PageSelector)target;
                     break;
                 case 6:
                     this.FirstButton = (ActionButton)target;
+                    this.FirstButton.Clicked += new EventHandler(this.OnOkClick);
                     break;
                 case 7:
                     this.SecondButton = (ActionButton)target;
+                    this.SecondButton.Clicked += new EventHandler(this.OnCancelClick);
                     break;
                 default:
                     this._contentLoaded = true;

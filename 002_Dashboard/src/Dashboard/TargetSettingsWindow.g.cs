@@ -154,9 +154,11 @@ namespace Dashboard {
             return;
             case 8:
             this.confirmButton = ((ActionButton)(target));
+            this.confirmButton.Clicked += new System.EventHandler(this.ii1i1i1IIlll);
             return;
             case 9:
             this.dismissButton = ((ActionButton)(target));
+            this.dismissButton.Clicked += new System.EventHandler(this.I1iIil1Il1II);
             return;
             }
             this._contentLoaded = true;

@@ -184,6 +184,7 @@ namespace Dashboard
 				return;
 			case 5:
 				TtsOptionsPanel = (ActionButton)target;
+				TtsOptionsPanel.Clicked += new EventHandler(OnSpeakClick);
 				return;
 			case 6:
 				HelpLink = (TextBlock)target;

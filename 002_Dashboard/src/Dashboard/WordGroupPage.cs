@@ -100,12 +100,15 @@ namespace Dashboard
 			{
 			case 1:
 				backButton = (ActionButton)target;
+				backButton.Clicked += OnBackClicked;
 				break;
 			case 2:
 				exportButton = (ActionButton)target;
+				exportButton.Clicked += OnExportClicked;
 				break;
 			case 3:
 				reviewButton = (ActionButton)target;
+				reviewButton.Clicked += OnReviewClicked;
 				break;
 			case 4:
 				wordGrid = (DataGrid)target;

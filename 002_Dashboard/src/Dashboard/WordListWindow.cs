@@ -294,12 +294,14 @@ namespace Dashboard
 				break;
 			case 4:
 				ImportButton = (ActionButton)target;
+				ImportButton.Clicked += OnImportClicked;
 				break;
 			case 5:
 				ExportButton = (ActionButton)target;
 				break;
 			case 6:
 				ExitButton = (ActionButton)target;
+				ExitButton.Clicked += OnExitClicked;
 				break;
 			case 7:
 				WordGrid = (DataGrid)target;

@@ -406,6 +406,7 @@ namespace Dashboard
 
                 case 3:
                     this.statusButton = (ActionButton)target;
+                    this.statusButton.Clicked += this.l1lilliIililI;
                     return;
             }
             this.contentLoaded = true;
@@ -568,6 +569,7 @@ namespace Dashboard
             {
                 case 1:
                     this.filterBar = (InfoPanelControl)target;
+                    this.filterBar.SegmentClick += new FenvaVio.Plug.OnButtonClick(this.ii1i1i1IIlll);
                     return;
 
                 case 2:

@@ -263,6 +263,7 @@ namespace Views
                     break;
                 case 10:
                     navigationPanel = (ActionButton)target;
+                    navigationPanel.Clicked += new EventHandler(l1lilliIililI);
                     break;
                 case 11:
                     noteFrame = (Frame)target;

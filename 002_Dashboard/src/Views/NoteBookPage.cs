@@ -162,6 +162,7 @@ namespace Views {
                 return;
             case 2:
                 this.sideMenu = ((ActionButton)(target));
+                this.sideMenu.Clicked += new System.EventHandler(this.l1lilliIililI);
                 return;
             }
             this.contentLoaded = true;

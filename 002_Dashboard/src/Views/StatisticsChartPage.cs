@@ -144,6 +144,7 @@ namespace Views {
                 return;
             case 6:
                 this.sideMenu = ((ActionButton)(target));
+                this.sideMenu.Clicked += new System.EventHandler(this.ii1i1i1IIlll);
                 return;
             case 7:
                 this.levelSeries = ((LiveCharts.Wpf.LineSeries)(target));
