@@ -5,6 +5,9 @@
  * override. The paused flag makes Move do nothing, and pathFrozen keeps the vertical position
  * fixed. Path mode and opacity come from the app config on Loaded and again in ApplySettings.
  */
+// IRollerItem (the type RollerWindow and ReviewPage name the roller items by) is this class.
+global using IRollerItem = Dashboard.FloatWindowBase;
+
 namespace Dashboard
 {
 	using System;
@@ -305,5 +308,14 @@ namespace Dashboard
 		{
 			runPathMode = AppHost.GetInstance().GetConfig().basic.runPathMode;
 		}
+
+		// The same members under the hashed names the callers use.
+		public Point hmt() { return GetLocation(); }
+
+		protected void erf(bool value) { SetPathFrozen(value); }
+
+		public void __n27dc8250549b4ef6618c1c4f(CallBack callback) { FadeOut(callback); }
+
+		public double eqy { set { BaseLeft = value; } }
 	}
 }

@@ -41,6 +41,8 @@ namespace Dashboard
             var r= dlg.ShowDialog().Value;
             return r;
         }
+        public static bool Confirm(string text) { return ConfirmMessage(text); }
+        public static void Show1(string text) { ShowMessage(text); }
         public void SetMessage(string sel)
         {
             MessageText.Text = sel;

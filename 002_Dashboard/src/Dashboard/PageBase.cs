@@ -7,6 +7,7 @@
  * thread.
  */
 using System;
+using System.Diagnostics;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Controls;
@@ -102,6 +103,38 @@ namespace Dashboard
 			return ApiClient.Post(name, value);
 		}
 
+		/// <summary>Handled in WordListPage's xaml; nothing raises it.</summary>
+		public event EventHandler MyEvent;
+
+		/// <summary>Opens url through the shell with its default handler.</summary>
+		protected void OpenUrl(string url)
+		{
+			Process.Start(url);
+		}
+
+		// The same members under the names the subclasses call (dxp is one hashed name for several).
+		protected string getInputEx(string name) { return ReadNavigationParam(name); }
+
+		protected string Request(string name) { return ReadNavigationParam(name); }
+
+		protected string dxp(string name) { return ReadNavigationParam(name); }
+
+		protected void GoBack() { GoBackIfPossible(); }
+
+		protected void BackBase() { GoBackIfPossible(); }
+
+		protected void dxp() { GoBackIfPossible(); }
+
+		protected object dxp(string name, object value) { return SendRequest(name, value); }
+
+		public void dxp(string url, object payload, CallBackJson jsonCallback, CallBackStr textCallback) { StartBackgroundJsonCall(url, payload, jsonCallback, textCallback); }
+
+		public void PostApi(string url, object payload, CallBackJson jsonCallback, CallBackStr textCallback) { StartBackgroundJsonCall(url, payload, jsonCallback, textCallback); }
+
+		public void Request(string url, object payload, CallBackJson jsonCallback, CallBackStr textCallback) { StartBackgroundJsonCall(url, payload, jsonCallback, textCallback); }
+
+		public void CallService(string url, object payload, CallBackJson jsonCallback, CallBackStr textCallback) { StartBackgroundJsonCall(url, payload, jsonCallback, textCallback); }
+
 		private sealed partial class CallStrWorker
 		{
 			public string Url;
@@ -148,4 +181,17 @@ namespace Dashboard
 			}
 		}
 	}
+}
+
+namespace Views
+{
+	/// <summary>Dashboard.PageBase, under the name the Views xaml roots use (clr-namespace:Views).</summary>
+	public class AppPageBase : Dashboard.PageBase
+	{
+	}
+}
+
+/// <summary>Dashboard.PageBase, under the name BookListPage's global xaml root uses.</summary>
+public class ContentPageBase : Dashboard.PageBase
+{
 }
