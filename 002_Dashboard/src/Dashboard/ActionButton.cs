@@ -17,7 +17,7 @@ using System.Windows.Media.Imaging;
 
 namespace Dashboard
 {
-	public sealed partial class ActionButton : UserControl
+	public partial class ActionButton : UserControl
 	{
 		/// <summary>
 		/// SetValue from XAML or a binding skips the CLR setter, so this callback is what keeps

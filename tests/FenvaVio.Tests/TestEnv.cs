@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace FenvaVio.Tests
+{
+    /// <summary>
+    /// Each test's own user and resource DBs (made by the program from its schema) in a temp
+    /// folder, and a recording roller; Dispose puts AppHost and AppPaths back.
+    /// </summary>
+    public abstract class DbTest : IDisposable
+    {
+        protected readonly RecordingRoller Roller = new RecordingRoller();
+        readonly string dir = Path.Combine(Path.GetTempPath(), "fenvavio-tests-" + Guid.NewGuid().ToString("N"));
+        readonly string oldUserDb = AppPaths.UserDbPath, oldResDb = AppPaths.ResDbPath;
+
+        protected DbTest()
+        {
+            AppPaths.UserDbPath = Path.Combine(dir, "user.db");
+            AppPaths.ResDbPath = Path.Combine(dir, "res.db");
+            AppHost.GetInstance().Register<IRollerHost>(Roller);
+            AppHost.GetInstance().GetSyncVersions().Clear();
+        }
+
+        protected static DbSession UserDb() { return AppHost.GetInstance().GetUserDb(); }
+        protected static DbSession ResDb() { return AppHost.GetInstance().GetResourceDb(); }
+        protected static Dictionary<string, int> Versions { get { return AppHost.GetInstance().GetSyncVersions(); } }
+
+        public void Dispose()
+        {
+            AppPaths.UserDbPath = oldUserDb;
+            AppPaths.ResDbPath = oldResDb;
+            AppHost.GetInstance().Register<IRollerHost>(null);
+            AppHost.GetInstance().GetSyncVersions().Clear();
+            try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+    }
+
+    public sealed class RecordingRoller : IRollerHost
+    {
+        public readonly List<string> Tips = new List<string>();
+        public void ShowTip(string text) { Tips.Add(text); }
+    }
+
+    /// <summary>
+    /// The web API on 127.0.0.1 (the address in App.config): decodes each request, records it and
+    /// sends answer(name, payload). It serves at most maxCalls requests and stops by itself after
+    /// 20 s without one, or on Dispose.
+    /// </summary>
+    public sealed class FakeApi : IDisposable
+    {
+        readonly HttpListener listener = new HttpListener();
+        readonly Func<string, JToken, string> answer;
+        readonly Thread thread;
+        readonly List<KeyValuePair<string, JToken>> calls = new List<KeyValuePair<string, JToken>>();
+
+        public FakeApi(Func<string, JToken, string> answer, int maxCalls = 5)
+        {
+            this.answer = answer;
+            listener.Prefixes.Add("http://127.0.0.1:47813/api/");
+            listener.Start();
+            thread = new Thread(() => Serve(maxCalls)) { IsBackground = true };
+            thread.Start();
+        }
+
+        public List<KeyValuePair<string, JToken>> Calls { get { lock (calls) return new List<KeyValuePair<string, JToken>>(calls); } }
+
+        /// <summary>A success reply carrying data, encoded as the program expects.</summary>
+        public static string Ok(object data) { return Reply("1", JsonConvert.SerializeObject(data)); }
+
+        /// <summary>The reply {"-712777634": status, "-712777653": encoded text}.</summary>
+        public static string Reply(string status, string text) { return new JObject { ["-712777634"] = status, ["-712777653"] = PayloadCodec.Encode(text) }.ToString(); }
+
+        void Serve(int maxCalls)
+        {
+            for (int i = 0; i < maxCalls; i++)
+            {
+                HttpListenerContext ctx;
+                try
+                {
+                    var pending = listener.BeginGetContext(null, null);
+                    if (!pending.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(20))) return;
+                    ctx = listener.EndGetContext(pending);
+                }
+                catch (Exception) { return; }
+                string body = new System.IO.StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                var request = (JProperty)JObject.Parse(PayloadCodec.Decode(body)).First;
+                lock (calls) calls.Add(new KeyValuePair<string, JToken>(request.Name, request.Value));
+                byte[] bytes = Encoding.UTF8.GetBytes(answer(request.Name, request.Value));
+                ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                ctx.Response.Close();
+            }
+        }
+
+        public void Dispose()
+        {
+            try { listener.Close(); } catch (ObjectDisposedException) { }
+            thread.Join(TimeSpan.FromSeconds(5));
+        }
+    }
+}
