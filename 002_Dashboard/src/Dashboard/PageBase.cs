@@ -166,18 +166,7 @@ namespace Dashboard
 
 			public void Run()
 			{
-				object result = Owner.SendRequest(Url, Payload);
-				Owner.Dispatcher.BeginInvoke(new Action(() =>
-				{
-					if (result is JObject)
-					{
-						JsonCallback((JObject)result);
-					}
-					else
-					{
-						TextCallback(result as string);
-					}
-				}));
+				ApiClient.Deliver(Owner, Owner.SendRequest(Url, Payload), JsonCallback, TextCallback);
 			}
 		}
 	}

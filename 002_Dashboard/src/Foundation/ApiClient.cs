@@ -79,23 +79,25 @@ public static class ApiClient
     /// <summary>Post on a background thread; ok gets a JObject answer, fail a string, on owner's UI thread.</summary>
     public static void ze(DependencyObject owner, string name, object payload, CallBackJson ok, CallBackStr fail)
     {
-        var thread = new Thread(() =>
-        {
-            object result = Post(name, payload);
-            owner.Dispatcher.BeginInvoke(new Action(() =>
-            {
-                if (result is JObject)
-                {
-                    ok?.Invoke((JObject)result);
-                }
-                else
-                {
-                    fail?.Invoke(result as string);
-                }
-            }));
-        });
+        var thread = new Thread(() => Deliver(owner, Post(name, payload), ok, fail));
         thread.IsBackground = true;
         thread.Start();
+    }
+
+    /// <summary>Hands a Post answer to ok (a JObject) or fail (a string) on owner's UI thread.</summary>
+    public static void Deliver(DependencyObject owner, object result, CallBackJson ok, CallBackStr fail)
+    {
+        owner.Dispatcher.BeginInvoke(new Action(() =>
+        {
+            if (result is JObject)
+            {
+                ok?.Invoke((JObject)result);
+            }
+            else
+            {
+                fail?.Invoke(result as string);
+            }
+        }));
     }
 
     public static void Post(DependencyObject owner, string name, object payload, CallBackJson ok, CallBackStr fail) { ze(owner, name, payload, ok, fail); }
