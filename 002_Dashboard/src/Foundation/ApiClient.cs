@@ -11,7 +11,6 @@ using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Threading;
 using System.Windows;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -79,9 +78,7 @@ public static class ApiClient
     /// <summary>Post on a background thread; ok gets a JObject answer, fail a string, on owner's UI thread.</summary>
     public static void ze(DependencyObject owner, string name, object payload, CallBackJson ok, CallBackStr fail)
     {
-        var thread = new Thread(() => Deliver(owner, Post(name, payload), ok, fail));
-        thread.IsBackground = true;
-        thread.Start();
+        UiDispatcher.Async(() => Deliver(owner, Post(name, payload), ok, fail));
     }
 
     /// <summary>Hands a Post answer to ok (a JObject) or fail (a string) on owner's UI thread.</summary>
