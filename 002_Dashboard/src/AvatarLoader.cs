@@ -176,9 +176,18 @@ public sealed partial class AvatarLoader
     }
 }
 
-/// <summary>The same picture loader under the name the main window calls it by.</summary>
+/// <summary>Receives the addresses of the pictures found for a word.</summary>
+public delegate void ImageLoadedCallback(string[] urls);
+
+/// <summary>The same picture loader under the name the main window calls it by, and the word picture search.</summary>
 public static class ImageLoader
 {
+    /// <summary>Looks for pictures of word in the background and hands their addresses to done, off the UI thread.</summary>
+    public static void ako(string word, ImageLoadedCallback done)
+    {
+        UiDispatcher.Async(() => done(OnlineServices.ImageSearch.Find(word)));
+    }
+
     public static void LoadBackground(DependencyObject owner, string url, Border border, string defaultImage) { AvatarLoader.LoadBorderBackground(owner, url, border, defaultImage); }
 
     public static void ant(DependencyObject owner, string url, Border border, string defaultImage) { AvatarLoader.LoadBorderBackground(owner, url, border, defaultImage); }

@@ -44,7 +44,11 @@ namespace FenvaVio.Tests
     public sealed class RecordingRoller : IRollerHost
     {
         public readonly List<string> Tips = new List<string>();
+        public readonly List<string> Toasts = new List<string>();
         public void ShowTip(string text) { Tips.Add(text); }
+        public void ShowToast(string text, System.Windows.Media.Brush color = null) { Toasts.Add(text); }
+        public void HideBottomTips() { }
+        public void ResumeRollerSpawning() { }
     }
 
     /// <summary>

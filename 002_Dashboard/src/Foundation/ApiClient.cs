@@ -178,4 +178,7 @@ public static class TokenSigner
 {
     /// <summary>Decodes a value taken from a URI.</summary>
     public static string avi(string text) { return Uri.UnescapeDataString(text); }
+
+    /// <summary>Encodes a value to carry in a URI.</summary>
+    public static string UrlEncode(string text) { return Uri.EscapeDataString(text); }
 }

@@ -1,7 +1,8 @@
 /*
  * The application's one instance and the services it hands out: the signed-in user, the user and
  * server config, the user and resource databases (a new session on each call, since some callers
- * dispose it), the registry of named and typed parts, and the per-table sync versions. The other
+ * dispose it), the registry of named and typed parts, the per-table sync versions and the small
+ * services (sound, speech, links, typing, the word-change event). The other
  * accessor and getter names the code calls it by forward to one member each.
  */
 using System;
@@ -24,6 +25,12 @@ public sealed class AppHost
     private readonly Dictionary<Type, object> typed = new Dictionary<Type, object>();
 
     private readonly Dictionary<string, int> syncVersions = new Dictionary<string, int>();
+
+    private readonly EventHub eventHub = new EventHub();
+
+    private readonly LinkHandler linkHandler = new LinkHandler();
+
+    private readonly InputHelper inputHelper = new InputHelper();
 
     public static AppHost GetInstance() { return instance; }
     public static AppHost hhv() { return instance; }
@@ -116,6 +123,19 @@ public sealed class AppHost
 
     /// <summary>The roller host, registered by the main window.</summary>
     public IRollerHost hii() { return Resolve<IRollerHost>(); }
+    public IRollerHost GetLogCall() { return hii(); }
+
+    /// <summary>The sound player, registered by the main window.</summary>
+    public SoundPlayer hhw() { return Resolve<SoundPlayer>(); }
+
+    public EventHub GetSoftEnvent() { return eventHub; }
+
+    public LinkHandler GetLinkHandler() { return linkHandler; }
+    public LinkHandler CommonCtrl() { return linkHandler; }
+
+    public Pronouncer SpeechCtrl() { return Pronouncer.GetInstance(); }
+
+    public InputHelper GetInputHelper() { return inputHelper; }
 
     /// <summary>The highest synced version of each table, kept in memory and shared by pull and push.</summary>
     public Dictionary<string, int> GetSyncVersions() { return syncVersions; }

@@ -1,3 +1,5 @@
+using System.Windows.Media;
+
 /// <summary>
 /// The desktop roller window as the rest of the program reaches it (AppHost.hii()).
 /// </summary>
@@ -5,4 +7,13 @@ public interface IRollerHost
 {
     /// <summary>Shows a short tip on the roller's bottom bar.</summary>
     void ShowTip(string text);
+
+    /// <summary>Shows a passing message on the roller canvas, in the given colour or the default.</summary>
+    void ShowToast(string text, Brush color = null);
+
+    /// <summary>Hides the tips on the roller's bottom bar.</summary>
+    void HideBottomTips();
+
+    /// <summary>Lets the rollers move and appear again after a popup closes.</summary>
+    void ResumeRollerSpawning();
 }

@@ -29,4 +29,5 @@ public static partial class TimeHelper
     public static int GetSyncVersion(bool local) { return SyncClock.ady(local); }
     public static int GetVersion(bool local) { return SyncClock.ady(local); }
     public static int NewVersion(bool local) { return SyncClock.ady(local); }
+    public static int GetNetTimeSecod(bool local) { return SyncClock.ady(local); }
 }

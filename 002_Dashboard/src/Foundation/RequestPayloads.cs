@@ -1,0 +1,43 @@
+/*
+ * The request bodies of web API calls that the first commit built as anonymous objects; the
+ * properties are the values their callers pass, in order.
+ */
+
+public sealed class WordPayload<T>
+{
+    public WordPayload(T wordId) { this.wordId = wordId; }
+
+    public T wordId { get; }
+}
+
+public sealed class CommentPayload<T1, T2, T3, T4, T5>
+{
+    public CommentPayload(T1 wordId, T2 userId, T3 nickName, T4 userPic, T5 content)
+    {
+        this.wordId = wordId;
+        this.userId = userId;
+        this.nickName = nickName;
+        this.userPic = userPic;
+        this.content = content;
+    }
+
+    public T1 wordId { get; }
+    public T2 userId { get; }
+    public T3 nickName { get; }
+    public T4 userPic { get; }
+    public T5 content { get; }
+}
+
+public sealed class Triple<T1, T2, T3>
+{
+    public Triple(T1 cmtId, T2 userId, T3 nickName)
+    {
+        this.cmtId = cmtId;
+        this.userId = userId;
+        this.nickName = nickName;
+    }
+
+    public T1 cmtId { get; }
+    public T2 userId { get; }
+    public T3 nickName { get; }
+}

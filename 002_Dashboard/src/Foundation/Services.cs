@@ -1,0 +1,65 @@
+/*
+ * Small services the screens reach through AppHost: the link opener, the word-change event, the
+ * speech of the system voice and the typing of text into the window in front.
+ */
+using System.Diagnostics;
+using System.Speech.Synthesis;
+using FenvaVio.Plug;
+
+/// <summary>Opens a web address in the user's browser.</summary>
+public sealed class LinkHandler
+{
+    public void Open(string url, CallBack done)
+    {
+        Process.Start(url);
+        if (done != null)
+        {
+            done();
+        }
+    }
+}
+
+/// <summary>Tells whoever listens that the user's words have changed.</summary>
+public sealed class EventHub
+{
+    public event CallBack WordChanged;
+
+    public void WordChange()
+    {
+        if (WordChanged != null)
+        {
+            WordChanged();
+        }
+    }
+}
+
+/// <summary>Reads text aloud with the system voice.</summary>
+public sealed class Pronouncer
+{
+    private static readonly Pronouncer instance = new Pronouncer();
+
+    private readonly SpeechSynthesizer synthesizer = new SpeechSynthesizer();
+
+    public static Pronouncer GetInstance() { return instance; }
+
+    public void Speak(string text)
+    {
+        synthesizer.SpeakAsyncCancelAll();
+        synthesizer.SpeakAsync(text);
+    }
+
+    /// <summary>Stops what is being read.</summary>
+    public void CloseSpeechSynthesizer()
+    {
+        synthesizer.SpeakAsyncCancelAll();
+    }
+}
+
+/// <summary>Types text into the window in front, as keystrokes ("{ENTER}" for the Enter key).</summary>
+public sealed class InputHelper
+{
+    public void SendText(string keys)
+    {
+        System.Windows.Forms.SendKeys.SendWait(keys);
+    }
+}

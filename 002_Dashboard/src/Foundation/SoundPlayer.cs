@@ -1,0 +1,41 @@
+/*
+ * The program's sound player: plays a pronunciation or sentence sound from a file or a web address
+ * through NAudio and calls back when the sound has ended. Starting a sound stops the one playing.
+ */
+using System;
+using NAudio.Wave;
+using FenvaVio.Plug;
+
+public sealed class SoundPlayer
+{
+    private WaveOutEvent output;
+
+    private MediaFoundationReader reader;
+
+    /// <summary>Plays path (a file or an http address); done, when given, runs once it has ended.</summary>
+    public void Play(string path, CallBack done)
+    {
+        Stop();
+        reader = new MediaFoundationReader(path);
+        output = new WaveOutEvent();
+        output.Init(reader);
+        output.PlaybackStopped += (sender, e) =>
+        {
+            if (done != null)
+            {
+                done();
+            }
+        };
+        output.Play();
+    }
+
+    private void Stop()
+    {
+        if (output != null)
+        {
+            output.Dispose();
+            reader.Dispose();
+            output = null;
+        }
+    }
+}

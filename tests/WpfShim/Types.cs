@@ -1,0 +1,5 @@
+// The WPF types named in the signatures of IRollerHost, for Mono (see WpfShim.csproj).
+namespace System.Windows.Media
+{
+    public abstract class Brush { }
+}
