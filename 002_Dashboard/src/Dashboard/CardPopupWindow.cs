@@ -16,12 +16,8 @@ using FenvaVio.Plug.Model.Local;
 
 namespace Dashboard
 {
-	public sealed class CardPopupWindow : BaseWindow, IComponentConnector
+	public sealed partial class CardPopupWindow : BaseWindow
 	{
-		internal Canvas CardCanvas;
-
-		private bool contentLoaded;
-
 		private static CardPopupWindow instance = null;
 
 		private CardPopupWindow()
@@ -202,42 +198,6 @@ namespace Dashboard
 			{
 			}
 			return null;
-		}
-
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			if (!contentLoaded)
-			{
-				contentLoaded = true;
-				Uri resourceLocatior = new Uri(Localizer.GetString(-712820799), System.UriKind.Relative);
-				Application.LoadComponent(this, resourceLocatior);
-			}
-		}
-
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCode]
-		internal System.Delegate CreateCardDelegate(System.Type delegateType, string handler)
-		{
-			System.Delegate result = Delegate.CreateDelegate(delegateType, this, handler);
-			return result;
-		}
-
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCode]
-		void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				CardCanvas = (Canvas)target;
-				break;
-			default:
-				contentLoaded = true;
-				break;
-			}
 		}
 	}
 }

@@ -28,7 +28,7 @@ namespace Dashboard
 
         private void Page_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
-            word = ReadNavigationParam("Data"); //获取传递过来的参数
+            word = ReadNavigationParam("word"); //获取传递过来的参数
             try
             {
                 // If decoding throws, the failure is swallowed and the raw parameter is kept.
@@ -236,7 +236,7 @@ namespace Dashboard
                 return;
             }
 
-            AppHost.Instance().CommonCtrl().CallBrowser(cardButton.GetLink(), null);
+            AppHost.Instance().CommonCtrl().Open(cardButton.GetLink(), null);
         }
 
 
@@ -245,9 +245,8 @@ namespace Dashboard
         {
             try
             {
-                // Every "#FF" in the string is removed before ColorConverter parses it, and any
-                // parse failure returns null instead of throwing.
-                return new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString(_color.Replace("#FF", "")));
+                // Any parse failure returns null instead of throwing.
+                return new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString(_color));
             }
             catch
             {

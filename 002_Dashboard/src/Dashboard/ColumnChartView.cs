@@ -47,7 +47,7 @@ namespace Dashboard
                 datvv.Add(new ObservableValue(pieCounts[i].percent));
             }
             columnSeries.Values = datvv;
-            labelAxis.Labels = pieCounts.Select(x => x.pieName).ToList();
+            labelAxis.Labels = pieCounts.Select(x => x.sense).ToList();
         }
 
     }

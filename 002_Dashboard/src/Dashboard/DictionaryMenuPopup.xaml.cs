@@ -1,11 +1,14 @@
 /*
  * Builds a popup that stacks one control for each enabled dictionary card, in the sorted order of
  * AppHost.hhv().hhx().dictCard. LoadDictionary rebuilds the panel from scratch on each call and
- * keeps a field for each card it creates. It then starts DictInfoLoader for the given key. The
+ * keeps a field for each card it creates. It then starts DictInfoLoader for the given key and
+ * hands the loaded entry to the header and the cards. The
  * popup hides when closed or when the mouse leaves. Each close path calls hii(), passes a result
  * code to the registered callback once, then clears it.
  */
 using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -47,7 +50,7 @@ namespace Dashboard
         private CommentPanel commentPanel = null;
         private i11IIlIIilll infoCard = null;
         private DictionaryView dictionaryView = null;
-        private DictInfoPanel dictInfoPanel = null;
+        private WordSummaryPanel dictInfoPanel = null;
         private SentenceGridView sentenceGrid = null;
 
 
@@ -113,7 +116,7 @@ namespace Dashboard
                         ItemsPanel.Children.Add(dictionaryView);
                         break;
                     case string key when key == Localizer.ut(-712807739):
-                        dictInfoPanel = new DictInfoPanel();
+                        dictInfoPanel = new WordSummaryPanel();
                         ItemsPanel.Children.Add(dictInfoPanel);
                         break;
                     case string key when key == Localizer.ut(-712807692):
@@ -125,8 +128,22 @@ namespace Dashboard
             }
             DictInfoLoader.LoadDictInfo(this, dictionaryKey, (info) =>
             {
-
-
+                // The loaded entry goes to the header and to every card built above; with no
+                // entry the header says so and the cards stay empty.
+                if (info == null)
+                {
+                    HeaderBar.ShowError(dictionaryKey);
+                    return;
+                }
+                HeaderBar.ShowDict(info);
+                if (imageStrip != null) imageStrip.LoadImage(info.Dict1);
+                if (explanationPanel != null) explanationPanel.ShowWordExplanation(info.Dict1);
+                if (chartView != null && !string.IsNullOrEmpty(info.Distribution)) chartView.UpdateChart(JsonConvert.DeserializeObject<List<DictPie>>(info.Distribution));
+                if (sentenceList != null) sentenceList.ShowSentences(info);
+                if (commentPanel != null) commentPanel.LoadWordComments(info.Dict1);
+                if (dictionaryView != null) dictionaryView.ShowDescription(info);
+                if (dictInfoPanel != null) dictInfoPanel.ShowWord(info);
+                if (sentenceGrid != null) sentenceGrid.ShowSentences(info);
             });
         }
         #region 事件
@@ -136,7 +153,7 @@ namespace Dashboard
             // Close button path: reports 0, while CloseConfirmed reports 1 and CloseWithResult
             // passes any code through.
             Hide();
-            AppHost.hhv().hii().__nbe5af1aa377c65d0d9094c23();
+            AppHost.hhv().hii().ResumeRollerSpawning();
             if (this.GetCallback() != null)
             {
                 this.GetCallback().Invoke(0);
@@ -149,7 +166,7 @@ namespace Dashboard
 
 
             Hide();
-            AppHost.hhv().hii().__nbe5af1aa377c65d0d9094c23();
+            AppHost.hhv().hii().ResumeRollerSpawning();
             if (this.GetCallback() != null)
             {
                 this.GetCallback().Invoke(1);
@@ -160,7 +177,7 @@ namespace Dashboard
         void CloseWithResult(int result)
         {
             Hide();
-            AppHost.hhv().hii().__nbe5af1aa377c65d0d9094c23();
+            AppHost.hhv().hii().ResumeRollerSpawning();
             if (this.GetCallback() != null)
             {
                 this.GetCallback().Invoke(result);
@@ -188,7 +205,7 @@ namespace Dashboard
             }
 
             Hide();
-            AppHost.hhv().hii().__nbe5af1aa377c65d0d9094c23();
+            AppHost.hhv().hii().ResumeRollerSpawning();
         }
         #endregion
 

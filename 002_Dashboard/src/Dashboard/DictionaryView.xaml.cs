@@ -69,15 +69,17 @@ namespace Dashboard {
                 // UpdateLayout forces a measure pass now so ActualHeight reflects the new
                 // children; otherwise the check would read the previous word's height.
                 DescriptPanel.UpdateLayout();
-                // Content taller than 300 units shows only the expand button; at 300 or below
-                // neither button is shown.
+                // Content taller than 300 units is capped at 200 and shows only the expand button;
+                // at 300 or below the cap is cleared and neither button is shown.
                 if (DescriptPanel.ActualHeight > 300)
                 {
+                    DescriptRow.MaxHeight = 200;
                     ExpandButton.Visibility = Visibility.Visible;
                     CollapseButton.Visibility = Visibility.Collapsed;
                 }
                 else
                 {
+                    DescriptRow.ClearValue(RowDefinition.MaxHeightProperty);
                     ExpandButton.Visibility = CollapseButton.Visibility = Visibility.Collapsed;
                 }
             }

@@ -27,17 +27,17 @@ namespace Dashboard {
                     // Only the first entry is cleaned: curly and straight double quotes are
                     // removed and "//" becomes "/", so “a//b” turns into a/b.
                     string t1 = resultArray[0].Replace("“", string.Empty).Replace("”", string.Empty).Replace("\"", string.Empty).Replace("//", "/");
-                    FirstImage.Source = l1ll11ilIliI.l1l1ill1iI1i(t1, 80, 80, 20, -1);
+                    AvatarLoader.LoadImageSource(this, t1, FirstImage, string.Empty);
                 }
 
                 if (resultArray.Length > 1)
                 {
-                    SecondImage.Source = l1ll11ilIliI.l1l1ill1iI1i(resultArray[1], 80, 80, 20, -1);
+                    AvatarLoader.LoadImageSource(this, resultArray[1], SecondImage, string.Empty);
                 }
 
                 if (resultArray.Length > 2)
                 {
-                    ThirdImage.Source = l1ll11ilIliI.l1l1ill1iI1i(resultArray[2], 80, 80, 20, -1);
+                    AvatarLoader.LoadImageSource(this, resultArray[2], ThirdImage, string.Empty);
                 }
             }));
         }

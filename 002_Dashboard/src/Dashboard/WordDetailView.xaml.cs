@@ -179,7 +179,7 @@ namespace Dashboard
             var obj = AppHost.hhv().hhw();
             if (obj != null)
             {
-                obj.aek(CurrentDict.SoundUK, null);
+                obj.Play(CurrentDict.SoundUK, null);
             }
         }
 
@@ -192,7 +192,7 @@ namespace Dashboard
             var obj = AppHost.hhv().hhw();
             if (obj != null)
             {
-                obj.aek(CurrentDict.SoundUS, null);
+                obj.Play(CurrentDict.SoundUS, null);
             }
         }
 
@@ -203,7 +203,8 @@ namespace Dashboard
             // Notebooks are ordered by CreateTime, oldest first.
             var one = dc.Query<MyNoteBook>().OrderBy(a => a.CreateTime).ToList();
             // With more than one notebook, a chooser is built listing each notebook plus one
-            // closing entry. Otherwise the word goes straight into one[0], the oldest notebook.
+            // closing entry. With exactly one, the word goes straight into it; with none, nothing
+            // is added.
             if (one.Count > 1)
             {
                 NoteBookList.Children.Clear();
@@ -229,7 +230,7 @@ namespace Dashboard
                 NoteBookList.Children.Add(btn1);
                 NoteBookBorder.Visibility = Visibility.Visible;
             }
-            else
+            else if (one.Count == 1)
             {
                 AddToNoteBook(CurrentDict.Dict1, one[0].NoteId);
             }

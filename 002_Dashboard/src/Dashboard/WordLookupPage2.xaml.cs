@@ -24,7 +24,7 @@ namespace Dashboard
             var word = AppHost.hhv().hiu().Query<WordDescribe>().Where(n => n.Word == answer).FirstOrDefault();
             if (word != null)
             {
-                ResultPanel.dok(word.DictInfo);
+                ResultPanel.ShowWord(word.DictInfo);
             }
         }
     }

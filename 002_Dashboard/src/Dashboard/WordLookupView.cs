@@ -31,7 +31,7 @@ namespace Dashboard
 
         private void Page_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
-            currentWord = ReadNavigationParam("Data"); //获取传递过来的参数
+            currentWord = ReadNavigationParam("word"); //获取传递过来的参数
 
             IQuery<FenvaVio.Plug.Model.Res.WordDescribe> query = AppHost.Instance().ResContext().Query<FenvaVio.Plug.Model.Res.WordDescribe>();
 

@@ -77,8 +77,8 @@ namespace Dashboard
             // options below still show the empty state for this call.
             if (wordItem == null && TextClassifier.IsEnglishWord(WordVal))
             {
-                AppHost.GetIntence().GetLogCall().WriteLog("正在从网络获取 " + WordVal + " 的释义...", null);
-                BackgroundRunner.DoUIThread(OpenThread);
+                AppHost.GetIntence().GetLogCall().ShowToast("正在从网络获取 " + WordVal + " 的释义...", null);
+                Dispatcher.BeginInvoke(new Action(OpenThread));
             }
             //无单词释义数据
             if (wordItem == null)
@@ -136,7 +136,7 @@ namespace Dashboard
             // The notebook shown first is the one flagged DefaultNote; if none is flagged, the
             // oldest one is used. If there are no notebooks at all, NoteNameText.Tag stays unset
             // and SaveAndHide saves nothing.
-            var findItem = myNotBooks.Where(e => e.DefaultNote == true).FirstOrDefault();
+            var findItem = myNotBooks.Where(e => e.IsDefault == true).FirstOrDefault();
             if (findItem == null)
             {
                 //取最先创建的
@@ -205,6 +205,22 @@ namespace Dashboard
             }
         }
 
+        /// <summary>
+        /// Fetches the word's entry through DictInfoLoader, which stores it in the resource
+        /// database, then loads the word again if it is still the one shown.
+        /// </summary>
+        private void OpenThread()
+        {
+            string word = WordVal;
+            DictInfoLoader.LoadDictInfo(this, word, info =>
+            {
+                if (info != null && word == WordVal)
+                {
+                    LoadWord(word);
+                }
+            });
+        }
+
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             // Every child of OptionsPanel is cast to ReviewItemControl, and every child of
@@ -269,7 +285,7 @@ namespace Dashboard
             if (FavoriteIndicator.Tag == null)
             {
                 SaveAndHide();
-                AppHost.GetIntence().GetLogCall().CloseAdd();
+                AppHost.GetIntence().GetLogCall().HideBottomTips();
             }
         }
         /// <summary>
@@ -301,7 +317,7 @@ namespace Dashboard
         private void LabelCancel_MouseDown(object sender, MouseButtonEventArgs e)
         {
             SaveAndHide();
-            AppHost.GetIntence().GetLogCall().CloseAdd();
+            AppHost.GetIntence().GetLogCall().HideBottomTips();
         }
         public void SaveAndHide()
         {
@@ -324,7 +340,7 @@ namespace Dashboard
                 if (AddToReviewToggle.Tag != null)
                 {
                     wordUtil.RefreshReviewSchedule(myDbCOntext, userWord1.UserWordId);
-                    AppHost.GetIntence().GetLogCall().WriteLog(WordVal + " 单词加入到生词本！", null);
+                    AppHost.GetIntence().GetLogCall().ShowToast(WordVal + " 单词加入到生词本！", null);
                 }
                 else
                 {
@@ -333,7 +349,7 @@ namespace Dashboard
                     {
                         msg = msg + "计划时间：" + reviewPlan.NextReviewTime;
                     }
-                    AppHost.GetIntence().GetLogCall().WriteLog(msg, null);
+                    AppHost.GetIntence().GetLogCall().ShowToast(msg, null);
                 }
                 AppHost.GetIntence().GetSoftEnvent().WordChange();
             }
@@ -369,7 +385,7 @@ namespace Dashboard
                 if (AddToReviewToggle.Tag != null)
                 {
                     wordUtil.RefreshReviewSchedule(myDbCOntext, userWord.UserWordId);
-                    AppHost.GetIntence().GetLogCall().WriteLog(WordVal + " 单词加入到生词本！", null);
+                    AppHost.GetIntence().GetLogCall().ShowToast(WordVal + " 单词加入到生词本！", null);
                 }
             }
             // The window is hidden, not closed, so the same instance can be loaded again with

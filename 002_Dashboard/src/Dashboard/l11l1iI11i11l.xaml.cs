@@ -36,9 +36,9 @@ namespace Dashboard {
         /// Same playback as EnglishText_MouseDown, but with plain EventArgs.
         /// </summary>
         private void Sentence_Play(object sender, System.EventArgs e) {
-            ConfigStore player = AppHost.hhv().hhw();
+            SoundPlayer player = AppHost.hhv().hhw();
             if ((player != null)) {
-                player.aek(this.GetSentence().sound, null);
+                player.Play(this.GetSentence().sound, null);
             }
         }
         
@@ -55,9 +55,9 @@ namespace Dashboard {
         /// Any mouse button starts playback; nothing happens when hhw() returns null.
         /// </summary>
         private void EnglishText_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            ConfigStore player = AppHost.hhv().hhw();
+            SoundPlayer player = AppHost.hhv().hhw();
             if ((player != null)) {
-                player.aek(this.GetSentence().sound, null);
+                player.Play(this.GetSentence().sound, null);
             }
         }
     }

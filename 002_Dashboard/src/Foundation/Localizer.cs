@@ -32,3 +32,12 @@ public static class StringDecoder
 {
     public static string ut(int key) { return Localizer.ut(key); }
 }
+
+/// <summary>
+/// A hidden string that the code names as a constant; like the look-up, it gives its own name
+/// back as text.
+/// </summary>
+public static class Ioo111oIoIoi
+{
+    public static readonly string l11l1l1iiII1 = "l11l1l1iiII1";
+}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -20,16 +21,8 @@ using FenvaVio.Plug.Model.Net;
 
 namespace Views
 {
-    public sealed partial class DictionaryWindow : BaseWindow, System.Windows.Markup.IComponentConnector
+    public sealed partial class DictionaryWindow : BaseWindow
     {
-        internal System.Windows.Controls.TextBlock headerText;
-        internal System.Windows.Controls.Label closeLabel;
-        internal System.Windows.Controls.TextBlock dictNameText;
-        internal System.Windows.Controls.TextBlock languageText;
-        internal ContextMenuAnchor contentHost;
-        internal System.Windows.Controls.StackPanel resultPanel;
-        internal System.Windows.Controls.TextBlock footerText;
-        private bool contentLoaded;
         private FenvaVio.Plug.Model.Net.UserDict userDict = null;
         private string pronunciation = string.Empty;
 
@@ -86,7 +79,7 @@ namespace Views
                 }
             };
             context.dictionaryUrl = prefixes[userDict.Language] + userDict.DictName;
-            ThreadRunner.yx(new ThreadStart(context.Run));
+            UiDispatcher.Async(new ThreadStart(context.Run));
         }
 
         private void ii1i1i1IIlll(object sender, System.EventArgs args)
@@ -100,66 +93,7 @@ namespace Views
                 {
                     player = new SoundPlayer();
                 }
-                player.aek(pronunciation, null);
-            }
-        }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            bool loaded = contentLoaded;
-            if (!loaded)
-            {
-                contentLoaded = true;
-                System.Uri resourceLocator = new System.Uri(StringTable.ut(-712806425), System.UriKind.Relative);
-                System.Windows.Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        internal System.Delegate CreateEventDelegate(System.Type delegateType, string handler)
-        {
-            System.Delegate result = Delegate.CreateDelegate(delegateType, this, handler);
-            return result;
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-        {
-            int id;
-            int value = connectionId;
-            id = value;
-            switch (id)
-            {
-                case 1:
-                    headerText = (System.Windows.Controls.TextBlock)target;
-                    break;
-                case 2:
-                    closeLabel = (System.Windows.Controls.Label)target;
-                    closeLabel.MouseUp += new System.Windows.Input.MouseButtonEventHandler(OnCloseMouseUp);
-                    break;
-                case 3:
-                    dictNameText = (System.Windows.Controls.TextBlock)target;
-                    break;
-                case 4:
-                    languageText = (System.Windows.Controls.TextBlock)target;
-                    break;
-                case 5:
-                    contentHost = (ContextMenuAnchor)target;
-                    break;
-                case 6:
-                    resultPanel = (System.Windows.Controls.StackPanel)target;
-                    break;
-                case 7:
-                    footerText = (System.Windows.Controls.TextBlock)target;
-                    break;
-                default:
-                    contentLoaded = true;
-                    break;
+                player.Play(pronunciation, null);
             }
         }
 
@@ -168,6 +102,29 @@ namespace Views
             public string dictionaryUrl;
 
             public DictionaryWindow owner;
+
+            /// <summary>Downloads the dictionary page, then shows its title and text lines on the owner.</summary>
+            public void Run()
+            {
+                var page = new HtmlAgilityPack.HtmlDocument();
+                using (var client = new System.Net.WebClient())
+                {
+                    client.Encoding = System.Text.Encoding.UTF8;
+                    page.LoadHtml(client.DownloadString(dictionaryUrl));
+                }
+                foreach (var node in page.DocumentNode.Descendants().Where(n => n.Name == "script" || n.Name == "style").ToList())
+                {
+                    node.Remove();
+                }
+                var state = new LookupState();
+                state.context = this;
+                state.word = owner.userDict.DictName;
+                var title = page.DocumentNode.SelectSingleNode("//title");
+                state.title = title == null ? state.word : HtmlAgilityPack.HtmlEntity.DeEntitize(title.InnerText).Trim();
+                var body = page.DocumentNode.SelectSingleNode("//body") ?? page.DocumentNode;
+                state.lines = HtmlAgilityPack.HtmlEntity.DeEntitize(body.InnerText).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0).ToArray();
+                owner.Dispatcher.BeginInvoke(new Action(state.Show));
+            }
         }
 
         private sealed class LookupState
@@ -179,6 +136,17 @@ namespace Views
             public string title;
 
             public DictionaryWindow.LoadContext context;
+
+            public void Show()
+            {
+                var owner = context.owner;
+                owner.headerText.Text = title;
+                owner.resultPanel.Children.Clear();
+                foreach (var line in lines)
+                {
+                    owner.resultPanel.Children.Add(new TextBlock { Text = line, TextWrapping = TextWrapping.Wrap });
+                }
+            }
         }
     }
 }

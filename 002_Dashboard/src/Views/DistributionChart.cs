@@ -53,7 +53,7 @@ namespace Views {
                 vals.Add(new ObservableValue((double)properties[i].percent));
             }
             columnSeries.Values = vals;
-            xAxis.Labels = properties.Select(a => a.name).ToList();
+            xAxis.Labels = properties.Select(a => a.sense).ToList();
 
         }
         #endregion
