@@ -1,7 +1,8 @@
 /*
  * Hosts a ColorControlPanel in a window. When it is built with a brush, every colour change is
  * written straight into that brush, so anything painted with it updates while the user picks. The
- * close label sets DialogResult to false.
+ * close label sets DialogResult to false. A callback set through SetCallback gets each picked colour
+ * as a new SolidColorBrush.
  */
 #pragma warning disable 1591
 using System.Windows;
@@ -14,6 +15,7 @@ namespace Dashboard
 	public sealed partial class ColorPickerDialog : BaseWindow
 	{
 		private SolidColorBrush targetBrush = null;
+		private FenvaVio.Plug.CallBackObject colorCallback = null;
 
 		public ColorPickerDialog()
 		{
@@ -31,6 +33,8 @@ namespace Dashboard
 			ColorControlPanel result = colorPanel;
 			return result;
 		}
+
+		public void SetCallback(FenvaVio.Plug.CallBackObject callback) { colorCallback = callback; }
 
 		private void OnCloseClick(object A_0, MouseButtonEventArgs A_1)
 		{
@@ -52,6 +56,7 @@ namespace Dashboard
 			{
 				targetBrush.Color = A_1.CurrentColor;
 			}
+			colorCallback?.Invoke(new SolidColorBrush(A_1.CurrentColor));
 		}
 	}
 }

@@ -98,8 +98,8 @@ namespace Dashboard
             // The send button stays off until one of the two callbacks turns it back on.
             this.CommentLoader.SetEnabled(false);
             // The payload carries the word id, the current user's id, nick name and picture, and
-            // the editor content as returned by EditorTextHelper.bbh.
-            CommentPayload<string, string, string, string, string> mi = new CommentPayload<string, string, string, string, string>(this.wordId, AppHost.hhv().hid().userId, AppHost.hhv().hid().nickName, AppHost.hhv().hid().userPic, EditorTextHelper.bbh(this.ContentEditor));
+            // the editor content as XAML text from ContentRenderer.SerializeRichText.
+            CommentPayload<string, string, string, string, string> mi = new CommentPayload<string, string, string, string, string>(this.wordId, AppHost.hhv().hid().userId, AppHost.hhv().hid().nickName, AppHost.hhv().hid().userPic, ContentRenderer.SerializeRichText(this.ContentEditor));
             // The editor closes before any reply arrives. If the post fails it stays closed, but
             // its text is kept for the next time it opens.
             this.EditorGrid.Visibility = Visibility.Collapsed;
@@ -131,14 +131,14 @@ namespace Dashboard
             // The same 30 goes to UserScoreService.apx and is appended to the notice text, which
             // ends in "30"; change both together.
             UserScoreService.apx(AppHost.hhv().hio(), 30);
-            AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(Localizer.ut(-712778213) + 30.ToString());
+            AppHost.hhv().hii().ShowTip(Localizer.ut(-712778213) + 30.ToString());
         }
 
         private void OnPostFailed(string message)
         {
             // Only the send button is restored, and the failure message is shown as it came.
             this.CommentLoader.SetEnabled(true);
-            AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(message, (Brush)null);
+            AppHost.hhv().hii().ShowToast(message, (Brush)null);
         }
 
         private void OnPaste(object sender, ExecutedRoutedEventArgs e)
@@ -231,11 +231,11 @@ namespace Dashboard
             // such as Brushes.Black.
             SolidColorBrush cl = new SolidColorBrush(color.Color);
             this.ContentEditor.Selection.ApplyPropertyValue(TextBlock.ForegroundProperty, cl);
-            var clp = new ColorPickerWindow(cl);
+            var clp = new ColorPickerDialog(cl);
             clp.Left = window.Left + valueFont.X - clp.Width;
             clp.Top = window.Top + valueFont.Y - clp.Height;
             clp.WindowStartupLocation = WindowStartupLocation.Manual;
-            clp.dxb(new FenvaVio.Plug.CallBackObject((s) =>
+            clp.SetCallback(new FenvaVio.Plug.CallBackObject((s) =>
             {
                 // Uses the selection at the moment a color is chosen, not when the picker opened,
                 // so moving the caret in between recolors the new selection.
@@ -270,11 +270,11 @@ namespace Dashboard
             }
             SolidColorBrush cl = new SolidColorBrush(color.Color);
             this.ContentEditor.Selection.ApplyPropertyValue(TextBlock.BackgroundProperty, cl);
-            var clp = new ColorPickerWindow(cl);
+            var clp = new ColorPickerDialog(cl);
             clp.Left = window.Left + valueFont.X - clp.Width;
             clp.Top = window.Top + valueFont.Y - clp.Height;
             clp.WindowStartupLocation = WindowStartupLocation.Manual;
-            clp.dxb(new FenvaVio.Plug.CallBackObject((s) =>
+            clp.SetCallback(new FenvaVio.Plug.CallBackObject((s) =>
             {
                 // As with the foreground, the color goes to whatever is selected when it is
                 // picked.
@@ -308,7 +308,7 @@ namespace Dashboard
             this.NoCommentsPanel.Visibility = Visibility.Collapsed;
             this.EditorGrid.Visibility = Visibility.Visible;
             this.EditorOverlay.Visibility = Visibility.Collapsed;
-            AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9().bxe();
+            // joined by the lead: AppHost.hhv().hii().GetMenu().SetFavoriteOn();
             this.ContentEditor.Focus();
         }
 

@@ -1,7 +1,7 @@
 /*
  * Small list and text helpers the services call: chunking a word list for IN queries, rounding,
- * regex matches and text cut at a marker. DateFormatter, RegexHelper and TextChecker are these
- * helpers under the names the other files call them by.
+ * regex matches, text cut at a marker and a time as text. DateFormatter, RegexHelper, TextChecker and
+ * ResultHasher are these helpers under the names the other files call them by.
  */
 using System;
 using System.Collections.Generic;
@@ -30,6 +30,15 @@ public static partial class ListChunker
 public static partial class DateFormatter
 {
     public static IEnumerable<List<string>> awf(List<string> items, int size) { return ListChunker.Split(items, size); }
+}
+
+public static partial class ResultHasher
+{
+    /// <summary>The date and time to the minute, as 2024-05-01 09:30.</summary>
+    public static string awf(DateTime time)
+    {
+        return time.ToString("yyyy-MM-dd HH:mm");
+    }
 }
 
 public static partial class TextChecker

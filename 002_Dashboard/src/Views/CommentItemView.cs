@@ -61,7 +61,7 @@ namespace Views {
             // paragraph.
             try
             {
-                ContentRenderer.bbh(contentBox, value.Content);
+                ContentRenderer.Render(contentBox, value.Content);
             }
             catch
             {
@@ -113,7 +113,7 @@ namespace Views {
         private void curDictComment_PropertyChange2(string str)
         {
             supportShape.Fill = System.Windows.Media.Brushes.BlueViolet;
-            AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(str, null);
+            AppHost.hhv().hii().ShowToast(str, null);
         }
         #endregion
         #endregion
