@@ -49,6 +49,7 @@ namespace FenvaVio.Tests
         public void ShowToast(string text, System.Windows.Media.Brush color = null) { Toasts.Add(text); }
         public void HideBottomTips() { }
         public void ResumeRollerSpawning() { }
+        public Dashboard.WordLookupWindow GetMenu() { return null; }
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System.Windows.Media;
+using Dashboard;
 
 /// <summary>
 /// The desktop roller window as the rest of the program reaches it (AppHost.hii()).
@@ -16,4 +17,7 @@ public interface IRollerHost
 
     /// <summary>Lets the rollers move and appear again after a popup closes.</summary>
     void ResumeRollerSpawning();
+
+    /// <summary>The word look-up popup that the roller opens for a word.</summary>
+    WordLookupWindow GetMenu();
 }
