@@ -1,10 +1,12 @@
 /*
  * On load, starts a background search for a fixed keyword and shows the loading indicator.
- * BackgroundRunner.yx runs the SearchContext's duj and duk callbacks. Clicking a word group opens
- * a detail page in DetailFrame over the results, and HideDetail collapses it again.
+ * UiDispatcher.Async runs the SearchContext's duj (the grouping, with the keyword as the grouping
+ * mode) in the background and duk (one WordGroupItem tile per group) on the UI thread. Clicking a
+ * word group opens a detail page in DetailFrame over the results, and HideDetail collapses it again.
  */
 using FenvaVio.Plug;
 using FenvaVio.Plug.Model.Other;
+using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
@@ -35,13 +37,13 @@ namespace Dashboard
             };
             // The indicator is shown before the background job starts.
             LoadingIndicator.Visibility = Visibility.Visible;
-            BackgroundRunner.yx(this, new CallBack(_loadData.duj), new CallBack(_loadData.duk));
+            UiDispatcher.Async(this, new CallBack(_loadData.duj), new CallBack(_loadData.duk));
         }
         private void WordGroup_Click(object sender, MouseButtonEventArgs e)
         {
             WordGroupItem pt = sender as WordGroupItem;
             // The detail page is given the clicked item and this page.
-            DetailFrame.Content = new l1Ii1lilIl1il(pt, this);
+            DetailFrame.Content = new WordGroupPage(pt, this);
             DetailFrame.Visibility = Visibility.Visible;
         }
         private void Button_Click(object sender, RoutedEventArgs e)
@@ -61,6 +63,27 @@ namespace Dashboard
             public string Keyword;
             public List<WordGroupEntity> Entries;
             public SearchResultPage Owner;
+
+            public void duj()
+            {
+                using (DbSession db = AppHost.GetInstance().GetUserDb())
+                {
+                    Entries.AddRange(Owner._builder.BuildWordGroups(db, (WordGroupMode)Enum.Parse(typeof(WordGroupMode), Keyword)));
+                }
+            }
+
+            public void duk()
+            {
+                Owner.LoadingIndicator.Visibility = Visibility.Collapsed;
+                Owner.TagPanel.Children.Clear();
+                foreach (WordGroupEntity entity in Entries)
+                {
+                    WordGroupItem item = new WordGroupItem();
+                    item.ShowWordGroup(entity);
+                    item.MouseLeftButtonUp += Owner.WordGroup_Click;
+                    Owner.TagPanel.Children.Add(item);
+                }
+            }
         }
     }
 }

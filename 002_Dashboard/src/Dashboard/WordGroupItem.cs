@@ -9,16 +9,10 @@ using System.Diagnostics;
 
 namespace Dashboard
 {
-	public sealed class WordGroupItem : UserControl, System.Windows.Markup.IComponentConnector
+	public sealed partial class WordGroupItem : UserControl
 	{
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		private WordGroupEntity groupEntity;
-
-		internal TextBlock ListCountText;
-
-		internal TextBlock GroupNameText;
-
-		private bool contentLoaded;
 
 		public WordGroupItem()
 		{
@@ -40,42 +34,6 @@ namespace Dashboard
 			SetGroupEntity(entity);
 			GroupNameText.Text = GetGroupEntity().GroupName;
 			ListCountText.Text = GetGroupEntity().ListWord.Count.ToString();
-		}
-
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
-		public void InitializeComponent()
-		{
-			bool loaded = contentLoaded;
-			if (!loaded)
-			{
-				contentLoaded = true;
-				Uri resourceLocator = new Uri(ResourceStrings.Get(-712809940), UriKind.Relative);
-				Application.LoadComponent(this, resourceLocator);
-			}
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		internal System.Delegate CreateGroupDelegate(Type delegateType, string handler)
-		{
-			System.Delegate result = Delegate.CreateDelegate(delegateType, this, handler);
-			return result;
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
-		void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				ListCountText = (TextBlock)target;
-				return;
-			case 2:
-				GroupNameText = (TextBlock)target;
-				return;
-			default:
-				contentLoaded = true;
-				break;
-			}
 		}
 	}
 }

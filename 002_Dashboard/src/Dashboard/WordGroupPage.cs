@@ -22,14 +22,9 @@ namespace Dashboard
 	/// <summary>
 	/// WordGroupPage
 	/// </summary>
-	public sealed class WordGroupPage : PageBase, IComponentConnector
+	public sealed partial class WordGroupPage : PageBase
 	{
 
-		internal ActionButton backButton;
-		internal ActionButton exportButton;
-		internal ActionButton reviewButton;
-		internal DataGrid wordGrid;
-		private bool contentLoaded;
 		private WordGroupItem groupItem = null;
 		private SearchResultPage resultPage = null;
 
@@ -63,60 +58,8 @@ namespace Dashboard
 
 		private void OnReviewClicked(object sender, EventArgs e)
 		{
-			WordReviewWindow reviewWindow = new WordReviewWindow(groupItem.GetGroupEntity().ListWord);
+			ReviewWindow reviewWindow = new ReviewWindow(groupItem.GetGroupEntity().ListWord);
 			reviewWindow.Show();
-		}
-
-		/// <summary>
-		/// InitializeComponent
-		/// </summary>
-		[GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCodeAttribute()]
-		public void InitializeComponent()
-		{
-			if (contentLoaded)
-			{
-				return;
-			}
-			contentLoaded = true;
-			Uri resourceLocator = new Uri(ResourceStrings.Get(-712809739), UriKind.Relative);
-			Application.LoadComponent(this, resourceLocator);
-		}
-
-		[GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCodeAttribute()]
-		internal Delegate CreateDelegate(Type delegateType, string handler)
-		{
-			Delegate created = Delegate.CreateDelegate(delegateType, this, handler);
-			return created;
-		}
-
-		[EditorBrowsableAttribute(EditorBrowsableState.Never)]
-		[GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCodeAttribute()]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				backButton = (ActionButton)target;
-				backButton.Clicked += OnBackClicked;
-				break;
-			case 2:
-				exportButton = (ActionButton)target;
-				exportButton.Clicked += OnExportClicked;
-				break;
-			case 3:
-				reviewButton = (ActionButton)target;
-				reviewButton.Clicked += OnReviewClicked;
-				break;
-			case 4:
-				wordGrid = (DataGrid)target;
-				break;
-			default:
-				contentLoaded = true;
-				break;
-			}
 		}
 	}
 }

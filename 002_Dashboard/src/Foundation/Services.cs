@@ -3,6 +3,7 @@
  * speech of the system voice and the typing of text into the window in front.
  */
 using System.Diagnostics;
+using System.Linq;
 using System.Speech.Synthesis;
 using FenvaVio.Plug;
 
@@ -41,6 +42,12 @@ public sealed class Pronouncer
     private readonly SpeechSynthesizer synthesizer = new SpeechSynthesizer();
 
     public static Pronouncer GetInstance() { return instance; }
+
+    /// <summary>Whether the system has a voice to read with.</summary>
+    public bool IsAvailable()
+    {
+        return synthesizer.GetInstalledVoices().Any(voice => voice.Enabled);
+    }
 
     public void Speak(string text)
     {

@@ -1,0 +1,46 @@
+/*
+ * Excel files through NPOI. ExportGrid asks where to save and writes a data grid to a new .xlsx
+ * sheet: the column headers in the first row, then one row per item with each bound column's value.
+ */
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Windows.Controls;
+using System.Windows.Data;
+using Microsoft.Win32;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
+
+public static class CellReader
+{
+    public static void ExportGrid(DataGrid grid)
+    {
+        SaveFileDialog dialog = new SaveFileDialog();
+        dialog.Filter = "Excel|*.xlsx";
+        if (dialog.ShowDialog() != true)
+        {
+            return;
+        }
+        XSSFWorkbook workbook = new XSSFWorkbook();
+        ISheet sheet = workbook.CreateSheet();
+        IRow header = sheet.CreateRow(0);
+        for (int j = 0; j < grid.Columns.Count; j++)
+        {
+            header.CreateCell(j).SetCellValue(Convert.ToString(grid.Columns[j].Header));
+        }
+        int i = 1;
+        foreach (object item in grid.Items)
+        {
+            IRow row = sheet.CreateRow(i++);
+            for (int j = 0; j < grid.Columns.Count; j++)
+            {
+                Binding binding = (Binding)((DataGridBoundColumn)grid.Columns[j]).Binding;
+                row.CreateCell(j).SetCellValue(Convert.ToString(TypeDescriptor.GetProperties(item)[binding.Path.Path].GetValue(item)));
+            }
+        }
+        using (FileStream stream = File.Create(dialog.FileName))
+        {
+            workbook.Write(stream);
+        }
+    }
+}
