@@ -9,7 +9,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 
-public static partial class ContentRenderer
+public static class ContentRenderer
 {
     public static string SerializeRichText(RichTextBox box)
     {
