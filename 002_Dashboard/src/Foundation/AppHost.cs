@@ -124,9 +124,11 @@ public sealed class AppHost
     /// <summary>The roller host, registered by the main window.</summary>
     public IRollerHost hii() { return Resolve<IRollerHost>(); }
     public IRollerHost GetLogCall() { return hii(); }
+    public IRollerHost GetNotifier() { return hii(); }
 
     /// <summary>The sound player, registered by the main window.</summary>
     public SoundPlayer hhw() { return Resolve<SoundPlayer>(); }
+    public SoundPlayer GetSoundPlayer() { return hhw(); }
 
     public EventHub GetSoftEnvent() { return eventHub; }
 

@@ -18,12 +18,8 @@ namespace Views
     /// <summary>
     /// 词典练习UserControl区域
     /// </summary>
-    public sealed class AnswerChoices : UserControl, IComponentConnector
+    public sealed partial class AnswerChoices : UserControl
     {
-        internal TextBlock QuestionText;
-        internal StackPanel OptionsPanel;
-        internal IconShape ReviewBarHost;
-        private bool contentLoaded;
         private int correctIndex = 0;
 
         private bool answered = false;
@@ -53,10 +49,10 @@ namespace Views
             OptionsPanel.Children.Clear();
             string[] titleText = new string[4] { "A", "B", "C", "D" };
             int i = 0;
-            AnswerOption option;
+            OptionButton option;
             foreach (string text in listOpt)
             {
-                option = new AnswerOption();
+                option = new OptionButton();
                 option.Margin = new Thickness(10.0, 5.0, 10.0, 5.0);
                 option.l1lilliIililI = string.Format("{0}. {1}", titleText[i], text);
                 option.MouseDown += Option_MouseDown;
@@ -81,7 +77,7 @@ namespace Views
         private void Option_MouseDown(object sender, MouseButtonEventArgs e)
         {
             answered = true;
-            AnswerOption option = sender as AnswerOption;
+            OptionButton option = sender as OptionButton;
             int num = OptionsPanel.Children.IndexOf(option);
             if (num == correctIndex)
             {
@@ -90,11 +86,11 @@ namespace Views
                 DbSession session;
                 if (AppHost.hhv().hhx().practiceSelect.playSound)
                 {
-                    AppHost.hhv().hhw().aek(currentDirectory + "\\right.mp3", null);
+                    AppHost.hhv().hhw().Play(currentDirectory + "\\right.mp3", null);
                 }
                 session = AppHost.hhv().hio();
                 string cmdText = "UPDATE my_learning_details SET EnterTime = @TodayStr WHERE StartTime = @startTime";
-                session.Session.ExecuteNonQuery(cmdText, new DbParam("@TodayStr", learningEndTime));
+                session.Session.ExecuteNonQuery(cmdText, new DbParam("@TodayStr", learningEndTime), new DbParam("@startTime", learningStartTime));
             }
             else
             {
@@ -103,9 +99,9 @@ namespace Views
                 DbSession cmd;
                 if (AppHost.hhv().hhx().practiceSelect.playSound)
                 {
-                    AppHost.hhv().hhw().aek(currentDirectory + "\\wrong.mp3", null);
+                    AppHost.hhv().hhw().Play(currentDirectory + "\\wrong.mp3", null);
                 }
-                (OptionsPanel.Children[correctIndex] as AnswerOption).ewp(1);
+                (OptionsPanel.Children[correctIndex] as OptionButton).ewp(1);
                 cmd = AppHost.hhv().hio();
                 new UserWordService().UpdateWordReferences(cmd, learningStartTime, learningEndTime);
             }
@@ -116,48 +112,6 @@ namespace Views
             if (ButtonClick != null)
             {
                 ButtonClick(this, "completeCallback");
-            }
-        }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            if (!contentLoaded)
-            {
-                contentLoaded = true;
-                Uri resourceLocator = new Uri("/FenvaVio;component/mxzhk/l1lilliiziliii.xaml", UriKind.Relative);
-                Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        internal Delegate CreateHandler(Type delegateType, string handler)
-        {
-            Delegate result = Delegate.CreateDelegate(delegateType, this, handler);
-            return result;
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    QuestionText = (TextBlock)target;
-                    break;
-                case 2:
-                    OptionsPanel = (StackPanel)target;
-                    break;
-                case 3:
-                    ReviewBarHost = (IconShape)target;
-                    break;
-                default:
-                    contentLoaded = true;
-                    break;
             }
         }
     }

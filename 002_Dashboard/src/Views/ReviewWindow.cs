@@ -17,48 +17,8 @@ using System.Windows.Media.Effects;
 
 namespace Views
 {
-	public sealed class ReviewWindow : IReviewItem, System.Windows.Markup.IComponentConnector
+	public sealed partial class ReviewWindow : BaseWindow
 	{
-		internal System.Windows.Controls.TextBlock StatusText;
-
-		internal NoticeBanner HeaderBanner;
-
-		internal IconShape HeaderIcon;
-
-		internal System.Windows.Controls.TextBlock WordText;
-
-		internal System.Windows.Controls.TextBlock ReviewCountText;
-
-		internal NoticeBanner ForgetToggle;
-
-		internal NoticeBanner ReviewToggle;
-
-		internal System.Windows.Controls.StackPanel ItemsPanel;
-
-		internal System.Windows.Controls.Frame ContentFrame;
-
-		internal System.Windows.Media.Effects.BlurEffect BackdropBlur;
-
-		internal AnswerChoices AnswerPanel;
-
-		internal System.Windows.Media.Effects.BlurEffect PanelBlur;
-
-		internal WordBackdrop BackgroundHost;
-
-		internal System.Windows.Controls.Border DetailBorder;
-
-		internal System.Windows.Controls.StackPanel DetailPanel;
-
-		internal System.Windows.Controls.Border EmptyStateBorder;
-
-		internal System.Windows.Controls.TextBlock TitleText;
-
-		internal System.Windows.Controls.TextBlock PositionText;
-
-		internal System.Windows.Controls.TextBlock CloseLabel;
-
-		private bool _contentLoaded;
-
 		private ReviewItemControl _selectedItem;
 
 		private int _index;
@@ -103,13 +63,13 @@ namespace Views
 		private void ShowNextWord()
 		{
 			_index++;
+			ApplyPendingMarks();
 			if (_index >= _words.Count)
 			{
 				EmptyStateBorder.Visibility = System.Windows.Visibility.Visible;
 				_currentWord = null;
 				return;
 			}
-			ApplyPendingMarks();
 			DbSession db = AppHost.Current().GetDb();
 			_currentWord = _words[_index];
 			WordText.Text = _currentWord.Word;
@@ -120,7 +80,8 @@ namespace Views
 				ShowNextWord();
 				return;
 			}
-			BackgroundHost.ShowWord(_currentWord.Word);
+			BackgroundHost.LoadWordComments(_currentWord.Word);
+			DictInfoLoader.LoadDictInfo(this, _currentWord.Word, info => _dictInfo = info);
 			if (!_currentWord.AddTime.HasValue)
 			{
 				ReviewToggle.Tag = string.Empty;
@@ -175,7 +136,7 @@ namespace Views
 				ReviewItemControl itemControl = new ReviewItemControl();
 				itemControl.Margin = new System.Windows.Thickness(10.0, 0.0, 0.0, 0.0);
 				itemControl.Title = item.Title;
-				itemControl.PageUrl = StringTable.Get(-712789113) + TokenSigner.Encode(_currentWord.Word) + StringTable.Get(-712789030) + item.ResId + StringTable.Get(-712789048) + _currentWord.NoteId;
+				itemControl.Key = StringTable.Get(-712789113) + TokenSigner.UrlEncode(_currentWord.Word) + StringTable.Get(-712789030) + item.ResId + StringTable.Get(-712789048) + _currentWord.NoteId;
 				itemControl.MouseDown += new System.Windows.Input.MouseButtonEventHandler(Item_MouseDown);
 				ItemsPanel.Children.Add(itemControl);
 				if (_selectedItem == null)
@@ -202,7 +163,7 @@ namespace Views
 							if (answerItem != null && !string.IsNullOrEmpty(answerItem.Answer))
 							{
 								BackdropBlur.Radius = 20.0;
-								BackgroundHost.GetBlur().Radius = 20.0;
+								BackgroundHost.GetBlurEffect().Radius = 20.0;
 								AnswerPanel.Visibility = System.Windows.Visibility.Visible;
 								AnswerPanel.Load(answerItem, _currentWord.UserWordId, viewLog.LogId);
 							}
@@ -223,12 +184,12 @@ namespace Views
 		{
 			if (_selectedItem != null)
 			{
-				_selectedItem.IsSelected = false;
+				_selectedItem.IsHighlighted = false;
 			}
 			ReviewItemControl itemControl = sender as ReviewItemControl;
-			ContentFrame.Source = new Uri(itemControl.PageUrl + StringTable.Get(-712789290) + SyncClock.NextVersion(true).ToString(), UriKind.RelativeOrAbsolute);
+			ContentFrame.Source = new Uri(itemControl.Key + StringTable.Get(-712789290) + SyncClock.NextVersion(true).ToString(), UriKind.RelativeOrAbsolute);
 			_selectedItem = itemControl;
-			_selectedItem.IsSelected = true;
+			_selectedItem.IsHighlighted = true;
 		}
 
 		private void ApplyPendingMarks()
@@ -242,13 +203,13 @@ namespace Views
 				ReviewPlan plan = _scheduler.MarkReviewed(AppHost.Current().GetDb(), _currentWord.UserWordId, 0);
 				if (plan != null)
 				{
-					AppHost.Current().GetNotifier().ShowMessage(string.Format(StringTable.Get(-712789304), _currentWord.Word, plan.NextReviewTime), null);
+					AppHost.Current().GetNotifier().ShowToast(string.Format(StringTable.Get(-712789304), _currentWord.Word, plan.NextReviewTime), null);
 				}
 			}
 			if (ForgetToggle.Tag != null)
 			{
 				_scheduler.RefreshReviewSchedule(AppHost.Current().GetDb(), _currentWord.UserWordId);
-				AppHost.Current().GetNotifier().ShowMessage(_currentWord.Word + StringTable.Get(-712789269), null);
+				AppHost.Current().GetNotifier().ShowToast(_currentWord.Word + StringTable.Get(-712789269), null);
 			}
 			ForgetToggle.Tag = null;
 			ForgetToggle.HighlightBrush = (System.Windows.Media.Brush)FindResource(StringTable.Get(-712789498));
@@ -270,7 +231,7 @@ namespace Views
 			{
 				AnswerPanel.Visibility = System.Windows.Visibility.Collapsed;
 				BackdropBlur.Radius = 0.0;
-				BackgroundHost.GetBlur().Radius = 0.0;
+				BackgroundHost.GetBlurEffect().Radius = 0.0;
 			}
 		}
 
@@ -357,96 +318,6 @@ namespace Views
 		private void Minimize_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs args)
 		{
 			base.WindowState = System.Windows.WindowState.Minimized;
-		}
-
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCode]
-		public void InitializeComponent()
-		{
-			if (!_contentLoaded)
-			{
-				_contentLoaded = true;
-				System.Uri resourceLocator = new System.Uri(StringTable.Get(-712789469), System.UriKind.Relative);
-				System.Windows.Application.LoadComponent(this, resourceLocator);
-			}
-		}
-
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		internal System.Delegate CreateEventDelegate(System.Type delegateType, string handler)
-		{
-			return System.Delegate.CreateDelegate(delegateType, this, handler);
-		}
-
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				StatusText = (System.Windows.Controls.TextBlock)target;
-				break;
-			case 2:
-				HeaderBanner = (NoticeBanner)target;
-				break;
-			case 3:
-				HeaderIcon = (IconShape)target;
-				break;
-			case 4:
-				WordText = (System.Windows.Controls.TextBlock)target;
-				break;
-			case 5:
-				ReviewCountText = (System.Windows.Controls.TextBlock)target;
-				break;
-			case 6:
-				ForgetToggle = (NoticeBanner)target;
-				break;
-			case 7:
-				ReviewToggle = (NoticeBanner)target;
-				break;
-			case 8:
-				ItemsPanel = (System.Windows.Controls.StackPanel)target;
-				break;
-			case 9:
-				ContentFrame = (System.Windows.Controls.Frame)target;
-				break;
-			case 10:
-				BackdropBlur = (System.Windows.Media.Effects.BlurEffect)target;
-				break;
-			case 11:
-				AnswerPanel = (AnswerChoices)target;
-				break;
-			case 12:
-				PanelBlur = (System.Windows.Media.Effects.BlurEffect)target;
-				break;
-			case 13:
-				BackgroundHost = (WordBackdrop)target;
-				break;
-			case 14:
-				DetailBorder = (System.Windows.Controls.Border)target;
-				break;
-			case 15:
-				DetailPanel = (System.Windows.Controls.StackPanel)target;
-				break;
-			case 16:
-				EmptyStateBorder = (System.Windows.Controls.Border)target;
-				break;
-			case 17:
-				TitleText = (System.Windows.Controls.TextBlock)target;
-				break;
-			case 18:
-				PositionText = (System.Windows.Controls.TextBlock)target;
-				break;
-			case 19:
-				CloseLabel = (System.Windows.Controls.TextBlock)target;
-				CloseLabel.MouseUp += new System.Windows.Input.MouseButtonEventHandler(CloseLabel_MouseUp);
-				break;
-			default:
-				_contentLoaded = true;
-				break;
-			}
 		}
 	}
 }
