@@ -15,19 +15,13 @@ namespace Dashboard {
     /// <summary>
     /// WordSearchBox
     /// </summary>
-    public sealed class WordSearchBox : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector {
+    public sealed partial class WordSearchBox : System.Windows.Controls.UserControl {
         
         private bool isMutiLine = false;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         private EventHandler _touchLostFocusEvent;
 
-        internal System.Windows.Controls.TextBox inputBox;
-
-        internal System.Windows.Controls.TextBlock placeholderBlock;
-
-        private bool _contentLoaded;
-        
         // 构造函数
         public WordSearchBox() {
             this.InitializeComponent();
@@ -146,41 +140,6 @@ namespace Dashboard {
 
         public void BeginEdit() {
             this.OnPlaceholderMouseDown(this.placeholderBlock, null);
-        }
-        
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (this._contentLoaded) {
-                return;
-            }
-            this._contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri(Localizer.ut(-712827693), System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-
-        /// <summary>
-        /// Connect
-        /// </summary>
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-                this.inputBox = ((System.Windows.Controls.TextBox)(target));
-                this.inputBox.LostFocus += new System.Windows.RoutedEventHandler(this.OnInputLostFocus);
-                return;
-            case 2:
-                this.placeholderBlock = ((System.Windows.Controls.TextBlock)(target));
-                this.placeholderBlock.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.OnPlaceholderMouseDown);
-                return;
-            }
-            this._contentLoaded = true;
         }
     }
 }
