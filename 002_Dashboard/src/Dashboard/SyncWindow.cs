@@ -277,6 +277,13 @@ namespace Dashboard
             public static FenvaVio.Plug.CallBackStr ImportCallback;
             public static FenvaVio.Plug.CallBackStr LoadCallback;
             public static readonly Callbacks Instance = new Callbacks();
+
+            /// <summary>Failure callbacks of the load, import-done and cancel calls: each shows the message.</summary>
+            public void dhw(string message) { MessageBoxHelper.ShowMessage(message); }
+
+            public void dhx(string message) { MessageBoxHelper.ShowMessage(message); }
+
+            public void dhy(string message) { MessageBoxHelper.ShowMessage(message); }
         }
 
         private sealed partial class NoteCounter
@@ -286,6 +293,8 @@ namespace Dashboard
             /// counter per note.
             /// </summary>
             public FenvaVio.Plug.Model.Net.NoteInfo Note;
+
+            public bool dia(FenvaVio.Plug.Model.Net.UserDict word) { return word.NoteId == Note.NoteId; }
         }
 
         private sealed partial class NoteMatcher
@@ -295,6 +304,8 @@ namespace Dashboard
             /// keeps its own note.
             /// </summary>
             public FenvaVio.Plug.Model.Net.NoteInfo Note;
+
+            public bool dic(FenvaVio.Plug.Model.Net.UserDict word) { return word.NoteId == Note.NoteId; }
         }
 
         private sealed partial class MessageInvoker
@@ -305,6 +316,9 @@ namespace Dashboard
             /// </summary>
             public SyncWindow Owner;
             public string Message;
+
+            /// <summary>Adds the message as a line to the count text, so each note's count stays in view.</summary>
+            public void dif() { Owner.CountText.Text += Message + System.Environment.NewLine; }
         }
     }
 }

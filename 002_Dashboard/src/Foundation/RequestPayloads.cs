@@ -41,3 +41,10 @@ public sealed class Triple<T1, T2, T3>
     public T2 userId { get; }
     public T3 nickName { get; }
 }
+
+public sealed class RequestPayload<T>
+{
+    public RequestPayload(T userId) { this.userId = userId; }
+
+    public T userId { get; }
+}
