@@ -41,3 +41,15 @@ public static class Ioo111oIoIoi
 {
     public static readonly string l11l1l1iiII1 = "l11l1l1iiII1";
 }
+
+/// <summary>
+/// The program's interface texts by name (the word cards' "MyLibs..." labels and tips). The first
+/// commit ships no table for them, so, like the look-up above, it gives the name back as text.
+/// </summary>
+public static class Localization
+{
+    public static string GetLang(string name)
+    {
+        return name;
+    }
+}

@@ -41,3 +41,17 @@ public sealed class Triple<T1, T2, T3>
     public T2 userId { get; }
     public T3 nickName { get; }
 }
+
+public sealed class NoteRemoveRequest<T1, T2, T3>
+{
+    public NoteRemoveRequest(T1 userId, T2 action, T3 userWordId)
+    {
+        this.userId = userId;
+        this.action = action;
+        this.userWordId = userWordId;
+    }
+
+    public T1 userId { get; }
+    public T2 action { get; }
+    public T3 userWordId { get; }
+}

@@ -202,7 +202,7 @@ namespace Views
 
         private void OnWordMouseDown(object sender, MouseButtonEventArgs e)
         {
-            AppHost.Singleton().ReadCtl().ReadSpeak(this.GetWord().Word);
+            Pronouncer.GetInstance().Speak(this.GetWord().Word);
         }
 
         private void OnReportMemError(object sender, EventArgs e)

@@ -50,8 +50,8 @@ namespace Views
                     sb.Append(',');
                 sb.AppendFormat("第{0}次复习", i + 1);
             }
-            SearchBox.l1lilliIililI = sb.ToString();
-            SearchBox.ii1i1i1IIlll += CollectNote;
+            SearchBox.Segments = sb.ToString();
+            SearchBox.SegmentClick += CollectNote;
             PageNavigator.bua(new CallBackInt(CollectNote));//翻页
             CollectNote();
         }
@@ -61,12 +61,13 @@ namespace Views
             // Pages are 1-based. With pageNo 3 and PageSize 20, it skips 40 and takes items 41 to
             // 60. The last page may hold fewer.
             List<UserWord> teams = userWords.Skip((pageNo - 1) * PageSize).Take(PageSize).ToList();
-            NoteBookLayout.asp<WordCard2>(WordPanel, teams.Count, card => card.SubscribeUiEvent(OnWordCardEvent));
+            PanelLoader.EnsureChildren<WordCard2>(WordPanel, teams.Count, card => card.SubscribeUiEvent(OnWordCardEvent));
             // Children are read by position, so the panel must hold at least teams.Count WordCard2
             // cards.
             for (int i = 0; i < teams.Count; i++)
             {
                 var card = (WordPanel.Children[i] as WordCard2);
+                card.SetNoteBook(myNoteBook);
                 card.RefreshWordView(teams[i]);
                 var q = EnglishLibs.FirstOrDefault(it => it.word == teams[i].Word);
                 if (q != null)//生词、词典里面是否存在，
@@ -118,7 +119,7 @@ namespace Views
             switch (e.Type)
             {
                 case "发音":
-                    AppHost.hhv().hhw().aek(e.Str1, null);
+                    AppHost.hhv().hhw().Play(e.Str1, null);
                     break;
                 case "删除生词"://删除之后刷新一下
                     if (MessageHelper.hkl("确定要删除生词“" + e.Str1 + "”吗？"))
@@ -126,14 +127,14 @@ namespace Views
                         // Every entry with this word is removed from the in-memory list. The panel
                         // drops only this card and does not re-page.
                         Alluserword.RemoveAll(it => it.Word == e.Str1);
-                        AppHost.hhv().hio().Delete<UserWord>(it => it.Word == e.Str1);
+                        AppHost.hhv().hio().Delete<UserWord>(it => it.Word == e.Str1 && it.NoteId == NoteId);
                         WordPanel.Children.Remove(sender as WordCard2);
                         NoteRemoveRequest<string, string, string> i = new NoteRemoveRequest<string, string, string>(AppHost.hhv().hid().userId, "WordLib_Del", e.Str2);//生词本收藏词
                         dxp("UserHandle.api", i, json => { }, null);
                     }
                     break;
                 case "查看释义"://搜索音标、释义
-                    WordDetailWindow w = new WordDetailWindow((sender as WordCard2).GetWord().Word);
+                    WordInfoWindow w = new WordInfoWindow((sender as WordCard2).GetWord().Word);
                     w.Show();
                     break;
                 case "错词集合":
@@ -176,7 +177,7 @@ namespace Views
             sql.Update(card.GetWord());
             card.RefreshWordView(card.GetWord());
             new UserWordService().GetNextReviewPlan(sql, card.GetWord().UserWordId, 0);//插入复习时间记录
-            AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(card.GetWord().Word + "小记+1", null);//重置单词成功！小记+1
+            AppHost.hhv().hii().ShowToast(card.GetWord().Word + "小记+1", null);//重置单词成功！小记+1
         }
 
         private void Import(object sender, EventArgs e)
