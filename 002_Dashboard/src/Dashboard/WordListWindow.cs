@@ -18,38 +18,8 @@ using NPOI.SS.UserModel;
 
 namespace Dashboard
 {
-	public sealed class WordListWindow : PageBase, IComponentConnector
+	public sealed partial class WordListWindow : PageBase
 	{
-		internal ActionButton AddButton;
-
-		internal ActionButton EditButton;
-
-		internal ActionButton RemoveButton;
-
-		internal ActionButton ImportButton;
-
-		internal ActionButton ExportButton;
-
-		internal ActionButton ExitButton;
-
-		internal DataGrid WordGrid;
-
-		internal ContextMenu WordContextMenu;
-
-		internal MenuItem ReloadMenuItem;
-
-		internal MenuItem EditWordMenuItem;
-
-		internal MenuItem EditNoteMenuItem;
-
-		internal MenuItem EditSampleMenuItem;
-
-		internal ActionButton SearchButton;
-
-		internal System.Windows.Controls.TextBox DescriptionBox;
-
-		private bool contentLoaded;
-
 		private string libraryId = string.Empty;
 
 		public WordListWindow()
@@ -241,7 +211,7 @@ namespace Dashboard
 				item.SynchVersion = TimeHelper.GetVersion(true);
 				wordDb.Update(item);
 				item.NotifyUpdate();
-				AppHost.Instance().GetMainView().ShowTip(Localizer.GetString(-712809383), null);
+				AppHost.Instance().GetNotifier().ShowToast(Localizer.GetString(-712809383), null);
 			}
 		}
 
@@ -252,89 +222,6 @@ namespace Dashboard
 			if (result == true)
 			{
 				LoadWords();
-			}
-		}
-
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCode]
-		public void InitializeComponent()
-		{
-			bool flag = contentLoaded;
-			if (!flag)
-			{
-				contentLoaded = true;
-				Uri resourceLocatior = new Uri(Localizer.GetString(-712809400), System.UriKind.Relative);
-				System.Windows.Application.LoadComponent(this, resourceLocatior);
-			}
-		}
-
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCode]
-		internal System.Delegate CreateHandlerDelegate(System.Type delegateType, string handler)
-		{
-			System.Delegate result = System.Delegate.CreateDelegate(delegateType, this, handler);
-			return result;
-		}
-
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCode]
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				AddButton = (ActionButton)target;
-				break;
-			case 2:
-				EditButton = (ActionButton)target;
-				break;
-			case 3:
-				RemoveButton = (ActionButton)target;
-				break;
-			case 4:
-				ImportButton = (ActionButton)target;
-				ImportButton.Clicked += OnImportClicked;
-				break;
-			case 5:
-				ExportButton = (ActionButton)target;
-				break;
-			case 6:
-				ExitButton = (ActionButton)target;
-				ExitButton.Clicked += OnExitClicked;
-				break;
-			case 7:
-				WordGrid = (DataGrid)target;
-				WordGrid.SelectionChanged += OnWordSelectionChanged;
-				break;
-			case 8:
-				WordContextMenu = (ContextMenu)target;
-				break;
-			case 9:
-				ReloadMenuItem = (MenuItem)target;
-				ReloadMenuItem.Click += OnReloadMenuClick;
-				break;
-			case 10:
-				EditWordMenuItem = (MenuItem)target;
-				EditWordMenuItem.Click += OnEditWordMenuClick;
-				break;
-			case 11:
-				EditNoteMenuItem = (MenuItem)target;
-				EditNoteMenuItem.Click += OnEditNoteMenuClick;
-				break;
-			case 12:
-				EditSampleMenuItem = (MenuItem)target;
-				EditSampleMenuItem.Click += OnEditSampleMenuClick;
-				break;
-			case 13:
-				SearchButton = (ActionButton)target;
-				break;
-			case 14:
-				DescriptionBox = (System.Windows.Controls.TextBox)target;
-				break;
-			default:
-				contentLoaded = true;
-				break;
 			}
 		}
 	}

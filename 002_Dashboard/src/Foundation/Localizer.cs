@@ -34,6 +34,18 @@ public static class StringDecoder
 }
 
 /// <summary>
+/// The program's second string table, looked up by name ("MyLibsEditDiaTitle"). Its texts are not
+/// in the repo either, so like the look-up above it gives the name itself back as text.
+/// </summary>
+public static class Localization
+{
+    public static string GetLang(string name)
+    {
+        return name;
+    }
+}
+
+/// <summary>
 /// A hidden string that the code names as a constant; like the look-up, it gives its own name
 /// back as text.
 /// </summary>

@@ -127,7 +127,7 @@ namespace Views
                             }
                         }
                         List<WordLibraryItem> list2 = new List<WordLibraryItem>();
-                        foreach (string key in source)
+                        foreach (string key in source.Select(line => line.Trim()))
                         {
                             if (dictionary.ContainsKey(key))
                             {
@@ -168,7 +168,7 @@ namespace Views
         {
             // \w matches Unicode letters, digits and underscore, so "don't" becomes "don" and "t".
             // Each match goes on its own line and replaces the box.
-            MatchCollection matchCollection = TextClassifier.GrepMatch(@"(\w+)", this.WordsBox.Text);
+            MatchCollection matchCollection = TextChecker.aqx(@"(\w+)", this.WordsBox.Text);
             StringBuilder stringBuilder = new StringBuilder();
             foreach (Match match in matchCollection)
             {

@@ -87,7 +87,8 @@ namespace Views
 
             if (SortCombo.SelectedIndex > 0)
             {
-                switch (SortCombo.SelectedIndex)
+                // Index 0 is no sort, as in the review-count combo, so the cases count from index 1.
+                switch (SortCombo.SelectedIndex - 1)
                 {
                     case 0:
                         ret = ret.OrderBy(c => c.AddTime);

@@ -50,7 +50,7 @@ namespace Views
 			{
 				// Each match must have a capturing group; group 1 of every match becomes one
 				// output line.
-				var regexs = TextClassifier.aqx(patternTextBox.Text.Trim(), sourceTextBox.Text);
+				var regexs = TextChecker.aqx(patternTextBox.Text.Trim(), sourceTextBox.Text);
 				var sb = new StringBuilder();
 				foreach (Match item in regexs)
 				{
@@ -95,7 +95,7 @@ namespace Views
 		{
 			if (string.IsNullOrEmpty(GetResult()))
 			{
-				MessageHelper.bqw("保存设置失败，名字不能为空");
+				MessageHelper.bqw("提取结果为空");
 				return;
 			}
 

@@ -41,7 +41,7 @@ namespace Views
         {
             if (!string.IsNullOrEmpty(this._Word))
             {
-                this.WordBox.gsl(this._Word);
+                this.WordBox.SetText(this._Word);
 
                 IDbContext context = AppHost.hhv().hiu();
 
@@ -49,7 +49,7 @@ namespace Views
             }
             if (this.ufd != null)
             {
-                this.WordBox.gsl(this.ufd.Word);
+                this.WordBox.SetText(this.ufd.Word);
                 this.DescriptBox.Text = this.ufd.Descript;
 
                 // An existing note's word cannot change, because the update writes only the
@@ -63,7 +63,7 @@ namespace Views
 
         private void SaveButton_Click(object sender, EventArgs e)
         {
-            if (this.WordBox.gsl().Trim() == string.Empty)
+            if (this.WordBox.GetText().Trim() == string.Empty)
             {
                 MessageHelper.bqw(StringTable.ut(-712771449));
                 return;
@@ -76,7 +76,7 @@ namespace Views
 
             // Only the word is trimmed; the description is stored as typed, even though the empty
             // check trims it.
-            string word = this.WordBox.gsl().Trim();
+            string word = this.WordBox.GetText().Trim();
 
             string descript = this.DescriptBox.Text;
             IDbContext context = AppHost.hhv().hiu();
