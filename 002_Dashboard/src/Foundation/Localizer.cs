@@ -34,17 +34,8 @@ public static class StringDecoder
 }
 
 /// <summary>
-/// A hidden string that the code names as a constant; like the look-up, it gives its own name
-/// back as text.
-/// </summary>
-public static class Ioo111oIoIoi
-{
-    public static readonly string l11l1l1iiII1 = "l11l1l1iiII1";
-}
-
-/// <summary>
-/// The program's interface texts by name (the word cards' "MyLibs..." labels and tips). The first
-/// commit ships no table for them, so, like the look-up above, it gives the name back as text.
+/// The program's second string table, looked up by name ("MyLibsEditDiaTitle"). Its texts are not
+/// in the repo either, so like the look-up above it gives the name itself back as text.
 /// </summary>
 public static class Localization
 {
@@ -52,4 +43,13 @@ public static class Localization
     {
         return name;
     }
+}
+
+/// <summary>
+/// A hidden string that the code names as a constant; like the look-up, it gives its own name
+/// back as text.
+/// </summary>
+public static class Ioo111oIoIoi
+{
+    public static readonly string l11l1l1iiII1 = "l11l1l1iiII1";
 }
