@@ -14,7 +14,7 @@ using System.Windows.Markup;
 
 namespace Dashboard
 {
-    public sealed class NoteBookEditDialog : BaseWindow, IComponentConnector
+    public sealed partial class NoteBookEditDialog : BaseWindow
     {
         public NoteBookEditDialog()
         {
@@ -160,89 +160,7 @@ namespace Dashboard
         {
         }
 
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            bool flag = this._contentLoaded;
-            if (!flag)
-            {
-                this._contentLoaded = true;
-                Uri resourceLocator = new Uri("/FenvaVio;component/贵妃霸/l1i11i11Iii.g/l1i11i11Iii.xaml", UriKind.Relative);
-                Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        internal Delegate CreateHandler(Type delegateType, string handler)
-        {
-            return Delegate.CreateDelegate(delegateType, this, handler);
-        }
-
-        [DebuggerNonUserCode]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.NameInput = (WordSearchBox)target;
-                    return;
-                case 2:
-                    this.DayTarget = (CounterControl)target;
-                    return;
-                case 3:
-                    this.IsReviewBox = (CheckBox)target;
-                    this.IsReviewBox.Click += new RoutedEventHandler(this.OnIsReviewClick);
-                    return;
-                case 4:
-                    this.IsDefaultBox = (CheckBox)target;
-                    this.IsDefaultBox.Click += new RoutedEventHandler(this.OnIsDefaultClick);
-                    return;
-                case 5:
-                    this.TypeChoice = (InfoPanelControl)target;
-                    return;
-                case 6:
-                    this.ReviewTimePanel = (WrapPanel)target;
-                    return;
-                case 7:
-                    this.ButtonOne = (ActionButton)target;
-                    return;
-                case 8:
-                    this.ButtonTwo = (ActionButton)target;
-                    return;
-                case 9:
-                    this.ButtonThree = (ActionButton)target;
-                    return;
-                default:
-                    this._contentLoaded = true;
-                    return;
-            }
-        }
-
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private MyNoteBook noteBook;
-
-        internal WordSearchBox NameInput;
-
-        internal CounterControl DayTarget;
-
-        internal CheckBox IsReviewBox;
-
-        internal CheckBox IsDefaultBox;
-
-        internal InfoPanelControl TypeChoice;
-
-        internal WrapPanel ReviewTimePanel;
-
-        internal ActionButton ButtonOne;
-
-        internal ActionButton ButtonTwo;
-
-        internal ActionButton ButtonThree;
-
-        private bool _contentLoaded;
     }
 }

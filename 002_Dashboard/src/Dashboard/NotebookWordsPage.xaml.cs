@@ -294,7 +294,7 @@ namespace Dashboard
             }
             else if (key == "单个添加")
             {
-                new NoteBookEditorWindow(MyNoteBook).ShowDialog();
+                new NoteBookEditDialog(MyNoteBook).ShowDialog();
                 initDataWord1();
             }
         }
@@ -346,7 +346,7 @@ namespace Dashboard
 
         void BtnAddWord_Click(object sender, EventArgs e)
         {
-            new NoteBookEditorWindow(MyNoteBook).ShowDialog();
+            new NoteBookEditDialog(MyNoteBook).ShowDialog();
             initDataWord1();
         }
 

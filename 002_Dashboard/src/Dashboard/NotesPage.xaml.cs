@@ -44,7 +44,6 @@ namespace Dashboard
         NoteInfo currentNote = null;
         readonly List<UserWord> noteWords = new List<UserWord>();
         readonly List<UserWord> checkedWords = new List<UserWord>();
-        readonly HttpGateway http = new HttpGateway(AppPaths.hiz());
         #endregion
 
         #region 事件
@@ -78,8 +77,8 @@ namespace Dashboard
         void OnResultScrollChanged(object sender, ScrollChangedEventArgs e)
         {
             //判断是否到底
-            var flag = ResultScroller.VerticalOffset >= ResultScroller.ScrollableHeight;
-            // When the content needs no scrolling, both values are 0, so this test is true.
+            var flag = ResultScroller.ScrollableHeight > 0 && ResultScroller.VerticalOffset >= ResultScroller.ScrollableHeight;
+            // Content that needs no scrolling (ScrollableHeight 0) is never at the bottom.
             if (flag)
             {
                 pageIndex++;

@@ -305,7 +305,7 @@ namespace Dashboard
 			AppHost.hhv().him().ayf();
 			// Only the first notebook is edited. Nothing happens when there are no notebooks.
 			MyNoteBook myNoteBook = AppHost.hhv().hio().Query<MyNoteBook>().FirstOrDefault();
-			if (myNoteBook != null && new NoteBookEditorWindow(myNoteBook).ShowDialog() == true)
+			if (myNoteBook != null && new NoteBookEditDialog(myNoteBook).ShowDialog() == true)
 			{
 				AppHost.hhv().him().ayf();
 			}

@@ -2,13 +2,16 @@
  * The application's one instance and the services it hands out: the signed-in user, the user and
  * server config, the user and resource databases (a new session on each call, since some callers
  * dispose it), the registry of named and typed parts, the per-table sync versions and the small
- * services (sound, speech, links, typing, the word-change event). The other
+ * services (sound, speech, links, typing, the word-change event) and the note books kept for the
+ * note pickers. The other
  * accessor and getter names the code calls it by forward to one member each.
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using FenvaVio.Plug.Model.Net;
 using FenvaVio.Plug.Model.Other;
+using FenvaVio.Plug.Model.Spirit4;
 
 public sealed class AppHost
 {
@@ -31,6 +34,8 @@ public sealed class AppHost
     private readonly LinkHandler linkHandler = new LinkHandler();
 
     private readonly InputHelper inputHelper = new InputHelper();
+
+    private List<NoteInfo> noteBooks;
 
     public static AppHost GetInstance() { return instance; }
     public static AppHost hhv() { return instance; }
@@ -138,6 +143,29 @@ public sealed class AppHost
     public Pronouncer SpeechCtrl() { return Pronouncer.GetInstance(); }
 
     public InputHelper GetInputHelper() { return inputHelper; }
+
+    /// <summary>
+    /// The user's note books with the number of words in each (DictNum), read from the user DB on
+    /// first use and then kept, so that the counts callers change in them stay.
+    /// </summary>
+    public List<NoteInfo> hie()
+    {
+        if (noteBooks == null)
+        {
+            using (DbSession db = GetUserDb())
+            {
+                noteBooks = db.Query<MyNoteBook>().OrderBy(n => n.CreateTime).ToList().Select(n => new NoteInfo
+                {
+                    NoteId = n.NoteId,
+                    NoteName = n.NoteName,
+                    CreateTime = n.CreateTime,
+                    IsReview = n.IsReview,
+                    DictNum = db.Query<UserWord>().Where(w => w.NoteId == n.NoteId).Count()
+                }).ToList();
+            }
+        }
+        return noteBooks;
+    }
 
     /// <summary>The highest synced version of each table, kept in memory and shared by pull and push.</summary>
     public Dictionary<string, int> GetSyncVersions() { return syncVersions; }

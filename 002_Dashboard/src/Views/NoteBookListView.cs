@@ -25,7 +25,7 @@ namespace Views {
         /// </summary>
         private void OnAddNoteBookClick(object sender, EventArgs e)
         {
-            var diag_AddNoteBook = new ShareDialog().ShowDialog();
+            var diag_AddNoteBook = new NoteBookEditDialog().ShowDialog();
 
             if (diag_AddNoteBook == true)
             {
@@ -47,11 +47,11 @@ namespace Views {
         private void Renovate()
         {
             DbSession db = AppHost.hhv().hio();
-            var noteBooks = db.SqlQuery<FenvaVio.Plug.Model.Spirit4.MyNoteBook>("SELECT * FROM MyNoteBook WHERE UserId = @UserId", (Chloe.DbParam[])null).ToList();
+            var noteBooks = db.SqlQuery<FenvaVio.Plug.Model.Spirit4.MyNoteBook>("SELECT * FROM NoteBook", (Chloe.DbParam[])null).ToList();
             int loadedCount = 0;
             // The loop below reads NoteBookPanel.Children by position, so after this call there
-            // must be at least noteBooks.Count NoteBookItemView children, in the same order.
-            NoteBookLayout.aso<NoteBookItemView>(NoteBookPanel, noteBooks.Count, delegate
+            // must be at least noteBooks.Count NoteItemView children, in the same order.
+            PanelLoader.EnsureChildren<NoteItemView>(NoteBookPanel, noteBooks.Count, delegate
             {
                 loadedCount++;
             });
@@ -60,9 +60,9 @@ namespace Views {
             // num is the child index paired with each notebook.
             foreach (var item in noteBooks)
             {
-                var _ = NoteBookPanel.Children[num] as NoteBookItemView;
-                _.ekn(item);
-                db.Query<FenvaVio.Plug.Model.Spirit4.UserWord>().Where(nb => nb.NoteId == item.NoteId).Count();
+                var _ = NoteBookPanel.Children[num] as NoteItemView;
+                _.ShowNote(item);
+                item.WordNum = db.Query<FenvaVio.Plug.Model.Spirit4.UserWord>().Where(nb => nb.NoteId == item.NoteId).Count();
                 num++;
             }
         }

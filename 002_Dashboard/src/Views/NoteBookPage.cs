@@ -15,11 +15,8 @@ namespace Views {
     /// <summary>
     /// NoteBook
     /// </summary>
-    public sealed class NoteBookPage : AppPageBase, System.Windows.Markup.IComponentConnector {
+    public sealed partial class NoteBookPage : AppPageBase {
         
-        internal System.Windows.Controls.WrapPanel notePanel;
-        internal ActionButton sideMenu;
-        private bool contentLoaded;
         private string[] noteValues = new string[] {
                 StringTable.ut(-712815841),
                 StringTable.ut(-712815859),
@@ -101,7 +98,7 @@ namespace Views {
         
         private void l1lilliIililI(object sender, EventArgs args) {
             var accepted = true;
-            NoteEditDialog dialog = new NoteEditDialog();
+            NoteBookEditDialog dialog = new NoteBookEditDialog();
             if (dialog.ShowDialog() == accepted) {
                 LoadNoteBooks();
             }
@@ -110,14 +107,14 @@ namespace Views {
         private void LoadNoteBooks() {
             DbSession context = AppHost.hhv().hio();
             List<MyNoteBook> noteBooks = context.Query<MyNoteBook>().OrderBy(p => p.CreateTime).ToList();
-            notePanel.iil(noteBooks.Count, o => new NoteItemView());
+            PanelLoader.EnsureChildren<NoteItemView>(notePanel, noteBooks.Count, o => { o.SubscribeLeftClick(OnNoteItemOpen); o.SubscribeSecondMenuItem(OnNoteItemEdit); });
             var count = 0;
             foreach (var item in noteBooks)
             {
                 NoteItemView noteItem = notePanel.Children[count] as NoteItemView;
-                noteItem.hes = item;
+                noteItem.ShowNote(item);
                 var countNote = context.Query<UserWord>().Where(p => p.NoteId == item.NoteId).Count();
-                noteItem.hes.ShowCount = countNote.ToString();
+                noteItem.NoteBook.WordNum = countNote;
                 count++;
             }
         }
@@ -125,7 +122,7 @@ namespace Views {
         private void OnNoteItemEdit(object sender, EventArgs args) {
             var accepted = true;
             NoteItemView noteItem = sender as NoteItemView;
-            NoteEditDialog dialog = new NoteEditDialog(noteItem.hes);
+            NoteBookEditDialog dialog = new NoteBookEditDialog(noteItem.NoteBook);
             if (dialog.ShowDialog() == accepted) {
                 LoadNoteBooks();
             }
@@ -134,45 +131,11 @@ namespace Views {
         private void OnNoteItemOpen(object sender, EventArgs args) {
             NoteItemView noteItem = sender as NoteItemView;
             System.Windows.Controls.Frame frame = AppHost.hhv().arv(StringTable.ut(-712787472)) as Frame;
-            frame.Navigate(new Uri(StringTable.ut(-712815878) + noteItem.hes.NoteId, UriKind.RelativeOrAbsolute));
+            frame.Navigate(new Uri(StringTable.ut(-712815878) + noteItem.NoteBook.NoteId, UriKind.RelativeOrAbsolute));
         }
         
         private void ii1i1i1IIlll(object sender, System.Windows.RoutedEventArgs args) {
             LoadNoteBooks();
-        }
-        
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (this.contentLoaded) {
-                return;
-            }
-            this.contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri(StringTable.ut(-712816066), System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-        
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId) {
-            case 1:
-                this.notePanel = ((System.Windows.Controls.WrapPanel)(target));
-                return;
-            case 2:
-                this.sideMenu = ((ActionButton)(target));
-                this.sideMenu.Clicked += new System.EventHandler(this.l1lilliIililI);
-                return;
-            }
-            this.contentLoaded = true;
-        }
-        
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        internal System.Delegate CreateHandler(System.Type delegateType, string handler) {
-            System.Delegate generatedDelegate = System.Delegate.CreateDelegate(delegateType, this, handler);
-            return generatedDelegate;
         }
     }
 }
