@@ -14,7 +14,7 @@ using System.Windows.Markup;
 
 namespace Dashboard
 {
-    public sealed class NoteBookEditDialog : BaseWindow, IComponentConnector
+    public sealed partial class NoteBookEditDialog : BaseWindow
     {
         public NoteBookEditDialog()
         {
@@ -87,6 +87,7 @@ namespace Dashboard
                         item = "每年";
                         break;
                 }
+                this.reviewSeq = this.NoteBook.ReviewSeq.GetValueOrDefault();
                 this.TypeChoice.SelectSegment(item);
             }
         }
@@ -131,6 +132,54 @@ namespace Dashboard
             }
         }
 
+        /// <summary>
+        /// Saves the name, daily target, the review and default flags, the review cycle and the
+        /// review steps into the note book, a new one when the dialog was opened without one.
+        /// </summary>
+        private void OnOkClick(object sender, EventArgs e)
+        {
+            if (this.NameInput.GetText().Trim() == string.Empty)
+            {
+                return;
+            }
+            DbSession db = AppHost.hhv().hio();
+            bool isNew = this.NoteBook == null;
+            if (isNew)
+            {
+                this.NoteBook = new MyNoteBook();
+                this.NoteBook.NoteId = Guid.NewGuid().ToString();
+                this.NoteBook.CreateTime = DateTime.Now;
+            }
+            else
+            {
+                db.TrackEntity(this.NoteBook);
+            }
+            List<ReviewTime> reviewTimes = this.GetReviewTimes();
+            this.NoteBook.NoteName = this.NameInput.GetText().Trim();
+            this.NoteBook.DayLearnTarget = this.DayTarget.Value;
+            this.NoteBook.IsReview = this.IsReviewBox.IsChecked;
+            this.NoteBook.IsDefault = this.IsDefaultBox.IsChecked;
+            this.NoteBook.ReviewSeq = this.reviewSeq;
+            this.NoteBook.ReviewPlan = JsonConvert.SerializeObject(reviewTimes);
+            this.NoteBook.MaxReviewCount = reviewTimes.Count;
+            this.NoteBook.SynchVersion = TimeHelper.ady(true);
+            if (isNew)
+            {
+                db.Insert(this.NoteBook);
+            }
+            else
+            {
+                db.Update(this.NoteBook);
+            }
+            base.DialogResult = new bool?(true);
+        }
+
+        /// <summary>The review cycle chosen in TypeChoice, in the order of its segments.</summary>
+        private void OnTypeClick(object sender, string label)
+        {
+            this.reviewSeq = Array.IndexOf(new string[] { "每日", "每周", "每月", "每年" }, label);
+        }
+
         private void OnCancelClick(object sender, EventArgs e)
         {
             base.DialogResult = new bool?(false);
@@ -160,89 +209,9 @@ namespace Dashboard
         {
         }
 
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            bool flag = this._contentLoaded;
-            if (!flag)
-            {
-                this._contentLoaded = true;
-                Uri resourceLocator = new Uri("/FenvaVio;component/贵妃霸/l1i11i11Iii.g/l1i11i11Iii.xaml", UriKind.Relative);
-                Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        internal Delegate CreateHandler(Type delegateType, string handler)
-        {
-            return Delegate.CreateDelegate(delegateType, this, handler);
-        }
-
-        [DebuggerNonUserCode]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.NameInput = (WordSearchBox)target;
-                    return;
-                case 2:
-                    this.DayTarget = (CounterControl)target;
-                    return;
-                case 3:
-                    this.IsReviewBox = (CheckBox)target;
-                    this.IsReviewBox.Click += new RoutedEventHandler(this.OnIsReviewClick);
-                    return;
-                case 4:
-                    this.IsDefaultBox = (CheckBox)target;
-                    this.IsDefaultBox.Click += new RoutedEventHandler(this.OnIsDefaultClick);
-                    return;
-                case 5:
-                    this.TypeChoice = (InfoPanelControl)target;
-                    return;
-                case 6:
-                    this.ReviewTimePanel = (WrapPanel)target;
-                    return;
-                case 7:
-                    this.ButtonOne = (ActionButton)target;
-                    return;
-                case 8:
-                    this.ButtonTwo = (ActionButton)target;
-                    return;
-                case 9:
-                    this.ButtonThree = (ActionButton)target;
-                    return;
-                default:
-                    this._contentLoaded = true;
-                    return;
-            }
-        }
-
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private MyNoteBook noteBook;
 
-        internal WordSearchBox NameInput;
-
-        internal CounterControl DayTarget;
-
-        internal CheckBox IsReviewBox;
-
-        internal CheckBox IsDefaultBox;
-
-        internal InfoPanelControl TypeChoice;
-
-        internal WrapPanel ReviewTimePanel;
-
-        internal ActionButton ButtonOne;
-
-        internal ActionButton ButtonTwo;
-
-        internal ActionButton ButtonThree;
-
-        private bool _contentLoaded;
+        private int reviewSeq;
     }
 }
