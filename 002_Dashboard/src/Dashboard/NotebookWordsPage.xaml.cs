@@ -27,6 +27,8 @@ namespace Dashboard
         public NotebookWordsPage()
         {
             InitializeComponent();
+            SearchBox.Options.AddRange(new[] { "批量添加", Localizer.GetString(-712811193), "导入表格", "单个添加" });
+            FilterBox.Options.AddRange(new[] { Localizer.GetString(-712811311), Localizer.GetString(-712811326), Localizer.GetString(-712811277) });
         }
 
         MyNoteBook MyNoteBook = null;
@@ -72,9 +74,9 @@ namespace Dashboard
             foreach (var item in data)
             {
                 WordTile button = new WordTile();
-                button.SetText(TimeHelper.Get_Week(item.Day, item.Hour, item.Minute));
+                button.SetText(TimeHelper.ady(item.Day, item.Hour, item.Minute));
                 button.Margin = new Thickness(1, 0, 0, 0);
-                button.SetBrush(new SolidColorBrush(Color.FromRgb((byte)r, (byte)g, 255)));
+                button.SetBackgroundBrush(new SolidColorBrush(Color.FromRgb((byte)r, (byte)g, 255)));
                 button.MouseUp += flushData;
                 TilePanel.Children.Add(button);
                 r += 15;
@@ -83,7 +85,7 @@ namespace Dashboard
             WordTile buttonAll = new WordTile();
             buttonAll.SetText("全部");
             buttonAll.Margin = new Thickness(1, 0, 0, 0);
-            buttonAll.SetBrush(new SolidColorBrush(Color.FromRgb((byte)r, (byte)g, 255)));
+            buttonAll.SetBackgroundBrush(new SolidColorBrush(Color.FromRgb((byte)r, (byte)g, 255)));
             buttonAll.MouseUp += flushData;
             TilePanel.Children.Add(buttonAll);
         }
@@ -94,7 +96,7 @@ namespace Dashboard
             // list on page 1.
             if (SelectedWord != null)
             {
-                SelectedWord.SetChecked(false);
+                SelectedWord.SetHighlighted(false);
                 if (SelectedWord.Equals(sender))//如果当前选中的是 相同的按钮 则取消选中 并显示全部
                 {
                     SelectedWord = null;
@@ -107,12 +109,12 @@ namespace Dashboard
                 }
             }
             SelectedWord = sender as WordTile;
-            SelectedWord.SetChecked(true);
+            SelectedWord.SetHighlighted(true);
             //获取 周几数据 并显示数据;
             int index = TilePanel.Children.IndexOf(SelectedWord) + 1;
             if (SelectedWord.GetText() == "全部")
             {
-                UserWordListCopy = UserWordList.Where(u => u.ReviewCount == index).ToList();
+                UserWordListCopy = UserWordList;
             }
             else
             {
@@ -128,7 +130,7 @@ namespace Dashboard
             // shows words 41 to 60. The last page may be shorter, and a page past the end yields
             // no rows.
             List<UserWord> userWords = UserWordListCopy.Skip((pageIndex - 1) * pageSize).Take(pageSize).ToList();//skip 是从指定开始算  take 去多少条数据 分页
-            PanelLoader.Render<WordListItem>(ItemPanel, userWords.Count, (row) =>
+            PanelLoader.EnsureChildren<WordListItem>(ItemPanel, userWords.Count, (row) =>
             {
                 row.AnyEventHandler += Row_AnyEventHandler;
             });
@@ -136,7 +138,7 @@ namespace Dashboard
             var db = AppHost.Current().Db();
             //获取要查询的关键词
             List<string> keys = userWords.Select(u => u.Word).ToList();
-            new SyncService().SyncWords(db, keys, MyNoteBook.NoteId, Localizer.GetString(-712816009));
+            new ResLibraryRepository().AddResLibraryItems(db, keys, MyNoteBook.NoteId, Localizer.GetString(-712816009));
 
             List<string> names = new List<string>();
             List<DbParam> parameters = new List<DbParam>();
@@ -156,7 +158,7 @@ namespace Dashboard
                 // one per word and in the same order.
                 var item = (ItemPanel.Children[i]) as WordListItem;
                 item.SetData(userWords[i]);
-                var first = myResLibraryItems.Where(u => u.Word == userWords[i].Word).FirstOrDefault();
+                var first = myResLibraryItems.Where(u => u.ItemName == userWords[i].Word).FirstOrDefault();
                 if (first != null)
                 {
                     item.SetDataOther(first.Answer);
@@ -170,7 +172,7 @@ namespace Dashboard
             switch (e.Type)
             {
                 case "Del1":
-                    AppHost.Current().GetSender().DelWord(e.Str1, null);
+                    AppHost.Current().GetSoundPlayer().Play(e.Str1, null);
                     break;
                 case "Del2":
                     {
@@ -180,7 +182,7 @@ namespace Dashboard
                         // dropped from the panel.
                         UserWordList.RemoveAll(x => x.Word == e.Str1);
                         //删除
-                        AppHost.Current().Db().Delete<UserWord>(u => u.Word == e.Str1);
+                        AppHost.Current().Db().Delete<UserWord>(u => u.Word == e.Str1 && u.NoteId == MyNoteBook.NoteId);
 
                         ItemPanel.Children.Remove(sender as WordListItem);
                         // Only an emptied panel is refilled. pageNum is never changed on this
@@ -211,13 +213,13 @@ namespace Dashboard
                         db.TrackEntity(myResLibraryItem);
                         myResLibraryItem.Answer = e.Str2;
                         myResLibraryItem.UserId = AppHost.Current().GetUser().userId;
-                        myResLibraryItem.SynchVersion = TimeHelper.Add_Day(true);
+                        myResLibraryItem.SynchVersion = SyncClock.ady(true);
                         db.Update(myResLibraryItem);
                     }
                     break;
                 case "Edit4":
                     //删除该例文
-                    new WordRepository().DeleteExample(AppHost.Current().Db(), (sender as WordListItem).GetEntity().UserWordId);
+                    new UserWordService().RefreshReviewSchedule(AppHost.Current().Db(), (sender as WordListItem).GetEntity().UserWordId);
                     break;
 
                 default:
@@ -239,15 +241,15 @@ namespace Dashboard
             // filter.
             row.GetEntity().ReviewCount = 1;
 
-            row.GetEntity().SynchVersion = TimeHelper.Add_Day(true);
+            row.GetEntity().SynchVersion = SyncClock.ady(true);
             db.Update(row.GetEntity());
             // The row is redrawn from the updated entity so it shows the new round.
             row.SetData(row.GetEntity());
 
             //添加例文
-            new WordRepository().UpdateExample1(db, row.GetEntity().UserWordId, 0);
+            new UserWordService().GetNextReviewPlan(db, row.GetEntity().UserWordId, 0);
 
-            AppHost.Current().GetNotifier().ShowTip(row.GetEntity().Word + " 成功添加到笔记本 32", null);
+            AppHost.Current().GetNotifier().ShowToast(row.GetEntity().Word + " 成功添加到笔记本 32", null);
         }
 
         private void initDataWord1()
@@ -255,7 +257,7 @@ namespace Dashboard
             var db = AppHost.Current().Db();
             // The word list is reloaded for this notebook, oldest first. The copy is reset to the
             // full list, which drops any tile filter.
-            AppHost.Current().Refresh();
+            AppHost.Current().GetResourceDb();
             IQuery<UserWord> queryPre = db.Query<UserWord>().Where(u => u.NoteId == MyNoteBook.NoteId);
             UserWordList = queryPre.OrderBy(u => u.AddTime).ToList();
             UserWordListCopy = UserWordList;
@@ -294,7 +296,7 @@ namespace Dashboard
             }
             else if (key == "单个添加")
             {
-                new NoteBookEditorWindow(MyNoteBook).ShowDialog();
+                new NoteBookEditDialog(MyNoteBook).ShowDialog();
                 initDataWord1();
             }
         }
@@ -332,7 +334,7 @@ namespace Dashboard
                     }
                 }
                 var db = AppHost.Current().Db();
-                List<UserWord> added = new WordRepository().ImportWords(db, words, MyNoteBook.NoteId);
+                List<UserWord> added = new UserWordService().InsertMissingUserWords(db, words, MyNoteBook.NoteId);
                 // The count shown is whatever the repository returned as added, which may be fewer
                 // than the words read.
                 MessageBoxHelper.Show1(string.Format(Localizer.GetString(-712811342), added.Count));
@@ -346,7 +348,7 @@ namespace Dashboard
 
         void BtnAddWord_Click(object sender, EventArgs e)
         {
-            new NoteBookEditorWindow(MyNoteBook).ShowDialog();
+            new NoteBookEditDialog(MyNoteBook).ShowDialog();
             initDataWord1();
         }
 
@@ -420,7 +422,7 @@ namespace Dashboard
             IQuery<UserWord> query1 = db.Query<UserWord>();
             // At most 50 words are sent to review, all with ReviewCount 0.
             List<UserWord> words = query1.Where(u => u.NoteId == MyNoteBook.NoteId && u.AddTime == null && u.ReviewCount == 0).Take(50).ToList();
-            new WordReviewWindow(words).Show();
+            new ReviewWindow(words).Show();
         }
 
     }

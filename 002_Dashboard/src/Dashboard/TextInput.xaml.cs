@@ -60,6 +60,8 @@ namespace Dashboard
                 RemoveSubmitHandler(value);
             }
         }
+        /// <summary>The texts that its option list (PopupWindow2) offers.</summary>
+        public List<string> Options { get; } = new List<string>();
         public TextInput()
         {
             InitializeComponent();

@@ -41,3 +41,17 @@ public sealed class Triple<T1, T2, T3>
     public T2 userId { get; }
     public T3 nickName { get; }
 }
+
+public sealed class RequestPayload2<T1, T2, T3>
+{
+    public RequestPayload2(T1 userId, T2 kind, T3 id)
+    {
+        this.userId = userId;
+        this.kind = kind;
+        this.id = id;
+    }
+
+    public T1 userId { get; }
+    public T2 kind { get; }
+    public T3 id { get; }
+}
