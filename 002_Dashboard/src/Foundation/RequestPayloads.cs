@@ -62,3 +62,17 @@ public sealed class NoteRemoveRequest<T1, T2, T3>
     public T2 action { get; }
     public T3 userWordId { get; }
 }
+
+public sealed class RequestPayload2<T1, T2, T3>
+{
+    public RequestPayload2(T1 userId, T2 kind, T3 id)
+    {
+        this.userId = userId;
+        this.kind = kind;
+        this.id = id;
+    }
+
+    public T1 userId { get; }
+    public T2 kind { get; }
+    public T3 id { get; }
+}
