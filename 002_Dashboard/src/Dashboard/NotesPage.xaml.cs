@@ -3,7 +3,7 @@
  * id from the navigation parameter and finds the matching NoteInfo. It then registers a page
  * callback with the pager and calls DictLoad. Scrolling to the bottom, or closing the edit dialog,
  * raises pageIndex or reloads through DictLoad. AddDictsToNote posts the dictionary ids with the
- * user id, passes them to NoteSyncService, and adds their count to the local note.
+ * user id, pulls the server's changes through SynchService, and adds their count to the local note.
  */
 namespace Dashboard
 {
@@ -123,7 +123,7 @@ namespace Dashboard
 
             #endregion
 
-            new NoteSyncService().aas(userdict, cName);
+            SynchService.PullAndStoreChanges();
 
             #region 更改本地数量
             // cName is matched against NoteId, so it acts as the note id here; if no note matches,

@@ -1,6 +1,6 @@
 /*
- * The word's info and example windows that the look-up screens open for a word. Nothing in the
- * program shows what they hold, so they are plain windows titled with the word.
+ * The word's info and example windows that the look-up screens open for a word, and the note's
+ * dictionary editor. Nothing in the program shows what they hold, so they are plain windows.
  */
 namespace Dashboard
 {
@@ -17,6 +17,14 @@ namespace Dashboard
         public WordExampleWindow(string word)
         {
             Title = word;
+        }
+    }
+
+    /// <summary>The note's dictionary editor that the note page opens; nothing shows what it holds.</summary>
+    public sealed class NoteEditDialog2 : BaseWindow
+    {
+        public NoteEditDialog2(FenvaVio.Plug.Model.Net.NoteInfo note)
+        {
         }
     }
 
