@@ -48,6 +48,7 @@ namespace FenvaVio.Tests
         public void ShowTip(string text) { Tips.Add(text); }
         public void ShowToast(string text, System.Windows.Media.Brush color = null) { Toasts.Add(text); }
         public void HideBottomTips() { }
+        public void PauseRollerSpawning() { }
         public void ResumeRollerSpawning() { }
         public Dashboard.WordLookupWindow GetMenu() { return null; }
     }

@@ -21,12 +21,7 @@ using System.Diagnostics;
 using NAudio.Wave;
 using NAudio.Lame;
 
-using FenvaVio.Plug.Bll.Dict;
-using FenvaVio.Plug.Model.Dict;
 using FenvaVio.Plug.Model.Res;
-
-using System.Media;
-using FenvaVio.Plug.Model.Torment;
 
 namespace Dashboard
 {
@@ -38,7 +33,7 @@ namespace Dashboard
         private VoiceRecorder recorder = null;
         private string currentWord = string.Empty;
         private FenvaVio.Plug.Model.Other.DictInfo dictInfo = null;
-        private ConfigStore player = new ConfigStore();
+        private SoundPlayer player = new SoundPlayer();
         private string saveDirectory = string.Empty;//保存目录
         private string saveFile = string.Empty;//保存文件全路径
         /// <summary>
@@ -79,7 +74,7 @@ namespace Dashboard
             // setting picks which of the two goes to the player.
             if (this.dictInfo != null && string.IsNullOrEmpty(this.dictInfo.SoundUK) == false && string.IsNullOrEmpty(this.dictInfo.SoundUS) == false)
             {
-                player.PlayFile(AppHost.GetInstance().GetConfig().basic.clickPlaySound == "UK" ? this.dictInfo.SoundUS : this.dictInfo.SoundUK, null);
+                player.Play(AppHost.GetInstance().GetConfig().basic.clickPlaySound == "美音" ? this.dictInfo.SoundUS : this.dictInfo.SoundUK, null);
             }
         }
         private void RecordPlayAnchor_Clicked(object sender, EventArgs e)
@@ -94,7 +89,7 @@ namespace Dashboard
             {
                 try
                 {
-                    this.player.PlayFile(recordFile, null);
+                    this.player.Play(recordFile, null);
                 }
                 catch { }
             }
@@ -105,7 +100,7 @@ namespace Dashboard
         {
             DbSession data = AppHost.GetInstance().GetResDb();
             WordDescribe word = data.Query<WordDescribe>().Where(m => m.Word == this.currentWord).FirstOrDefault();
-            this.dictInfo = word.DictInfo;
+            this.dictInfo = word?.DictInfo;
             timer = new System.Windows.Threading.DispatcherTimer();
             timer.Interval =TimeSpan.FromMilliseconds(20);
             timer.Tick += Timer_Tick;
@@ -113,14 +108,14 @@ namespace Dashboard
             this.wordText.Text = currentWord;
             if (this.dictInfo != null)
             {
-                this.phoneticText.Text = "[" + (AppHost.GetInstance().GetConfig().basic.clickPlaySound == "UK" ? this.dictInfo.PhoneticUS : this.dictInfo.PhoneticUK) + "]";
+                this.phoneticText.Text = "[" + (AppHost.GetInstance().GetConfig().basic.clickPlaySound == "美音" ? this.dictInfo.PhoneticUS : this.dictInfo.PhoneticUK) + "]";
             }
         }
         private void Timer_Tick(object sender, EventArgs e)
         {
-            // Shows minutes, seconds and hundredths, with the hundredths padded to three digits: 1
-            // min 5 s 470 ms gives 01:05.047.
-            string TextStr = string.Format("{0}:{1}.{2}", stopwatch.Elapsed.Minutes.ToString().PadLeft(2, '0'), stopwatch.Elapsed.Seconds.ToString().PadLeft(2, '0'), (stopwatch.Elapsed.Milliseconds / 10).ToString().PadLeft(3, '0'));
+            // Shows minutes, seconds and hundredths, each padded to two digits: 1 min 5 s 470 ms
+            // gives 01:05.47.
+            string TextStr = string.Format("{0}:{1}.{2}", stopwatch.Elapsed.Minutes.ToString().PadLeft(2, '0'), stopwatch.Elapsed.Seconds.ToString().PadLeft(2, '0'), (stopwatch.Elapsed.Milliseconds / 10).ToString().PadLeft(2, '0'));
             this.timeText.Text = TextStr;
         }
         #endregion
@@ -147,7 +142,7 @@ namespace Dashboard
         private void BeginRecord()
         {
             string tem_f = Directory.GetCurrentDirectory();
-            player.PlayFile(tem_f + @"\plugIn\load\transform.exe", (state, result) =>
+            player.Play(tem_f + @"\plugIn\load\transform.exe", () =>
             {
 
             });

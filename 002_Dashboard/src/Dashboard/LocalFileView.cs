@@ -38,7 +38,7 @@ namespace Dashboard
 
 		private void OnEditClick(object A_0, MouseButtonEventArgs A_1)
 		{
-			AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9();
+			AppHost.hhv().hii().PauseRollerSpawning();
 			FileEditorDialog val = new FileEditorDialog(fileName);
 			val.ShowDialog();
 			// Runs only after the modal editor closes, so a file created there makes the open
@@ -52,7 +52,7 @@ namespace Dashboard
 			bool flag = File.Exists(filePath);
 			if (flag)
 			{
-				AppHost.hhv().hhw().aek(filePath, null);
+				AppHost.hhv().hhw().Play(filePath, null);
 			}
 		}
 	}

@@ -15,6 +15,9 @@ public interface IRollerHost
     /// <summary>Hides the tips on the roller's bottom bar.</summary>
     void HideBottomTips();
 
+    /// <summary>Stops the rollers moving and appearing while a popup is open.</summary>
+    void PauseRollerSpawning();
+
     /// <summary>Lets the rollers move and appear again after a popup closes.</summary>
     void ResumeRollerSpawning();
 
