@@ -6,10 +6,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using FenvaVio.Plug.Model.Diary;
 using Chloe.SQLite;
-using FenvaVio.Plug.Http.Http_WebApi;
-using FenvaVio.Plug.Http.Http_WebApi.Dto.Spirit4;
 
 namespace Dashboard
 {

@@ -16,18 +16,8 @@ using System.Windows.Media.Imaging;
 using Chloe.SQLite;
 using System.IO;
 using FenvaVio.Plug.Model.Res;
-using FenvaVio.Plug.Umeng;
 
-using FenvaVio.Plug.Model.Diary;
-using FenvaVio.Plug.Model.PanDian;
-using FenvaVio.Plug.Model.Dict.KetangCi;
-using FenvaVio.Plug.Model.Dict;
-using FenvaVio.Plug.Model.WordCard;
-using FenvaVio.Plug.Bll.Spirit4;
 using FenvaVio.Plug.Model.Spirit4;
-using FenvaVio.Plug.Bll.Dict.Sentence;
-using FenvaVio.Plug.Http.Http_WebApi;
-using FenvaVio.Plug.Http.Http_WebApi.Dto.Spirit4;
 using System.Linq.Expressions;
 using FenvaVio.Plug;
 
@@ -143,7 +133,7 @@ namespace Dashboard
             // is sized from the shown image's width and height and points at the copied file.
             WordLibraryItem word_card = data.Query<WordLibraryItem>().Where(m => m.LibraryId == tem_library.LibraryId && m.Word == tem_word).FirstOrDefault();
             //开始保存单词卡片
-            var CardInfo = FileEncoder.Serialize(new ComponentRecord<object[]>(new object[]
+            var CardInfo = Newtonsoft.Json.JsonConvert.SerializeObject(new ComponentRecord<object[]>(new object[]
             {
                 new ImageLayer<string,double,double,string>("/spirit4/image/user.png",348,398,@"/spirit4/sign.jpg"),
                 new PictureLayer<string,double,double,int,int,string>("/spirit4/image/card.png",(wordImage.Source as System.Windows.Media.Imaging.BitmapImage).Width,(wordImage.Source as System.Windows.Media.Imaging.BitmapImage).Height,2,2,tem_file)
@@ -204,7 +194,7 @@ namespace Dashboard
         public void ShowImage(string tem)
         {
             currentImagePath = tem;
-            ContentRenderer.ShowImage(wordImage, tem);
+            wordImage.Source = FileHelper.LoadBitmapImage(tem);
             DbSession data = AppHost.GetInstance().GetUserDb();
             // 获取所有的笔记本
             var book = data.Query<MyNoteBook>().ToList();

@@ -76,3 +76,50 @@ public sealed class RequestPayload2<T1, T2, T3>
     public T2 kind { get; }
     public T3 id { get; }
 }
+
+/// <summary>
+/// The word card layout AddWordBookWindow stores in WordLibraryItem.CardInfo, read back by CardView2
+/// as {cardItems:[...]}; the item names follow the keys CardView2 reads (type, width, height, left, top).
+/// </summary>
+public sealed class ComponentRecord<T>
+{
+    public ComponentRecord(T cardItems) { this.cardItems = cardItems; }
+
+    public T cardItems { get; }
+}
+
+public sealed class ImageLayer<T1, T2, T3, T4>
+{
+    public ImageLayer(T1 type, T2 width, T3 height, T4 image)
+    {
+        this.type = type;
+        this.width = width;
+        this.height = height;
+        this.image = image;
+    }
+
+    public T1 type { get; }
+    public T2 width { get; }
+    public T3 height { get; }
+    public T4 image { get; }
+}
+
+public sealed class PictureLayer<T1, T2, T3, T4, T5, T6>
+{
+    public PictureLayer(T1 type, T2 width, T3 height, T4 left, T5 top, T6 image)
+    {
+        this.type = type;
+        this.width = width;
+        this.height = height;
+        this.left = left;
+        this.top = top;
+        this.image = image;
+    }
+
+    public T1 type { get; }
+    public T2 width { get; }
+    public T3 height { get; }
+    public T4 left { get; }
+    public T5 top { get; }
+    public T6 image { get; }
+}

@@ -1,8 +1,6 @@
 using FenvaVio.Plug;
-using FenvaVio.Plug.Model.Note;
 using Newtonsoft.Json.Linq;
 using System;
-using System.Media;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -86,7 +84,7 @@ namespace Views
             // own; Brushes.Black and Brushes.White are frozen.
             SolidColorBrush color = new SolidColorBrush(old.Color);
             Editor.Selection.ApplyPropertyValue(TextBlock.ForegroundProperty, color);
-            ColorPickerWindow win2 = new ColorPickerWindow(color);
+            ColorPickerDialog win2 = new ColorPickerDialog(color);
 
             // The picker's bottom-right corner is placed at the button's top-left. Example: window
             // Left 300, button X 50, picker Width 200 gives Left 150.
@@ -126,7 +124,7 @@ namespace Views
             var color = new SolidColorBrush(old.Color);
             Editor.Selection.ApplyPropertyValue(TextBlock.BackgroundProperty, color);
 
-            ColorPickerWindow win2 = new ColorPickerWindow(color);
+            ColorPickerDialog win2 = new ColorPickerDialog(color);
 
             win2.Left = win.Left + pos.X - win2.Width;
             win2.Top = win.Top + pos.Y - win2.Height;
@@ -191,7 +189,7 @@ namespace Views
             var req = new { NoteId = TitleInput.GetText(), UserId = AppHost.GetInstance().GetCurrentUser().userId,
                 UserName=AppHost.GetInstance().GetCurrentUser().nickName,UserHeadPic=AppHost.GetInstance().GetCurrentUser().userPic,
                 MsgText = ContentRenderer.SerializeRichText(Editor) };
-            ApiClient.Post(this, "/UpdateNoteDiaryInfo", req, this.OnDiaryUpdated, msg => Notifier.Show(msg));
+            ApiClient.ze(this, "/UpdateNoteDiaryInfo", req, this.OnDiaryUpdated, msg => Notifier.Show(msg));
         }
         private void OnDiaryUpdated(JObject win)
         {
