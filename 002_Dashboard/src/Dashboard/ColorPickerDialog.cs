@@ -1,7 +1,7 @@
 /*
  * Hosts a ColorControlPanel in a window. When it is built with a brush, every colour change is
  * written straight into that brush, so anything painted with it updates while the user picks. The
- * close label sets DialogResult to false. A callback set through SetCallback gets each picked colour
+ * close label closes it (every caller shows it modeless). A callback set through SetCallback gets each picked colour
  * as a new SolidColorBrush.
  */
 #pragma warning disable 1591
@@ -38,7 +38,7 @@ namespace Dashboard
 
 		private void OnCloseClick(object A_0, MouseButtonEventArgs A_1)
 		{
-			base.DialogResult = new bool?(false);
+			Close();
 		}
 
 		private void OnLoaded(object A_0, RoutedEventArgs A_1)
