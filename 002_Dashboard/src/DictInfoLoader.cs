@@ -109,6 +109,12 @@ public sealed partial class DictInfoLoader
         }
     }
 
+    /// <summary>Asks the server for word's entry now, on the calling thread, and stores it; null when none.</summary>
+    public static DictInfo FetchOnline(string word)
+    {
+        return Fetch(AppHost.getInstance().FenvaVioDb, word);
+    }
+
     /// <summary>
     /// Asks the server for word's entry and stores it as the word's WordDescribe row; null when
     /// the server gives none.

@@ -40,6 +40,20 @@ namespace Dashboard
 
         public void PostJson(string name, object payload, CallBackJson jsonCallback, CallBackStr textCallback) { StartBackgroundJsonCall(name, payload, jsonCallback, textCallback); }
 
+        /// <summary>A horizontal length in device pixels as device-independent units of this window's screen.</summary>
+        public double cvd(double x)
+        {
+            PresentationSource source = PresentationSource.FromVisual(this);
+            return source == null ? x : x * source.CompositionTarget.TransformFromDevice.M11;
+        }
+
+        /// <summary>A vertical length in device pixels as device-independent units of this window's screen.</summary>
+        public double cve(double y)
+        {
+            PresentationSource source = PresentationSource.FromVisual(this);
+            return source == null ? y : y * source.CompositionTarget.TransformFromDevice.M22;
+        }
+
         /// <summary>Drags the window while the left button that was pressed on sender is held.</summary>
         protected void cvd(object sender, MouseButtonEventArgs e)
         {

@@ -65,12 +65,11 @@ namespace Dashboard
         #endregion
 
         /// <summary>
-        /// Runs on Loaded. The check compares only with the empty string, so a draft never set,
-        /// still null, is also passed to SetText.
+        /// Runs on Loaded: a draft set before showing goes into the value editor, opened for editing.
         /// </summary>
         private void evtChose(object sender, RoutedEventArgs e)
         {
-            if (GetDraftText() != string.Empty)
+            if (!string.IsNullOrEmpty(GetDraftText()))
             {
                 ValueEditor.SetText(GetDraftText());
                 ValueEditor.BeginEdit();

@@ -1,3 +1,9 @@
+/*
+ * Edits the hover-tip lines of a library item (MyResLibraryItem.HoverTip, a JSON array of line
+ * groups): one removable input row per group, plus an add button. LoadItem shows an item, ApplyTo
+ * writes the rows into another item, SaveItem stores them on the loaded item. LinkEditorPanel and
+ * AudioEditorPanel at the end are this panel under the names the summary editor's xaml uses.
+ */
 namespace Dashboard
 {
 	using System;
@@ -23,13 +29,8 @@ namespace Dashboard
 	/// <summary>
 	/// ImageEditorPanel
 	/// </summary>
-	public sealed class ImageEditorPanel : UserControl, IComponentConnector
+	public partial class ImageEditorPanel : UserControl
 	{
-
-		internal StackPanel itemsPanel;
-		internal ActionButton addButton;
-		private bool contentLoaded;
-
 		public FenvaVio.Plug.Model.Spirit4.MyResLibraryItem Item = null;
 
 		public ImageEditorPanel()
@@ -47,7 +48,7 @@ namespace Dashboard
 			Item = item;
 			if (string.IsNullOrEmpty(Item.HoverTip))
 			{
-				TipLineEditor emptyEditor = new TipLineEditor();
+				RemovableInputItem emptyEditor = new RemovableInputItem();
 				emptyEditor.Margin = new Thickness(10.0, 10.0, 10.0, 0.0);
 				itemsPanel.Children.Add(emptyEditor);
 			}
@@ -64,7 +65,7 @@ namespace Dashboard
 						{
 							text = text + (line == null ? null : line.ToString()) + ResourceStrings.Get(-712782818);
 						}
-						TipLineEditor editor = new TipLineEditor();
+						RemovableInputItem editor = new RemovableInputItem();
 						editor.Margin = new Thickness(10.0, 10.0, 10.0, 0.0);
 						editor.SetText(text);
 						itemsPanel.Children.Add(editor);
@@ -72,7 +73,7 @@ namespace Dashboard
 				}
 				if (tips.Count == 0)
 				{
-					TipLineEditor add = new TipLineEditor();
+					RemovableInputItem add = new RemovableInputItem();
 					add.Margin = new Thickness(10.0, 10.0, 10.0, 0.0);
 					itemsPanel.Children.Add(add);
 				}
@@ -86,7 +87,7 @@ namespace Dashboard
 				return;
 			}
 			JArray tips = new JArray();
-			foreach (TipLineEditor editor in itemsPanel.Children)
+			foreach (RemovableInputItem editor in itemsPanel.Children)
 			{
 				string[] lines = editor.GetText().Split(new string[] { ResourceStrings.Get(-712782818) }, StringSplitOptions.RemoveEmptyEntries);
 				JObject jobject = new JObject();
@@ -110,7 +111,7 @@ namespace Dashboard
 		public void ApplyTo(FenvaVio.Plug.Model.Spirit4.MyResLibraryItem item)
 		{
 			JArray jarray = new JArray();
-			foreach (TipLineEditor editor in itemsPanel.Children)
+			foreach (RemovableInputItem editor in itemsPanel.Children)
 			{
 				string[] lines = editor.GetText().Split(new string[] { ResourceStrings.Get(-712782818) }, StringSplitOptions.RemoveEmptyEntries);
 				JObject jobject = new JObject();
@@ -124,56 +125,19 @@ namespace Dashboard
 
 		private void OnAddClicked(object sender, EventArgs e)
 		{
-			TipLineEditor editor = new TipLineEditor();
+			RemovableInputItem editor = new RemovableInputItem();
 			editor.Margin = new Thickness(10.0, 10.0, 10.0, 0.0);
 			itemsPanel.Children.Add(editor);
 		}
-
-		/// <summary>
-		/// InitializeComponent
-		/// </summary>
-		[GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCodeAttribute()]
-		public void InitializeComponent()
-		{
-			if (contentLoaded)
-			{
-				return;
-			}
-			contentLoaded = true;
-			Uri resourceLocator = new Uri(ResourceStrings.Get(-712827604), UriKind.Relative);
-			Application.LoadComponent(this, resourceLocator);
-		}
-
-		[GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCodeAttribute()]
-		internal Delegate CreateDelegate(Type delegateType, string handler)
-		{
-			Delegate created = Delegate.CreateDelegate(delegateType, this, handler);
-			return created;
-		}
-
-		[EditorBrowsableAttribute(EditorBrowsableState.Never)]
-		[GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCodeAttribute()]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				((ImageEditorPanel)target).Loaded += OnLoaded;
-				break;
-			case 2:
-				itemsPanel = (StackPanel)target;
-				break;
-			case 3:
-				addButton = (ActionButton)target;
-				addButton.Clicked += OnAddClicked;
-				break;
-			default:
-				contentLoaded = true;
-				break;
-			}
-		}
 	}
+}
+
+/// <summary>Dashboard.ImageEditorPanel under the name WordEditDialog.xaml gives its link panel.</summary>
+public class LinkEditorPanel : Dashboard.ImageEditorPanel
+{
+}
+
+/// <summary>Dashboard.ImageEditorPanel under the name WordEditDialog.xaml gives its audio panel.</summary>
+public class AudioEditorPanel : Dashboard.ImageEditorPanel
+{
 }

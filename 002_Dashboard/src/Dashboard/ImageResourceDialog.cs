@@ -113,16 +113,16 @@ namespace Dashboard
 				return;
 			}
 
-			// ImagePath points at the new file name before the download starts, including when the
-			// download then fails.
+			// ImagePath takes the new file name only once the download has succeeded.
 			string guid = System.Guid.NewGuid().ToString();
 			string strGuidPath = guid + ".png";
-			ImagePath = strPicCacheFolder + strGuidPath;
+			string downloadPath = strPicCacheFolder + strGuidPath;
 
 			WebClient wClient = new WebClient();
 			try
 			{
-				wClient.DownloadFile(PathTextBox.Text.Trim(), ImagePath);
+				wClient.DownloadFile(PathTextBox.Text.Trim(), downloadPath);
+				ImagePath = downloadPath;
 				PreviewImage.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(ImagePath, UriKind.RelativeOrAbsolute));
 			}
 			catch
@@ -146,7 +146,7 @@ namespace Dashboard
 			{
 				string strNewFileName = System.Guid.NewGuid().ToString() + ".png";
 				ImagePath = strPicCacheFolder + strNewFileName;
-				TextFormatter.awf(img, ImagePath);
+				ListChunker.awf(img, ImagePath);
 				PreviewImage.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(ImagePath, UriKind.RelativeOrAbsolute));
 			}
 			catch

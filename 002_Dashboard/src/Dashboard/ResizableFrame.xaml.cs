@@ -670,8 +670,7 @@ namespace Dashboard
             }
             else if (state == 1)
             {
-                // State 1 greys and disables seven handles; BottomRightHandle is not changed by
-                // this branch and keeps its current look and enabled state.
+                // State 1 greys and disables all eight handles, so the element can only be moved.
                 this.TopLeftHandle.BorderBrush = this.uncheckedBrush;
                 this.TopLeftHandle.Background = this.uncheckedBrush;
                 this.TopLeftHandle.IsEnabled = false;
@@ -693,6 +692,9 @@ namespace Dashboard
                 this.RightHandle.BorderBrush = this.uncheckedBrush;
                 this.RightHandle.Background = this.uncheckedBrush;
                 this.RightHandle.IsEnabled = false;
+                this.BottomRightHandle.BorderBrush = this.uncheckedBrush;
+                this.BottomRightHandle.Background = this.uncheckedBrush;
+                this.BottomRightHandle.IsEnabled = false;
             }
         }
     }

@@ -83,7 +83,7 @@ namespace Dashboard
                     imageBlock.SetValue(Canvas.TopProperty, position);
                     imageBlock.MouseDown += new MouseButtonEventHandler(currColoring_MouseDown);
                     imageBlock.Tag = "img";
-                    imageBlock.dcd(path);
+                    imageBlock.SetSource(path);
                     this.currColoring.Children.Add(imageBlock);
                     this.currColoring.UpdateLayout();
                     currColoring_MouseDown(imageBlock, null);//让新生成的图片块获取焦点
@@ -111,7 +111,7 @@ namespace Dashboard
             else
             {
                 //调整宽度到最佳大小
-                FormattedText formattedText = EditorTextHelper.bbh(textBox);
+                FormattedText formattedText = EditorTextHelper.MeasureText(textBox);
                 if (formattedText.Width < 300)
                 {
                     textBox.Width = formattedText.Width + 5;
@@ -171,7 +171,7 @@ namespace Dashboard
             SolidColorBrush brush = new SolidColorBrush((textBox.Foreground as SolidColorBrush).Color);
             textBox.Foreground = brush;
 
-            ColorPickerWindow picker = new ColorPickerWindow(brush);
+            ColorPickerDialog picker = new ColorPickerDialog(brush);
             picker.Left = window.Left + position.X - picker.Width;
             picker.Top = window.Top + position.Y - picker.Height;
             picker.WindowStartupLocation = WindowStartupLocation.Manual;
@@ -186,12 +186,12 @@ namespace Dashboard
             }
 
             Window window = Window.GetWindow(this);
-            Point position = this.textColorButton.TranslatePoint(new Point(), window);
+            Point position = this.textBackgroundButton.TranslatePoint(new Point(), window);
             TextBox textBox = lib_RichTextBoxItem as TextBox;
             SolidColorBrush brush = new SolidColorBrush((textBox.Background as SolidColorBrush).Color);
             textBox.Background = brush;
 
-            ColorPickerWindow picker = new ColorPickerWindow(brush);
+            ColorPickerDialog picker = new ColorPickerDialog(brush);
             picker.Left = window.Left + position.X - picker.Width;
             picker.Top = window.Top + position.Y - picker.Height;
             picker.WindowStartupLocation = WindowStartupLocation.Manual;
@@ -316,7 +316,7 @@ namespace Dashboard
             {
                 this.SwitchMode(1);
                 NoticeBanner tool = sender as NoticeBanner;
-                fb adorner = new fb(tool);
+                DragAdorner adorner = new DragAdorner(tool);
                 this.myAdornerLayer = System.Windows.Documents.AdornerLayer.GetAdornerLayer(tool);
                 //给图形变换引用设置图形变换
                 this.myAdornerLayer.Add(adorner);
@@ -455,10 +455,10 @@ namespace Dashboard
             }
 
         }
-        public void __n4ae0cb645556a45911c89b72(double value) { }
-        public void __n83176c1d146f77920aa54ee6(double value) { }
-        public void __nf04ba59363ea518652cba61c(double value) { }
-        public void __n2b79d34ed49fb2dbde4502b9(double value) { }
+        public void SetLeft(double value) { }
+        public void SetTop(double value) { }
+        public void SetWidth(double value) { }
+        public void SetHeight(double value) { }
 
         //键盘按下时操作
         private void OnWindowPreviewKeyDown(object sender, KeyEventArgs e)
@@ -557,7 +557,7 @@ namespace Dashboard
 
                 try
                 {
-                    target.dcd(path);
+                    target.SetSource(path);
                 }
                 catch
                 {
@@ -587,7 +587,7 @@ namespace Dashboard
             string path = FileHelper.EnsureDirectory("tempImg") + "\\" + Guid.NewGuid().ToString() + ".png";
             ListChunker.awf(image, path);
 
-            target.dcd(path);
+            target.SetSource(path);
         }
         //图库图片选择
         private void OnGalleryImageClick(object sender, EventArgs e)
@@ -598,15 +598,16 @@ namespace Dashboard
             }
             //获取图库
             Window window = Window.GetWindow(this);
+            // Hiding a modal window ends its ShowDialog, so the window is shown again the way it was.
+            bool modeless = !ComponentDispatcher.IsThreadModal;
             window.Hide();
             SoundLabel target = lib_RichTextBoxItem as SoundLabel;
-            iiiiIiIIl1il gallery = new iiiiIiIIl1il();
-            gallery.dbb = false;
+            ImageResourceDialog gallery = new ImageResourceDialog();
             if (gallery.ShowDialog().Value)
             {
-                target.dcd(gallery.dbc);
-                window.Show();
+                target.SetSource(gallery.ImagePath);
             }
+            if (modeless) window.Show(); else window.ShowDialog();
         }
         //还原选中的称心图
         public void LoadItem(MyResLibraryItem item)
@@ -653,7 +654,7 @@ namespace Dashboard
 
                 if (Double.IsNaN(element.Height) && element.GetType().Equals(typeof(System.Windows.Controls.TextBox)))
                 {
-                    FormattedText formattedText = EditorTextHelper.bbh((TextBox)element);
+                    FormattedText formattedText = EditorTextHelper.MeasureText((TextBox)element);
                     element.Height = formattedText.Height;
                 }
 
@@ -678,13 +679,13 @@ namespace Dashboard
                         SoundLabel imageBlock = element as SoundLabel;
                         json.Add("left", (double)element.GetValue(Canvas.LeftProperty));
                         json.Add("top", (double)element.GetValue(Canvas.TopProperty));
-                        json.Add("imgPath", imageBlock.dcc());
+                        json.Add("imgPath", imageBlock.GetSource());
                         break;
                     case "q":
                         ClickableLabel codeBlock = element as ClickableLabel;
                         json.Add("left", (double)element.GetValue(Canvas.LeftProperty));
                         json.Add("top", (double)element.GetValue(Canvas.TopProperty));
-                        json.Add("icon", codeBlock.dxj());
+                        json.Add("icon", codeBlock.GetLink());
                         break;
                     default: break;
 
@@ -695,7 +696,7 @@ namespace Dashboard
             }
 
             JObject result = new JObject();
-            result.Add("instruction", EditorTextHelper.bbh(this.DrawingCanvas));//文本说明
+            result.Add("instruction", ContentRenderer.SerializeRichText(this.DrawingCanvas));//文本说明
             result.Add("coloring", elements);//元件json数据
 
             return result.ToString(Newtonsoft.Json.Formatting.None);
@@ -715,7 +716,7 @@ namespace Dashboard
                 string instruction = content["instruction"].ToString();
                 if (!string.IsNullOrEmpty(instruction))
                 {
-                    EditorTextHelper.bbh(this.DrawingCanvas, instruction);
+                    ContentRenderer.Render(this.DrawingCanvas, instruction);
                 }
             }
             //元素数组
@@ -771,7 +772,7 @@ namespace Dashboard
                         imageBlock.Tag = tag;//标识类型为图片
                         if (item["imgPath"] != null && item["imgPath"].ToString() != string.Empty)
                         {
-                            imageBlock.dcd(item["imgPath"].ToString());
+                            imageBlock.SetSource(item["imgPath"].ToString());
                         }
                         this.currColoring.Children.Add(imageBlock);
                         break;
@@ -784,7 +785,7 @@ namespace Dashboard
                         codeBlock.Height = Double.Parse(item["height"].ToString());
                         codeBlock.MouseDown += new MouseButtonEventHandler(currColoring_MouseDown);
                         codeBlock.Tag = tag;//标识类型为编码
-                        codeBlock.dxj(item["icon"].ToString());
+                        codeBlock.SetLink(item["icon"].ToString());
 
                         this.currColoring.Children.Add(codeBlock);
                         break;
@@ -832,7 +833,7 @@ namespace Dashboard
         {
             try
             {
-                SolidColorBrush _SolidColorBrush = new SolidColorBrush((Color)ColorConverter.ConvertFromString(text.Replace("#FF", string.Empty)));
+                SolidColorBrush _SolidColorBrush = new SolidColorBrush((Color)ColorConverter.ConvertFromString(text.Trim('"').Replace("#FF", "#")));
                 return _SolidColorBrush;
             }
             catch
@@ -899,10 +900,10 @@ namespace Dashboard
                 string fileName = Guid.NewGuid().ToString() + ".png";
                 string path = directory + fileName;
                 File.Copy(openFileDialog.FileName, path);
-                target.dxj(Path.GetFileName(path));
+                target.SetLink(Path.GetFileName(path));
                 try
                 {
-                    ExternalLauncher.ain(path);
+                    FileHelper.LoadBitmapImage(path);
                 }
                 catch
                 {
@@ -923,7 +924,7 @@ namespace Dashboard
             dialog.SetValueText(ResourceStrings.ut(-712829818));
             if (dialog.ShowDialog() == true)
             {
-                target.dxj(dialog.GetDraftText());
+                target.SetLink(dialog.GetDraftText());
             }
         }
 
@@ -935,17 +936,17 @@ namespace Dashboard
                 return;
             }
             ClickableLabel target = lib_RichTextBoxItem as ClickableLabel;
-            iiIlliII111I qrDialog = new iiIlliII111I();
+            QrCodeGeneratorDialog qrDialog = new QrCodeGeneratorDialog();
             if (qrDialog.ShowDialog() == true)
             {
                 string directory = FileHelper.EnsureDirectory("qrImg") + "\\";
                 string fileName = Guid.NewGuid().ToString() + ".png";
                 string path = directory + fileName;
-                File.Copy(qrDialog.czv, path);
-                target.dxj(Path.GetFileName(path));
+                File.Copy(qrDialog.ImagePath, path);
+                target.SetLink(Path.GetFileName(path));
                 try
                 {
-                    ExternalLauncher.ain(path);
+                    FileHelper.LoadBitmapImage(path);
                 }
                 catch
                 {
@@ -963,13 +964,13 @@ namespace Dashboard
                 return;
             }
             ClickableLabel target = lib_RichTextBoxItem as ClickableLabel;
-            if (string.IsNullOrEmpty(target.dxj()))
+            if (string.IsNullOrEmpty(target.GetLink()))
             {
                 MessageBoxHelper.ShowMessage(ResourceStrings.ut(-712829791));
                 return;
             }
 
-            ExternalLauncher.aim(this, target.dxj());
+            AppHost.hhv().GetLinkHandler().Open(target.GetLink(), null);
         }
         //下载到本地
         private void OnDownloadClick(object sender, MouseButtonEventArgs e)
@@ -981,10 +982,10 @@ namespace Dashboard
             }
             DbSession session = AppHost.hhv().hiu();
             WordDescribe wordDescribe = session.Query<WordDescribe>().Where(item => item.Word == currentItem.ItemName).FirstOrDefault();
-            if (wordDescribe == null && TextChecker.aqy(currentItem.ItemName))
+            if (wordDescribe == null && TextClassifier.IsEnglishWord(currentItem.ItemName))
             {
-                AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9("“" + currentItem.ItemName + "”", null);
-                BackgroundRunner.yx(() =>
+                AppHost.hhv().hii().ShowToast("“" + currentItem.ItemName + "”", null);
+                UiDispatcher.Async(() =>
                 {
                     FetchDictInfo();
                 });
@@ -1008,20 +1009,20 @@ namespace Dashboard
         //后台获取词条内容
         private void FetchDictInfo()
         {
-            DictInfo dictInfo = eo.ahw(currentItem.ItemName);
+            DictInfo dictInfo = DictInfoLoader.FetchOnline(currentItem.ItemName);
             if (dictInfo == null)
             {
                 this.Dispatcher.Invoke(new Action(ShowMissingContentNotice));
             }
             else
             {
-                this.Dispatcher.Invoke(new Action(() => this.OnDictDownloaded(dictInfo)));
+                this.Dispatcher.Invoke(new Action(() => this.LoadDictInfo(dictInfo)));
             }
         }
         //没有获取到内容时的提示
         private void ShowMissingContentNotice()
         {
-            AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9("“" + currentItem.ItemName + "”默认文字内容", null);
+            AppHost.hhv().hii().ShowToast("“" + currentItem.ItemName + "”默认文字内容", null);
         }
         //检查是否已经存在内容
         public bool HasContent()
@@ -1044,12 +1045,13 @@ namespace Dashboard
             e.Handled = true;
             //获取图库
             Window window = Window.GetWindow(this);
+            bool modeless = !ComponentDispatcher.IsThreadModal;
             window.Hide();
 
-            iiiiIiIIl1il gallery = new iiiiIiIIl1il();
-            gallery.dbb = false;
+            ImageResourceDialog gallery = new ImageResourceDialog();
             if (!gallery.ShowDialog().Value)
             {
+                if (modeless) window.Show(); else window.ShowDialog();
                 return;
             }
             double position = 50;
@@ -1061,11 +1063,11 @@ namespace Dashboard
 
             imageBlock.MouseDown += new MouseButtonEventHandler(currColoring_MouseDown);
             imageBlock.Tag = "img";//标识类型为图片
-            imageBlock.dcd(gallery.dbc);
+            imageBlock.SetSource(gallery.ImagePath);
             this.currColoring.Children.Add(imageBlock);
             this.currColoring.UpdateLayout();
             currColoring_MouseDown(imageBlock, null);//让新生成的图片块获取焦点
-            if (window.GetType().Equals(typeof(ili1iil11lil)))
+            if (modeless)
             {
                 window.Show();
             }
@@ -1087,7 +1089,7 @@ namespace Dashboard
             imageBlock.SetValue(Canvas.TopProperty, position);
             imageBlock.MouseDown += new MouseButtonEventHandler(this.currColoring_MouseDown);
             imageBlock.Tag = "img";//标识类型为图片
-            imageBlock.dcd(imagePath);
+            imageBlock.SetSource(imagePath);
             this.currColoring.Children.Add(imageBlock);
             this.currColoring.UpdateLayout();
         }
@@ -1111,6 +1113,36 @@ namespace Dashboard
             this.libraryPanel.Visibility = Visibility.Visible; //显示绘图编辑层
             this.libraryClose.MouseUp += new MouseButtonEventHandler(this.OnLibraryCloseMouseUp);
             this.libraryAction.MouseUp += new MouseButtonEventHandler(this.OnLibraryActionMouseUp);
+        }
+
+        //关闭绘图库选择层
+        private void OnLibraryCloseMouseUp(object sender, MouseButtonEventArgs e)
+        {
+            this.libraryPanel.Visibility = Visibility.Collapsed;
+        }
+
+        //采用库中的第一个绘图
+        private void OnLibraryActionMouseUp(object sender, MouseButtonEventArgs e)
+        {
+            List<MyResLibraryItem> items = this.libraryTitle.Tag as List<MyResLibraryItem>;
+            MyResLibraryItem drawing = items.FirstOrDefault(item => !string.IsNullOrEmpty(item.Content));
+            if (drawing != null)
+            {
+                LoadContent(JObject.Parse(drawing.Content));
+            }
+            this.libraryPanel.Visibility = Visibility.Collapsed;
+        }
+
+        //分享成功
+        private void OnShareResponse(JObject json)
+        {
+            AppHost.hhv().hii().ShowTip("“" + currentItem.ItemName + "”");
+        }
+
+        //分享失败：显示服务器的答复
+        private void OnShareMessage(string message)
+        {
+            AppHost.hhv().hii().ShowToast(message, null);
         }
 
         //分享当前内容
@@ -1243,7 +1275,7 @@ namespace Dashboard
                 return;
             }
             Window window = Window.GetWindow(this);
-            Point position = this.textColorButton.TranslatePoint(new Point(), window);
+            Point position = this.richColorButton.TranslatePoint(new Point(), window);
             SolidColorBrush currentBrush = null; //用来截取的字体颜色
             SolidColorBrush newBrush;
             try
@@ -1260,12 +1292,12 @@ namespace Dashboard
             newBrush = new SolidColorBrush(currentBrush.Color);
 
             this.DrawingCanvas.Selection.ApplyPropertyValue(TextBlock.ForegroundProperty, newBrush);
-            ColorPickerWindow picker = new ColorPickerWindow(newBrush);
+            ColorPickerDialog picker = new ColorPickerDialog(newBrush);
             picker.Left = window.Left + position.X - picker.Width;
             picker.Top = window.Top + position.Y - picker.Height;
             picker.WindowStartupLocation = WindowStartupLocation.Manual;
 
-            picker.dxb(new CallBackObject(ApplySelectionForeground));
+            picker.SetCallback(new CallBackObject(ApplySelectionForeground));
             picker.Show();
         }
         //局部背景颜色
@@ -1277,7 +1309,7 @@ namespace Dashboard
             }
 
             Window window = Window.GetWindow(this);
-            Point position = this.textColorButton.TranslatePoint(new Point(), window);
+            Point position = this.richBackgroundButton.TranslatePoint(new Point(), window);
             SolidColorBrush currentBrush = null; //用来截取的背景颜色
             SolidColorBrush newBrush;
             try
@@ -1298,12 +1330,12 @@ namespace Dashboard
             newBrush = new SolidColorBrush(currentBrush.Color);
 
             this.DrawingCanvas.Selection.ApplyPropertyValue(TextBlock.BackgroundProperty, newBrush);
-            ColorPickerWindow picker = new ColorPickerWindow(newBrush);
+            ColorPickerDialog picker = new ColorPickerDialog(newBrush);
             picker.Left = window.Left + position.X - picker.Width;
             picker.Top = window.Top + position.Y - picker.Height;
             picker.WindowStartupLocation = WindowStartupLocation.Manual;
 
-            picker.dxb(new CallBackObject(ApplySelectionBackground));
+            picker.SetCallback(new CallBackObject(ApplySelectionBackground));
             picker.Show();
         }
         //富文本选择变化时同步样式状态
@@ -1361,7 +1393,7 @@ namespace Dashboard
                     imageBlock.SetValue(Canvas.TopProperty, position);
                     imageBlock.MouseDown += new MouseButtonEventHandler(currColoring_MouseDown);
                     imageBlock.Tag = "img";
-                    imageBlock.dcd(path);
+                    imageBlock.SetSource(path);
                     this.currColoring.Children.Add(imageBlock);
                     this.currColoring.UpdateLayout();
                     currColoring_MouseDown(imageBlock, null);//让新生成的图片块获取焦点

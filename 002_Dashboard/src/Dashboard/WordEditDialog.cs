@@ -2,7 +2,7 @@
  * Creates or edits a word summary in a notebook, made of four library items shown in the text,
  * link, image and audio panels. An empty identifyId means a new summary. Window_Loaded then makes
  * four blank items and picks a notebook. Otherwise it locks the name box and loads any missing
- * items through SyncService.bai. bt_OK_Click checks the name, registers a new word, then writes
+ * items through ResLibraryRepository.GetOrCreateResLibraryItem. bt_OK_Click checks the name, registers a new word, then writes
  * each item whose ItemId is empty or hands existing ones back to their panel. The side tiles
  * switch which panel is visible, and the bottom-right grip resizes the window by dragging.
  */
@@ -87,7 +87,7 @@ namespace Dashboard
         private string identifyId = string.Empty;
 
         /// <summary>
-        /// Starts a new summary whose text panel is pre-filled with P_Word through hme during
+        /// Starts a new summary whose text panel is pre-filled with P_Word through AddImage during
         /// Window_Loaded.
         /// </summary>
         public WordEditDialog(string P_Word)
@@ -108,7 +108,7 @@ namespace Dashboard
             // with them.
             string P_YourInputText = WordInputBox.GetText();
             DbSession ds = AppHost.hhv().hio();
-            SyncService da = new SyncService();
+            ResLibraryRepository da = new ResLibraryRepository();
 
             // The box is disabled in edit mode, so the duplicate check only runs for a new
             // summary. It matches the exact text within the current notebook.
@@ -126,10 +126,10 @@ namespace Dashboard
             // Only a new summary adds its name to the notebook's words, as a one-entry list.
             if (string.IsNullOrEmpty(this.identifyId))
             {
-                WordRepository wordRepo = new WordRepository();
-                wordRepo.agx(ds, new List<string>() { P_YourInputText }, bookInfo.NoteId);
+                UserWordService wordRepo = new UserWordService();
+                wordRepo.AddUserWordsForNote(ds, new List<string>() { P_YourInputText }, bookInfo.NoteId);
             }
-            // Has to happen before the bai calls below, which key each item by identifyId. For a
+            // Has to happen before the GetOrCreateResLibraryItem calls below, which key each item by identifyId. For a
             // new summary it was still empty until now.
             identifyId = P_YourInputText;
 
@@ -138,50 +138,50 @@ namespace Dashboard
             // Items that already have an ItemId go back to their panel's other method instead.
             if (string.IsNullOrEmpty(summaryGroup.ItemId))
             {
-                MyResLibraryItem _xitem = da.bai(ds, identifyId, bookInfo.NoteId, "总结.分词");
+                MyResLibraryItem _xitem = da.GetOrCreateResLibraryItem(ds, identifyId, bookInfo.NoteId, "总结.分词");
                 ds.TrackEntity(_xitem);
-                _xitem.Content = TextPanel.hmc().Content;
+                _xitem.Content = TextPanel.CreateLocalItem().Content;
                 ds.Update<MyResLibraryItem>(_xitem);
             }
             else
             {
-                TextPanel.dta();
+                TextPanel.SaveToServer();
             }
 
             if (string.IsNullOrEmpty(summaryGroup2.ItemId))
             {
-                MyResLibraryItem _xitem = da.bai(ds, identifyId, bookInfo.NoteId, "总结.词性");
+                MyResLibraryItem _xitem = da.GetOrCreateResLibraryItem(ds, identifyId, bookInfo.NoteId, "总结.词性");
                 ds.TrackEntity(_xitem);
-                LinkPanel.gal(_xitem);
+                LinkPanel.ApplyTo(_xitem);
                 ds.Update<MyResLibraryItem>(_xitem);
             }
             else
             {
-                LinkPanel.gam();
+                LinkPanel.SaveItem();
             }
 
             if (string.IsNullOrEmpty(summaryGroup3.ItemId))
             {
-                MyResLibraryItem _xitem = da.bai(ds, identifyId, bookInfo.NoteId, "总结.我的理解");
+                MyResLibraryItem _xitem = da.GetOrCreateResLibraryItem(ds, identifyId, bookInfo.NoteId, "总结.我的理解");
                 ds.TrackEntity(_xitem);
-                ImagePanel.eqj(_xitem);
+                ImagePanel.ApplyTo(_xitem);
                 ds.Update<MyResLibraryItem>(_xitem);
             }
             else
             {
-                ImagePanel.eqi();
+                ImagePanel.SaveItem();
             }
 
             if (string.IsNullOrEmpty(summaryGroup4.ItemId))
             {
-                MyResLibraryItem _xitem = da.bai(ds, identifyId, bookInfo.NoteId, "总结.音标");
+                MyResLibraryItem _xitem = da.GetOrCreateResLibraryItem(ds, identifyId, bookInfo.NoteId, "总结.音标");
                 ds.TrackEntity(_xitem);
-                AudioPanel.ciq(_xitem);
+                AudioPanel.ApplyTo(_xitem);
                 ds.Update<MyResLibraryItem>(_xitem);
             }
             else
             {
-                AudioPanel.cip();
+                AudioPanel.SaveItem();
             }
 
             // Setting DialogResult closes the dialog. Returning early on a failed check leaves it
@@ -210,7 +210,7 @@ namespace Dashboard
                 // Only the link item gets its name before reaching its panel. The others are named
                 // when bt_OK_Click fetches them.
                 summaryGroup2.ItemName = "总结.词性";
-                LinkPanel.gak(summaryGroup2);
+                LinkPanel.LoadItem(summaryGroup2);
 
                 WordInputBox.BeginEdit();
 
@@ -237,40 +237,39 @@ namespace Dashboard
                 WordInputBox.IsEnabled = false;
                 SuggestionBorder.Visibility = Visibility.Collapsed;
 
-                SyncService db = new SyncService();
+                ResLibraryRepository db = new ResLibraryRepository();
 
-                TextPanel.dsy(summaryGroup);
+                TextPanel.LoadItem(summaryGroup);
                 // Items passed in as null are loaded from the store by name, notebook and
                 // item-name string before the panels receive them.
                 if (summaryGroup == null)
                 {
                     SuggestionBorder.Visibility = Visibility.Collapsed;
-                    summaryGroup = db.bai(ds, identifyId, bookInfo.NoteId, "总结.分词");
+                    summaryGroup = db.GetOrCreateResLibraryItem(ds, identifyId, bookInfo.NoteId, "总结.分词");
                 }
                 if (summaryGroup2 == null)
                 {
-                    summaryGroup2 = db.bai(ds, identifyId, bookInfo.NoteId, "总结.词性");
+                    summaryGroup2 = db.GetOrCreateResLibraryItem(ds, identifyId, bookInfo.NoteId, "总结.词性");
                 }
                 if (summaryGroup3 == null)
                 {
-                    summaryGroup3 = db.bai(ds, identifyId, bookInfo.NoteId, "总结.我的理解");
+                    summaryGroup3 = db.GetOrCreateResLibraryItem(ds, identifyId, bookInfo.NoteId, "总结.我的理解");
                 }
 
                 if (summaryGroup4 == null)
                 {
-                    summaryGroup4 = db.bai(ds, identifyId, bookInfo.NoteId, "总结.音标");
+                    summaryGroup4 = db.GetOrCreateResLibraryItem(ds, identifyId, bookInfo.NoteId, "总结.音标");
                 }
 
-                TextPanel.dsy(summaryGroup);
+                TextPanel.LoadItem(summaryGroup);
 
-                LinkPanel.gak(summaryGroup2);
+                LinkPanel.LoadItem(summaryGroup2);
 
-                ImagePanel.eqi(summaryGroup3);
+                ImagePanel.LoadItem(summaryGroup3);
 
-                AudioPanel.cip(summaryGroup4);
+                AudioPanel.LoadItem(summaryGroup4);
 
-                TextPanel.dtb();
-                LinkPanel.gan();   
+                TextPanel.ShowLibraryPanel();
             }
             // The grip handlers are attached here rather than in the XAML. Down starts a drag,
             // Move resizes and Up ends it.
@@ -280,7 +279,7 @@ namespace Dashboard
 
             if (!string.IsNullOrEmpty(firstWord))
             {
-                TextPanel.hme(firstWord);
+                TextPanel.AddImage(firstWord);
             }
 
             // The text panel is the only one visible in the XAML, so the text tile starts as the
@@ -297,9 +296,8 @@ namespace Dashboard
         HoverTile currCtrl = null;
 
         /// <summary>
-        /// Moves the highlight to the clicked tile and hides all four panels. Only the panel whose
-        /// case matches the tile's Name is shown again; a name with no case leaves all of them
-        /// hidden.
+        /// Moves the highlight to the clicked tile and hides all four panels, then shows the panel
+        /// of the tile's Name.
         /// </summary>
         private void Window_MouseDown(object sender, MouseButtonEventArgs e)
         {
@@ -318,16 +316,16 @@ namespace Dashboard
 
             switch (currCtrl.Name)
             {
-                case "SummaryMain":
+                case "TextItem":
                     TextPanel.Visibility = Visibility.Visible;
                     break;
-                case "SummaryContextNote":
+                case "LinkItem":
                     LinkPanel.Visibility = Visibility.Visible;
                     break;
-                case "SummaryHandNote":
+                case "ImageItem":
                     ImagePanel.Visibility = Visibility.Visible;
                     break;
-                case "SummaryPhonetic":
+                case "AudioItem":
                     AudioPanel.Visibility = Visibility.Visible;
                     break;
             }
@@ -340,25 +338,25 @@ namespace Dashboard
             // capture lets other elements receive the mouse again.
             if (e.ChangedButton == MouseButton.Left)
             {
-                motion.acn(false);
+                motion.SetDragging(false);
                 DragSurface.ReleaseMouseCapture();
             }
         }
         /// <summary>
         /// While a drag is active, the new size is the starting size from motion plus the pointer's
-        /// travel. For example, if hgj gives 700 and the pointer is at 760, offsetX is 60, and with
-        /// acr giving 720 the width becomes 780. A non-positive result leaves that dimension
+        /// travel. For example, if GetStartX gives 700 and the pointer is at 760, offsetX is 60, and
+        /// with GetStartWidth giving 720 the width becomes 780. A non-positive result leaves that dimension
         /// unchanged.
         /// </summary>
         private void Window_MouseMove(object sender, MouseEventArgs e)
         {
-            if (motion.acn())
+            if (motion.IsDragging())
             {
                 Point currentPoint = e.GetPosition(this.Parent as System.Windows.Controls.Canvas);
-                double offsetX = currentPoint.X - motion.hgj();
-                double offsetY = currentPoint.Y - motion.aco();
-                double deltaW = motion.acr() + offsetX;
-                double deltaH = motion.acs() + offsetY;
+                double offsetX = currentPoint.X - motion.GetStartX();
+                double offsetY = currentPoint.Y - motion.GetStartY();
+                double deltaW = motion.GetStartWidth() + offsetX;
+                double deltaH = motion.GetStartHeight() + offsetY;
                 if (deltaW > 0)
                 {
                     Width = deltaW;
@@ -379,14 +377,14 @@ namespace Dashboard
                 // when the pointer leaves the small grip.
                 e.Handled = true;
                 Point pressPoint = e.GetPosition(this);
-                motion.acn(true);
-                motion.acn(pressPoint.X);
-                motion.aco(pressPoint.Y);
-                motion.acr(this.Width);
-                motion.acs(this.Height);
+                motion.SetDragging(true);
+                motion.SetStartX(pressPoint.X);
+                motion.SetStartY(pressPoint.Y);
+                motion.SetStartWidth(this.Width);
+                motion.SetStartHeight(this.Height);
 
-                motion.acp((double)this.GetValue(Canvas.LeftProperty));
-                motion.acq((double)this.GetValue(Canvas.TopProperty));
+                motion.SetStartLeft((double)this.GetValue(Canvas.LeftProperty));
+                motion.SetStartTop((double)this.GetValue(Canvas.TopProperty));
 
                 DragSurface.CaptureMouse();
             }
@@ -411,7 +409,7 @@ namespace Dashboard
             DbSession dbModel = AppHost.hhv().hio();
             List<MyNoteBook> source = dbModel.Query<MyNoteBook>().OrderBy(p => p.CreateTime).ToList();
             EnableDragDrop1 = new DropItemWindow(source.ToArray());
-            EnableDragDrop1.hea(new CallBackObject(SetNoteCallBack));
+            EnableDragDrop1.SetCallBack(new CallBackObject(SetNoteCallBack));
             Point pp = SuggestionBorder.TranslatePoint(new Point(), this);
             EnableDragDrop1.Left = this.Left + cvd(pp.X); ;
             EnableDragDrop1.Top = this.Top + cve(SuggestionBorder.ActualHeight) + 51;

@@ -1,11 +1,14 @@
 /*
  * Small list and text helpers the services call: chunking a word list for IN queries, rounding,
- * regex matches, text cut at a marker and a time as text. DateFormatter, RegexHelper, TextChecker and
+ * regex matches, text cut at a marker and a time as text; the drawing editor's picture saved as a
+ * PNG file and its tag looked up in a list of tags. DateFormatter, RegexHelper, TextChecker and
  * ResultHasher are these helpers under the names the other files call them by.
  */
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text.RegularExpressions;
+using System.Windows.Media.Imaging;
 
 public static partial class ListChunker
 {
@@ -24,6 +27,23 @@ public static partial class ListChunker
     public static int DoubleToInt(double value)
     {
         return Convert.ToInt32(value);
+    }
+
+    /// <summary>Writes image to path as a PNG file, replacing any file there.</summary>
+    public static void awf(BitmapSource image, string path)
+    {
+        PngBitmapEncoder encoder = new PngBitmapEncoder();
+        encoder.Frames.Add(BitmapFrame.Create(image));
+        using (FileStream stream = new FileStream(path, FileMode.Create))
+        {
+            encoder.Save(stream);
+        }
+    }
+
+    /// <summary>Whether value is one of values (ordinal comparison).</summary>
+    public static bool awf(string value, string[] values)
+    {
+        return Array.IndexOf(values, value) >= 0;
     }
 }
 

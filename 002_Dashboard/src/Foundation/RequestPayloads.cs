@@ -76,3 +76,27 @@ public sealed class RequestPayload2<T1, T2, T3>
     public T2 kind { get; }
     public T3 id { get; }
 }
+
+public sealed class GroupSaveRequest<T1, T2, T3, T4, T5, T6, T7, T8>
+{
+    public GroupSaveRequest(T1 kind, T2 userId, T3 text, T4 content, T5 pic, T6 topic, T7 title, T8 word)
+    {
+        this.kind = kind;
+        this.userId = userId;
+        this.text = text;
+        this.content = content;
+        this.pic = pic;
+        this.topic = topic;
+        this.title = title;
+        this.word = word;
+    }
+
+    public T1 kind { get; }
+    public T2 userId { get; }
+    public T3 text { get; }
+    public T4 content { get; }
+    public T5 pic { get; }
+    public T6 topic { get; }
+    public T7 title { get; }
+    public T8 word { get; }
+}

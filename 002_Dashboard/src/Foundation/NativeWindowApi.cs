@@ -1,0 +1,26 @@
+/*
+ * Window messages and the pointer position through the Windows user interface library: a left
+ * click posted to a window at a point of its client area, and the pointer on the screen.
+ */
+using System;
+using System.Runtime.InteropServices;
+
+public static class NativeWindowApi
+{
+    private const uint WM_LBUTTONDOWN = 0x0201;
+    private const uint WM_LBUTTONUP = 0x0202;
+
+    [DllImport("user32.dll")]
+    public static extern bool PostMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
+
+    [DllImport("user32.dll")]
+    public static extern bool GetCursorPos(ref System.Drawing.Point point);
+
+    /// <summary>Posts a left button press and release at (x, y) of the window's client area.</summary>
+    public static void yl(IntPtr hWnd, int x, int y)
+    {
+        IntPtr point = new IntPtr((y << 16) | (x & 0xFFFF));
+        PostMessage(hWnd, WM_LBUTTONDOWN, new IntPtr(1), point);
+        PostMessage(hWnd, WM_LBUTTONUP, IntPtr.Zero, point);
+    }
+}
