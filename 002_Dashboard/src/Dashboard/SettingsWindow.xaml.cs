@@ -37,22 +37,22 @@ namespace Dashboard
             if (e.ChangedButton == MouseButton.Left)
             {
                 // Clearing the flag makes any move events that follow do nothing.
-                _dragState.acn(false);
+                _dragState.SetDragging(false);
                 DragSurface.ReleaseMouseCapture();
             }
         }
 
         private void SettingsWindow_MouseMove(object sender, MouseEventArgs e)
         {
-            if (_dragState.acn())
+            if (_dragState.IsDragging())
             {
                 Point p = e.GetPosition(Parent as Canvas);
                 // The offsets are the pointer position minus the values from hgj and aco.
-                double _w = p.X - _dragState.hgj(), _h = p.Y - _dragState.aco();
+                double _w = p.X - _dragState.GetStartX(), _h = p.Y - _dragState.GetStartY();
 
                 // Example: with stored width 300 and an X offset of 40, w is 340; dragging left by
                 // 350 gives -50, which is ignored.
-                double w = _dragState.acr() + _w, h = _dragState.acs() + _h;
+                double w = _dragState.GetStartWidth() + _w, h = _dragState.GetStartHeight() + _h;
                 // Zero or negative sizes are skipped, so the window keeps its last size; WPF
                 // rejects a negative Width.
                 if (w > 0)
@@ -74,15 +74,15 @@ namespace Dashboard
                 // Marking the event handled stops the press from bubbling further up.
                 e.Handled = true;
                 Point currentPoint = e.GetPosition(this);
-                _dragState.acn(true);
-                _dragState.acn(currentPoint.X);
-                _dragState.aco(currentPoint.Y);
-                _dragState.acr(Width);
-                _dragState.acs(Height);
+                _dragState.SetDragging(true);
+                _dragState.SetStartX(currentPoint.X);
+                _dragState.SetStartY(currentPoint.Y);
+                _dragState.SetStartWidth(Width);
+                _dragState.SetStartHeight(Height);
                 // The attached Canvas.Left and Canvas.Top values are unboxed to double before
                 // being stored.
-                _dragState.acp(((double)GetValue(Canvas.LeftProperty)));
-                _dragState.acq(((double)GetValue(Canvas.TopProperty)));
+                _dragState.SetStartLeft(((double)GetValue(Canvas.LeftProperty)));
+                _dragState.SetStartTop(((double)GetValue(Canvas.TopProperty)));
                 //捕获鼠标焦点，保证后面在没有release鼠标情况下，一直存在mousemove事件
                 DragSurface.CaptureMouse();
             }
