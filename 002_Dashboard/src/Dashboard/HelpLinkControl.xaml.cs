@@ -11,20 +11,12 @@ namespace Dashboard {
     using System.Windows.Media.Animation;
     
     
-    public sealed class HelpLinkControl : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector {
+    public sealed partial class HelpLinkControl : System.Windows.Controls.UserControl {
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         private string fileName;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         private string linkUrl;
-
-        internal IconShape hostPanel;
-        
-        internal System.Windows.Controls.TextBlock titleBlock;
-        
-        internal System.Windows.Controls.TextBlock linkBlock;
-
-        private bool _contentLoaded;
 
         public HelpLinkControl() {
             this.InitializeComponent();
@@ -70,49 +62,8 @@ namespace Dashboard {
     
             bool loZjm = System.IO.File.Exists(zjm);
             if (loZjm) {
-                AppHost.hhv().hhw().aek((zjm), ((FenvaVio.Plug.CallBack)(null)));
+                AppHost.hhv().hhw().Play((zjm), ((FenvaVio.Plug.CallBack)(null)));
             }
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-
-            if (this._contentLoaded) {
-                return;
-            }
-            this._contentLoaded = true;
-
-            System.Uri resourceLocater = new System.Uri(Localizer.ut(-712771956), System.UriKind.Relative);
-
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        internal System.Delegate CreateHandler(System.Type delegateType, string handler) {
-            System.Delegate loDelegate = System.Delegate.CreateDelegate(delegateType, this, handler);
-            return loDelegate;
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-                this.hostPanel = ((IconShape)(target));
-                return;
-            case 2:
-                this.titleBlock = ((System.Windows.Controls.TextBlock)(target));
-                return;
-            case 3:
-                this.linkBlock = ((System.Windows.Controls.TextBlock)(target));
-                this.linkBlock.MouseUp += new System.Windows.Input.MouseButtonEventHandler(this.OnLinkMouseUp);
-                return;
-            }
-            this._contentLoaded = true;
         }
     }
 }

@@ -15,17 +15,7 @@ namespace Dashboard {
     /// <summary>
     /// LibraryPage
     /// </summary>
-    public sealed class LibraryPage : PageBase, System.Windows.Markup.IComponentConnector {
-
-        internal System.Windows.Controls.StackPanel itemPanel;
-
-        internal ReviewItemControl libraryItem;
-
-        internal ReviewItemControl emptyItem;
-
-        internal System.Windows.Controls.Frame contentFrame;
-
-        private bool _contentLoaded;
+    public sealed partial class LibraryPage : PageBase {
 
         private ReviewItemControl selected = null;
         
@@ -61,46 +51,6 @@ namespace Dashboard {
             }
             this.selected = cur;
             this.selected.IsHighlighted = true;
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (this._contentLoaded) {
-                return;
-            }
-            this._contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri(Localizer.ut(-712813887), System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        internal System.Delegate CreateHandler(System.Type delegateType, string handler) {
-            System.Delegate _delegate = System.Delegate.CreateDelegate(delegateType, this, handler);
-            return _delegate;
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-                this.itemPanel = ((System.Windows.Controls.StackPanel)(target));
-                return;
-            case 2:
-                this.libraryItem = ((ReviewItemControl)(target));
-                return;
-            case 3:
-                this.emptyItem = ((ReviewItemControl)(target));
-                return;
-            case 4:
-                this.contentFrame = ((System.Windows.Controls.Frame)(target));
-                return;
-            }
-            this._contentLoaded = true;
         }
     }
 }

@@ -45,7 +45,7 @@ namespace Dashboard
         #region 当前FindRes
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            string g = string.Format("我心匪一石不可转她   ——{0}", AppHost.GetInstance().GetUser().nickName);
+            linkText.Text = string.Format("我心匪一石不可转她   ——{0}", AppHost.GetInstance().GetUser().nickName);
         }
         #endregion
 

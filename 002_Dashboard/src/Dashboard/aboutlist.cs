@@ -2,7 +2,7 @@
  * Code-behind for several WPF views in the Dashboard namespace. The about page and the word card
  * pass clicks straight on: the links go to Process.Start, and a word card hands its stored word to
  * the application host. HighlightButton and ClickableCard each hold a label, an icon loaded from a
- * relative URI and a string payload, and raise their own click event on mouse input. MainWindow
+ * relative URI and a string payload, and raise their own click event on mouse input. LibraryHomePage
  * connects every navigation item to one handler and picks the start page by counting WordLibrary
  * rows through Chloe. AddWordDialog sets FilePath by copying or downloading a file into a folder
  * it computes on load, and its dialog result depends on that path.
@@ -90,11 +90,11 @@ namespace Dashboard
         }
 
         /// <summary>
-        /// A click anywhere in the frame passes the bound word's text to hhv().him().ayc.
+        /// A click anywhere in the frame passes the bound word's text to hhv().him().QueryWord.
         /// </summary>
         private void FrameBorder_MouseUp(object sender, System.Windows.Input.MouseButtonEventArgs args)
         {
-            AppHost.hhv().him().ayc(GetWord().Word);
+            AppHost.hhv().him().QueryWord(GetWord().Word);
         }
     }
 
@@ -303,13 +303,13 @@ namespace Dashboard
         }
     }
 
-    public sealed partial class MainWindow : PageBase
+    public sealed partial class LibraryHomePage : PageBase
     {
         /// <summary>
         /// Null until the first navigation, which InitializeNavigation always triggers on load.
         /// </summary>
         private ReviewItemControl selectedItem = null;
-        public MainWindow()
+        public LibraryHomePage()
         {
             InitializeComponent();
         }
@@ -423,7 +423,7 @@ namespace Dashboard
             if (accepted)
             {
                 urlTextBox.Text = dialog.FileName;
-                statusIndicator.Visibility = System.Windows.Visibility.Collapsed;
+                statusIndicator.Visibility = System.Windows.Visibility.Visible;
                 // Each pick gets a fresh GUID name plus a fixed suffix, so File.Copy, which does
                 // not overwrite, never meets an existing name.
                 string fileName = System.Guid.NewGuid().ToString() + Localizer.ut(-712774335);
@@ -473,7 +473,7 @@ namespace Dashboard
             }
             else
             {
-                AppHost.hhv().hhw().aek(FilePath, (FenvaVio.Plug.CallBack)null);
+                AppHost.hhv().hhw().Play(FilePath, (FenvaVio.Plug.CallBack)null);
             }
         }
     }

@@ -131,6 +131,9 @@ public sealed class AppHost
     public IRollerHost GetLogCall() { return hii(); }
     public IRollerHost GetNotifier() { return hii(); }
 
+    /// <summary>The main window, registered by itself.</summary>
+    public IMainWindow him() { return Resolve<IMainWindow>(); }
+
     /// <summary>The sound player, registered by the main window.</summary>
     public SoundPlayer hhw() { return Resolve<SoundPlayer>(); }
     public SoundPlayer GetSoundPlayer() { return hhw(); }

@@ -1,0 +1,8 @@
+/// <summary>
+/// The main window as the rest of the program reaches it (AppHost.him()); it registers itself.
+/// </summary>
+public interface IMainWindow
+{
+    /// <summary>Looks up a word that was clicked in another screen (a word card, a topic).</summary>
+    void QueryWord(string word);
+}
