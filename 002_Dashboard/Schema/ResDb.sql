@@ -3,7 +3,7 @@ CREATE TABLE IF NOT EXISTS WordDescribe (Word TEXT PRIMARY KEY, Describe TEXT, F
 CREATE TABLE IF NOT EXISTS EnglishLib (topic_id INTEGER PRIMARY KEY, word TEXT, accent TEXT, mean_cn TEXT, freq INTEGER, word_length INTEGER);
 CREATE TABLE IF NOT EXISTS UserWordDescript (DescId TEXT PRIMARY KEY, Word TEXT, Descript TEXT, CreateTime TEXT, SynchVersion INTEGER);
 CREATE TABLE IF NOT EXISTS CardTemplate (CardId TEXT PRIMARY KEY, Word TEXT, SourceUser TEXT, Template TEXT, SupportNum INTEGER, CreateTime TEXT, SynchVersion INTEGER);
-CREATE TABLE IF NOT EXISTS WordLibraryInfo (LibraryId TEXT PRIMARY KEY, LibraryName TEXT, Language TEXT, SourceUser TEXT, CreateTime TEXT, SynchVersion INTEGER, WordNum INTEGER, Descript TEXT);
+CREATE TABLE IF NOT EXISTS WordLibraryInfo (LibraryId TEXT PRIMARY KEY, LibraryName TEXT, Language TEXT, SourceUser TEXT, CreateTime TEXT, SynchVersion INTEGER, WordNum INTEGER, Descript TEXT, IsNew INTEGER, SpecialType INTEGER);
 CREATE TABLE IF NOT EXISTS WordLibraryDetails (WordId TEXT PRIMARY KEY, Word TEXT, LibraryId TEXT, SynchVersion INTEGER);
 CREATE TABLE IF NOT EXISTS WordMind (MindId TEXT PRIMARY KEY, Word TEXT, SourceUser TEXT, Mind TEXT, SynchVersion INTEGER);
 CREATE TABLE IF NOT EXISTS ResLibrary (ResId TEXT PRIMARY KEY, ResName TEXT, Title TEXT, Sort INTEGER, IsEnable INTEGER, ResType TEXT, Remark TEXT, CreateTime TEXT, SynchVersion INTEGER);

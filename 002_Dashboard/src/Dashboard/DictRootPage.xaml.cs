@@ -103,9 +103,9 @@ namespace Dashboard
             // pageIndex is 1-based: with 25 items, page 3 skips 20 and takes the last 5.
             var list = searchOption.Skip((pageIndex - 1) * pageNumber).Take(pageNumber).ToList();
             reviewScheduler.afn(list);
-            PanelLoader.asp<DictRootView>(ItemPanel, list.Count, new FenvaVio.Plug.CallBack<DictRootView>(AttachItem));
+            PanelLoader.EnsureChildren<DictRootView>(ItemPanel, list.Count, new FenvaVio.Plug.CallBack<DictRootView>(AttachItem));
             // Relies on ItemPanel holding at least list.Count DictRootView children after
-            // PanelLoader.asp, which is given AttachItem as its callback.
+            // PanelLoader.EnsureChildren, which is given AttachItem as its callback.
             for (int i = 0; i < list.Count; i++)
             {
                 DictRootView item = ItemPanel.Children[i] as DictRootView;
@@ -130,11 +130,11 @@ namespace Dashboard
             item.AddClickHandler(new FenvaVio.Plug.OnButtonClick(ExecuteDel));
         }
 
-        private static void ExecuteSave(string json)
+        private static void ExecuteSave(Newtonsoft.Json.Linq.JObject json)
         {
             // A code of 1 means the save succeeded; any other code shows the server's message in a
             // message box.
-            FenvaVio.Plug.Model.VipUser result = JsonConvert.DeserializeObject<FenvaVio.Plug.Model.VipUser>(json);
+            FenvaVio.Plug.Model.VipUser result = json.ToObject<FenvaVio.Plug.Model.VipUser>();
             if (result.code == 1)
             {
                 FenvaVio.Plug.Utils.MessageNotify.bs("更新用户信息成功!");

@@ -16,7 +16,7 @@ namespace Dashboard
     /// <summary>
     /// 词典卡片
     /// </summary>
-    public sealed class DictRootView : System.Windows.Controls.UserControl, IComponentConnector
+    public sealed partial class DictRootView : System.Windows.Controls.UserControl
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private FenvaVio.Plug.Model.Local.MdDictRoot dictRoot;
@@ -171,78 +171,12 @@ namespace Dashboard
                 buttonClick(this, "鼠标左键入下");
             }
         }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (this.contentLoaded)
-            {
-                return;
-            }
-            this.contentLoaded = true;
-            Uri resourceLocator = new Uri("/FenvaVio;component/控件/词典页/词典列表/词典卡片.xaml", UriKind.Relative);
-            Application.LoadComponent(this, resourceLocator);
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.rootTypeText = (System.Windows.Controls.TextBlock)target;
-                    return;
-
-                case 2:
-                    this.rootNameText = (System.Windows.Controls.TextBlock)target;
-                    return;
-
-                case 3:
-                    this.progressTrack = (System.Windows.Controls.Border)target;
-                    return;
-
-                case 4:
-                    this.progressBar = (System.Windows.Controls.Border)target;
-                    return;
-
-                case 5:
-                    this.describePanel = (System.Windows.Controls.StackPanel)target;
-                    return;
-
-                case 6:
-                    this.reviewText = (System.Windows.Controls.TextBlock)target;
-                    return;
-
-                case 7:
-                    this.actionText = (System.Windows.Controls.TextBlock)target;
-                    this.actionText.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.ActionText_MouseDown);
-                    return;
-            }
-            this.contentLoaded = true;
-        }
-        internal System.Windows.Controls.TextBlock rootTypeText;
-
-        internal System.Windows.Controls.TextBlock rootNameText;
-
-        internal System.Windows.Controls.Border progressTrack;
-
-        internal System.Windows.Controls.Border progressBar;
-
-        internal System.Windows.Controls.StackPanel describePanel;
-
-        internal System.Windows.Controls.TextBlock reviewText;
-
-        internal System.Windows.Controls.TextBlock actionText;
-
-        private bool contentLoaded;
     }
 
     /// <summary>
     /// 远程词典卡片
     /// </summary>
-    public sealed class LibraryItemView : System.Windows.Controls.UserControl, IComponentConnector
+    public sealed partial class LibraryItemView : System.Windows.Controls.UserControl
     {
         /// <summary>
         /// 词典数据
@@ -367,60 +301,9 @@ namespace Dashboard
                 activated(this, e);
             }
         }
-
-        /// <summary>
-        /// 控件
-        /// </summary>
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (this.contentLoaded)
-            {
-                return;
-            }
-            this.contentLoaded = true;
-            Uri resourceLocator = new Uri("/FenvaVio;component/控件/词库管理/本地、在线词库卡片.xaml", UriKind.Relative);
-            Application.LoadComponent(this, resourceLocator);
-        }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
-        internal Delegate CreateHandler(Type type, string handler)
-        {
-            Delegate result = Delegate.CreateDelegate(type, this, handler);
-            return result;
-        }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never), DebuggerNonUserCode]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.nameText = (System.Windows.Controls.TextBlock)target;
-                    return;
-
-                case 2:
-                    this.countText = (System.Windows.Controls.TextBlock)target;
-                    return;
-
-                case 3:
-                    this.statusButton = (ActionButton)target;
-                    this.statusButton.Clicked += this.l1lilliIililI;
-                    return;
-            }
-            this.contentLoaded = true;
-        }
-        internal System.Windows.Controls.TextBlock nameText;
-
-        internal System.Windows.Controls.TextBlock countText;
-
-        internal ActionButton statusButton;
-
-        private bool contentLoaded;
     }
 
-    public sealed class LibraryListPage : PageBase, IComponentConnector
+    public sealed partial class LibraryListPage : PageBase
     {
         private int pageIndex = 1;
 
@@ -486,7 +369,8 @@ namespace Dashboard
         {
             List<FenvaVio.Plug.Model.Res.WordLibraryInfo> list = this.shownLibraries.Skip((page - 1) * this.pageSize).Take(this.pageSize).ToList();
 
-            PanelLoader.EnsureChildren<WordLibraryCard2>(this.cardPanel, list.Count, (_) =>
+            // The cards are filled after the panel holds them; the callback runs only for new cards.
+            PanelLoader.EnsureChildren<WordLibraryCard2>(this.cardPanel, list.Count, (_) => { });
             {
                 for (int i = 0; i < list.Count; i++)
                 {
@@ -498,7 +382,7 @@ namespace Dashboard
                     //是否已经安装了
                     card.SetMode(this.installed.ContainsKey(list[i].LibraryId) ? 1 : 0);
                 }
-            });
+            }
         }
 
         private void ResetPages()
@@ -537,61 +421,9 @@ namespace Dashboard
 
             ResetPages();
         }
-
-        /// <summary>
-        /// 控件
-        /// </summary>
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (this.contentLoaded)
-            {
-                return;
-            }
-            this.contentLoaded = true;
-            Uri resourceLocator = new Uri("/FenvaVio;component/控件/词典页/列表切换浏览窗口/ChoiceList.xaml", UriKind.Relative);
-            Application.LoadComponent(this, resourceLocator);
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        internal Delegate CreateHandler(Type type, string handler)
-        {
-            Delegate result = Delegate.CreateDelegate(type, this, handler);
-            return result;
-        }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never), DebuggerNonUserCode]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.filterBar = (InfoPanelControl)target;
-                    this.filterBar.SegmentClick += new FenvaVio.Plug.OnButtonClick(this.ii1i1i1IIlll);
-                    return;
-
-                case 2:
-                    this.cardPanel = (System.Windows.Controls.WrapPanel)target;
-                    return;
-
-                case 3:
-                    this.pager = (Pager)target;
-                    return;
-            }
-            this.contentLoaded = true;
-        }
-        internal InfoPanelControl filterBar;
-
-        internal System.Windows.Controls.WrapPanel cardPanel;
-
-        internal Pager pager;
-
-        private bool contentLoaded;
     }
   
-    public sealed class TimeSlotCard : System.Windows.Controls.UserControl, IComponentConnector
+    public sealed partial class TimeSlotCard : System.Windows.Controls.UserControl
     {
         /// <summary>
         /// 资源地址
@@ -609,44 +441,6 @@ namespace Dashboard
         {
             InitializeComponent();
         }
-
-        /// <summary>
-        /// 控件
-        /// </summary>
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (this.contentLoaded)
-            {
-                return;
-            }
-            this.contentLoaded = true;
-            Uri resourceLocator = new Uri("/FenvaVio;component/控件/文件浏览/控件/任务模板.xaml", UriKind.Relative);
-            Application.LoadComponent(this, resourceLocator);
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.frame = (System.Windows.Controls.Border)target;
-                    return;
-                case 2:
-                    this.valueText = (System.Windows.Controls.TextBlock)target;
-                    return;
-            }
-            this.contentLoaded = true;
-        }
-
-        internal System.Windows.Controls.Border frame;
-
-        internal System.Windows.Controls.TextBlock valueText;
-
-        private bool contentLoaded;
 
         /// <summary>
         /// 设置名字

@@ -48,6 +48,16 @@ namespace FenvaVio.Plug.Model.Res
         /// 词库描述
         /// </summary>
         public string Descript { get; set; }
+
+        /// <summary>
+        /// 1 marks a newly added library (the list's "new" filter).
+        /// </summary>
+        public int? IsNew { get; set; }
+
+        /// <summary>
+        /// The library's kind, a FenvaVio.Plug.SpecialType value (the list's kind filters).
+        /// </summary>
+        public int? SpecialType { get; set; }
         /// <summary>
         /// 语言类型（英文）对应的中文描述
         /// </summary>
