@@ -1,5 +1,5 @@
 -- The user DB: the Spirit4 tables, one per [Table] entity with its mapped columns.
-CREATE TABLE IF NOT EXISTS NoteBook (NoteId TEXT PRIMARY KEY, NoteName TEXT, IsReview INTEGER, ReviewPlan TEXT, ReviewSeq INTEGER, IsDefault INTEGER, CreateTime TEXT, SynchVersion INTEGER, MaxReviewCount INTEGER, DayLearnTarget INTEGER);
+CREATE TABLE IF NOT EXISTS NoteBook (NoteId TEXT PRIMARY KEY, NoteName TEXT, IsReview INTEGER, ReviewPlan TEXT, ReviewSeq INTEGER, IsDefault INTEGER, CreateTime TEXT, SynchVersion INTEGER, MaxReviewCount INTEGER, DayLearnTarget INTEGER, IsOpenType INTEGER);
 CREATE TABLE IF NOT EXISTS UserWord (UserWordId TEXT PRIMARY KEY, Word TEXT, NoteId TEXT, Descript TEXT, AddTime TEXT, RollerCount INTEGER, ForgetConut INTEGER, ReviewCount INTEGER, SynchVersion INTEGER, ErrorCount INTEGER, StyleConfig TEXT, Labels TEXT, LatelyTime TEXT, IsFamiliar INTEGER);
 CREATE TABLE IF NOT EXISTS ReviewPlan (ReviewId TEXT PRIMARY KEY, UserWordId TEXT, Word TEXT, CreateTime TEXT, ReviewTime TEXT, FactReviewTime TEXT, ReviewType INTEGER, Result INTEGER, NoteId TEXT, SynchVersion INTEGER);
 CREATE TABLE IF NOT EXISTS LearnPlan (PlanId TEXT PRIMARY KEY, PlanName TEXT, LibraryId TEXT, LibraryName TEXT, DayGoalNum INTEGER, IsEnable INTEGER, ShowTimes TEXT, LearnSeq INTEGER, SynchVersion INTEGER, CreateTime TEXT);

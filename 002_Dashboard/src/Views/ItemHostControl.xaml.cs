@@ -37,7 +37,7 @@ namespace Views
 			}
 			set
 			{
-				iconBadge.l1lilliIililI = value;
+				iconBadge.Text = value;
 			}
 		}
 

@@ -29,7 +29,7 @@ namespace Views
         }
 
         SearchResultView editPage = null;
-        JsonCanvas mindPage = null;
+        MindMapPanel mindPage = null;
 
         List<MyResLibrary> informList = new List<MyResLibrary>();
         List<MyNoteBook> noteList = new List<MyNoteBook>();
@@ -97,8 +97,8 @@ namespace Views
             this.ItemName = itemName;
             _data = data;
 
-            mindPage = new JsonCanvas();
-            mindPage.SetMiniMode(true);
+            mindPage = new MindMapPanel();
+            mindPage.SetReadOnly(true);
             ScaleTransform scaleTransform = new ScaleTransform(1, 1);
             mindPage.RenderTransform = scaleTransform;
             contentBorder.Child = mindPage;
@@ -108,7 +108,7 @@ namespace Views
             scaleTransform.ScaleY = 0.6;
             mindPage.SetCenter(new Point(this.Width / 2, this.Height / 2));
 
-            mindPage.SetData(data, null);
+            mindPage.Render(data, null);
         }
 
         private void Border_MouseUp(object sender, MouseButtonEventArgs e)
@@ -191,7 +191,7 @@ namespace Views
                         var item1 = cmd.MarkReviewed(AppHost.GetInstance().CreateDbSession(), userWord.UserWordId, 0);
                         if (item1 != null)
                         {
-                            AppHost.GetInstance().GetMainPage().ShowMessage(string.Format("[1]个字符已在记忆海平面中，【1】的复习计划存在，下一次复习时间为:[1]", userWord.Word,item1.NextReviewTime), null);
+                            AppHost.GetInstance().GetNotifier().ShowToast(string.Format("{0}个字符已在记忆海平面中，【{0}】的复习计划存在，下一次复习时间为:{1}", userWord.Word,item1.NextReviewTime), null);
                         }
                     }
                 }
@@ -208,7 +208,7 @@ namespace Views
                         msg += ",下一次复习时间为:" + item2.NextReviewTime;
                     }
 
-                    AppHost.GetInstance().GetMainPage().ShowMessage(msg, null);
+                    AppHost.GetInstance().GetNotifier().ShowToast(msg, null);
                 }
 
             }
@@ -223,9 +223,10 @@ namespace Views
             {
                 string title = noteBook.GetResourceName().Trim();
                 var dbContext = AppHost.GetInstance().CreateDbSession();
-                // The lookup uses the trimmed name and only JSubType libraries, so an existing
-                // match is selected instead of inserted again.
-                var item = dbContext.Query<MyResLibrary>().Where(o => o.ResName == title && o.ItemType == ReferenceValue.Property_JSubType).FirstOrDefault();
+                // The lookup uses the trimmed name and the current view's library type, so an
+                // existing match is selected instead of inserted again.
+                string itemType = editPage != null ? ReferenceValue.Property_JSubType : ReferenceValue.Property_MindSubType;
+                var item = dbContext.Query<MyResLibrary>().Where(o => o.ResName == title && o.ItemType == itemType).FirstOrDefault();
                 if (item == null)
                 {
                     item = new MyResLibrary();
@@ -274,15 +275,15 @@ namespace Views
 
         private void Detail_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            JsonDetailWindow detailWindow = new JsonDetailWindow();
+            ZoomableImageView detailWindow = new ZoomableImageView();
             detailWindow.Show();
             if (editPage != null)
             {
-                detailWindow.LoadTree(_data);
+                detailWindow.ShowLoading(_data);
             }
             else
             {
-                detailWindow.LoadCanvas(_data);
+                detailWindow.ShowJsonImage(_data);
             }
         }
 

@@ -96,7 +96,7 @@ namespace Views
                 // In this branch the review time is today and not yet past, so the gap is zero or
                 // positive.
                 TimeSpan TimeGap = data.ReviewTime.Subtract(DateTime.Now);
-                reviewTimeText.Text = string.Format("{1}分钟后可复习", TimeGap.Hours.ToString(), TimeGap.Minutes.ToString());
+                reviewTimeText.Text = string.Format("{0}小时{1}分钟后可复习", TimeGap.Hours.ToString(), TimeGap.Minutes.ToString());
             }
         }
 

@@ -61,6 +61,11 @@ namespace FenvaVio.Plug.Model.Spirit4
         public int? DayLearnTarget { get; set; }
 
         /// <summary>
+        /// Open type as the server syncs it; the resource-library panel prefers a notebook of type 3.
+        /// </summary>
+        public int? IsOpenType { get; set; }
+
+        /// <summary>
         /// 用户ID
         /// </summary>
         [NotMapped]
