@@ -14,5 +14,7 @@ CREATE TABLE IF NOT EXISTS MyResLibraryItem (ItemId TEXT PRIMARY KEY, ItemName T
 CREATE TABLE IF NOT EXISTS WordViewLog (LogId TEXT PRIMARY KEY, UserWordId TEXT, Word TEXT, ViewResult INTEGER, CreateTime TEXT, SynchVersion INTEGER);
 CREATE TABLE IF NOT EXISTS UserWordMark (MarkId TEXT PRIMARY KEY, UserWordId TEXT, MarkType TEXT, Ext1 TEXT, Ext2 TEXT, SynchVersion INTEGER, CreateTime TEXT, UserId TEXT, NoteId TEXT);
 CREATE TABLE IF NOT EXISTS DeleteObject (DeleteId TEXT PRIMARY KEY, DeleteType TEXT, DeleteKey TEXT, Extend TEXT, CreateTime TEXT, SynchVersion INTEGER);
+-- The entries of the user's word books (AppHost.hif), kept by BookStatistics.
+CREATE TABLE IF NOT EXISTS UserBookDict (BookDictId TEXT PRIMARY KEY, BookId TEXT, UserId TEXT, DictName TEXT, IsLearned INTEGER, LearnTime TEXT, UpdateTime TEXT);
 -- my_learning_details is written by the raw SQL of AnswerChoices only.
 CREATE TABLE IF NOT EXISTS my_learning_details (StartTime TEXT, EnterTime TEXT);

@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using Newtonsoft.Json.Linq;
 using FenvaVio.Plug;
 using FenvaVio.Plug.Model.Net;
 
@@ -26,6 +27,12 @@ namespace Dashboard
 			public static CallBackStr cachedStrCallback;
 
 			public static readonly CallbackCache Instance = new CallbackCache();
+
+			/// <summary>A failed removal request: the server's message is shown.</summary>
+			public void gdv(string message)
+			{
+				MessageBoxHelper.ShowMessage(message);
+			}
 		}
 
 		private sealed partial class BookContext
@@ -35,6 +42,11 @@ namespace Dashboard
 			/// object and not to the page.
 			/// </summary>
 			public UserBookDict Book;
+
+			/// <summary>The server removed Book too; the page already removed it and reloaded.</summary>
+			public void gdx(JObject reply)
+			{
+			}
 		}
 
 		private string queryKey = string.Empty;

@@ -56,7 +56,8 @@ namespace Dashboard
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
             // The official id wins when it is non-empty; with OfficialResId empty and ResId "r1",
-            // "r1" is requested.
+            // "r1" is requested. Start stays disabled until the reply has filled the segments.
+            StartButton.SetEnabled(false);
             ResourceHolder<string> pram = new ResourceHolder<string>(
                 string.IsNullOrEmpty(p_MyResLibrary.OfficialResId) ? p_MyResLibrary.ResId : p_MyResLibrary.OfficialResId);
             ApiClient.ze(
@@ -144,6 +145,7 @@ namespace Dashboard
             // MediaContent is an array of arrays; each inner array becomes one segment, sent in
             // one request by DownloadAll.
             mListMyResLibraryItems = xson["Article"]["MediaContent"].ToObject<List<List<MyResLibraryItem>>>();
+            StartButton.SetEnabled(true);
         }
 
         #endregion

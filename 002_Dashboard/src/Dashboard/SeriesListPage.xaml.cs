@@ -98,7 +98,7 @@ namespace Dashboard
                     MessageBoxHelper.ShowMessage("云端专辑不允许删除");
                     return;
                 }
-                string ctx = PathHelper.EnsureDirectory("Config/ListenSeries.ini");
+                string ctx = FileHelper.EnsureDirectory("Config/ListenSeries.ini");
                 // The path is rebuilt the same way OnAddLocalFolder wrote it, so album "Lessons"
                 // maps to "Lessons.ini" in the config directory. Only that saved entry is removed;
                 // the music folder itself is untouched.
@@ -120,7 +120,7 @@ namespace Dashboard
 
             // The returned path is used as a directory. Each .ini file inside it is one local
             // album: its file name is the album name and its UTF-8 text is the folder path.
-            string hotResPath = PathHelper.EnsureDirectory("Config/ListenSeries.ini");
+            string hotResPath = FileHelper.EnsureDirectory("Config/ListenSeries.ini");
             string[] files = Directory.GetFiles(hotResPath, "*.ini");
             List<ListenSeries> listenSerieses = new List<ListenSeries>();
             foreach (string item in files)
@@ -237,7 +237,7 @@ namespace Dashboard
             var attaArticles = mArticleInfos.Skip((pageNumber - 1) * mPageCount).Take(mPageCount).ToList();
 
             //清空列表项
-            PanelLoader.asp<ArticleItemControl>(ArticleList, attaArticles.Count, new CallBack<ArticleItemControl>(InitArticleItem));
+            PanelLoader.EnsureChildren<ArticleItemControl>(ArticleList, attaArticles.Count, new CallBack<ArticleItemControl>(InitArticleItem));
 
             //当前正在播放的音频节目
             var newAttaArticle = PlayerService.fuc().fte;
@@ -348,7 +348,7 @@ namespace Dashboard
                     return;
                 }
 
-                string hotResPath = PathHelper.EnsureDirectory("Config/ListenSeries.ini");
+                string hotResPath = FileHelper.EnsureDirectory("Config/ListenSeries.ini");
                 // The album is saved as "<folder name>.ini" containing the full path, e.g.
                 // "C:\Audio\Lessons" becomes "Lessons.ini". Choosing another folder with the same
                 // last name overwrites the earlier entry.

@@ -181,4 +181,7 @@ public static class TokenSigner
 
     /// <summary>Encodes a value to carry in a URI.</summary>
     public static string UrlEncode(string text) { return Uri.EscapeDataString(text); }
+
+    /// <summary>A record as the JSON text sent for it.</summary>
+    public static string avf(object value) { return JsonConvert.SerializeObject(value); }
 }

@@ -3,7 +3,7 @@
  * server config, the user and resource databases (a new session on each call, since some callers
  * dispose it), the registry of named and typed parts, the per-table sync versions and the small
  * services (sound, speech, links, typing, the word-change event) and the note books kept for the
- * note pickers. The other
+ * note pickers, the user's word books and the listening categories. The other
  * accessor and getter names the code calls it by forward to one member each.
  */
 using System;
@@ -36,6 +36,10 @@ public sealed class AppHost
     private readonly InputHelper inputHelper = new InputHelper();
 
     private List<NoteInfo> noteBooks;
+
+    private readonly List<UserBook> userBooks = new List<UserBook>();
+
+    private readonly List<ListenCate> listenCates = new List<ListenCate>();
 
     public static AppHost GetInstance() { return instance; }
     public static AppHost hhv() { return instance; }
@@ -166,6 +170,15 @@ public sealed class AppHost
         }
         return noteBooks;
     }
+
+    /// <summary>
+    /// The user's word books and the listening categories (the cloud audio albums) come from the
+    /// server with the signed-in user, which this program cannot reach: both start empty. Callers
+    /// change the lists in place.
+    /// </summary>
+    public List<UserBook> hif() { return userBooks; }
+
+    public List<ListenCate> hil() { return listenCates; }
 
     /// <summary>The highest synced version of each table, kept in memory and shared by pull and push.</summary>
     public Dictionary<string, int> GetSyncVersions() { return syncVersions; }

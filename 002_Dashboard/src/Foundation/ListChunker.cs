@@ -90,7 +90,5 @@ public static partial class RegexHelper
 /// <summary>The file helper under the name the other screens call it by.</summary>
 public static class PathHelper
 {
-    public static string EnsureDirectory(string folderName) { return FileHelper.EnsureDirectory(folderName); }
-
     public static string hjo(string folderName) { return FileHelper.EnsureDirectory(folderName); }
 }

@@ -147,3 +147,48 @@ public sealed class GroupSaveRequest<T1, T2, T3, T4, T5, T6, T7, T8>
     public T7 title { get; }
     public T8 word { get; }
 }
+
+/// <summary>The album whose tracks the audio album page asks for.</summary>
+public sealed class RequestPayload3<T>
+{
+    public RequestPayload3(T seriesId) { this.seriesId = seriesId; }
+
+    public T seriesId { get; }
+}
+
+/// <summary>The word book the book list page removes; the name is the one its export JSON uses.</summary>
+public sealed class JsonPayload<T>
+{
+    public JsonPayload(T bookId) { BookId = bookId; }
+
+    public T BookId { get; }
+}
+
+/// <summary>The entry of a word book that the book's page removes.</summary>
+public sealed class BookDictKey<T>
+{
+    public BookDictKey(T bookDictId) { BookDictId = bookDictId; }
+
+    public T BookDictId { get; }
+}
+
+public sealed class ResourceHolder<T>
+{
+    public ResourceHolder(T resId) { ResId = resId; }
+
+    public T ResId { get; }
+}
+
+public sealed class UploadRecord<T1, T2, T3>
+{
+    public UploadRecord(T1 userId, T2 resInfo, T3 items)
+    {
+        this.userId = userId;
+        this.resInfo = resInfo;
+        this.items = items;
+    }
+
+    public T1 userId { get; }
+    public T2 resInfo { get; }
+    public T3 items { get; }
+}

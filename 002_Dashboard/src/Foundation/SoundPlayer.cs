@@ -29,7 +29,8 @@ public sealed class SoundPlayer
         output.Play();
     }
 
-    private void Stop()
+    /// <summary>Stops the sound playing, if any; its done callback still runs.</summary>
+    public void Stop()
     {
         if (output != null)
         {

@@ -38,7 +38,7 @@ namespace Views {
             string action = p;
             if ((action != null)) {
                 if ((action == "导出")) {
-                    hmj("{\"BookId\":" + bookItem.dcx().BookId);
+                    hmj("{\"BookId\":\"" + bookItem.dcx().BookId + "\"}");
                 }
                 else if ((action == "删除")) {
                     bool flagFile = Notifier.hkl("boflfslofnafofhmlfmi");
@@ -74,6 +74,15 @@ namespace Views {
             public static readonly CallbackHolder Instance = new CallbackHolder();
             
             public CallbackHolder() {
+            }
+            
+            /// <summary>The server removed the book too; the page already removed it.</summary>
+            public void efw(Newtonsoft.Json.Linq.JObject reply) {
+            }
+            
+            /// <summary>A failed removal request: the server's message is shown.</summary>
+            public void efw(string message) {
+                Notifier.Show(message);
             }
         }
     }

@@ -31,6 +31,10 @@ namespace FenvaVio.Plug.Model.Spirit4
         /// </summary>
         [NotMapped]
         public string ResName { get; set; }
+
+        /// <summary>Whether the item is the user's own; sent with an article's items, not stored.</summary>
+        [NotMapped]
+        public bool isLocal { get; set; }
         /// <summary>
         /// 答案
         /// </summary>
