@@ -4,7 +4,6 @@
  * and only its ResId is used. Closing reports false and a successful save reports true through
  * DialogResult.
  */
-using FenvaVio.Plug.Model.Spirit2;
 using FenvaVio.Plug.Model.Spirit4;
 using System;
 using System.Windows;

@@ -48,7 +48,7 @@ namespace Dashboard {
                 Editor.SetContent(scriptName);
                 DbSession db = AppHost.GetInstance().GetUserDb();
                 ResLibraryRepository repository = new ResLibraryRepository();
-                item = repository.GetItemByIdAndFilter(db, typeName, word);
+                item = repository.GetItemByIdAndFilter(db, word, typeName);
             }
 
             // Null or empty Content is handled like a missing item: results are cleared and
@@ -85,7 +85,7 @@ namespace Dashboard {
 
             // The host window stops being topmost so the modal dialog can show above it; Topmost
             // is set back at the end whatever the dialog returns.
-            AppHost.GetInstance().GetMainWindow().GetPlayer().Pause();
+            AppHost.GetInstance().hii().PauseRollerSpawning();
 
             System.Windows.Window w = System.Windows.Window.GetWindow(this);
             w.Topmost = false;
@@ -101,11 +101,11 @@ namespace Dashboard {
                 Editor.RenderEntries(data);
 
                 //refresh filter
-                System.Collections.Generic.List<FenvaVio.Plug.IRoller> rollers = AppHost.GetInstance().GetMainWindow().GetRollers();
+                System.Collections.Generic.List<FenvaVio.Plug.IRoller> rollers = AppHost.GetInstance().hii().GetRollers();
 
                 // Only the first popup whose plan word equals the item name reloads, and then the
                 // loop stops.
-                foreach (ReviewPopup2 r in rollers) {
+                foreach (ReviewPopup2 r in System.Linq.Enumerable.OfType<ReviewPopup2>(rollers)) {
                     if (r.Plan.Word == item.ItemName) {
                         r.LoadReviewData();
                         break;
@@ -128,13 +128,12 @@ namespace Dashboard {
             state.Describe = state.Session.Query<FenvaVio.Plug.Model.Res.WordDescribe>().Where(x => x.Word == item.ItemName).FirstOrDefault();
 
             // The online path is taken only for an English word with no local description. It
-            // returns right after starting QueryOnline, so ApplyDictInfo is never reached from
-            // here.
-            bool lookupOnline = (state.Describe == null) && TextClassifier.IsEnglish(item.ItemName);
+            // returns right after starting QueryOnline, which applies the entry when it arrives.
+            bool lookupOnline = (state.Describe == null) && TextClassifier.IsEnglishWord(item.ItemName);
 
             if (lookupOnline) {
-                AppHost.GetInstance().GetMainWindow().ShowStatus(string.Concat("正在查询词典,请稍候", item.ItemName, "..."), null);
-                BackgroundRunner.Run(new System.Threading.ThreadStart(state.QueryOnline));
+                AppHost.GetInstance().hii().ShowToast(string.Concat("正在查询词典,请稍候", item.ItemName, "..."), null);
+                UiDispatcher.Async(new System.Threading.ThreadStart(state.QueryOnline));
                 return ;
             }
 
@@ -156,7 +155,7 @@ namespace Dashboard {
         private void ApplyDictInfo(FenvaVio.Plug.Model.Other.DictInfo info) {
             DbSession db = AppHost.GetInstance().GetUserDb();
             db.TrackEntity(item);
-            item.Content = RowBuilder.BuildContent(info).ToString(Newtonsoft.Json.Formatting.None);
+            item.Content = RowBuilder.arn(info).ToString(Newtonsoft.Json.Formatting.None);
             item.SynchVersion = TimeHelper.NewVersion(true);
             item.UserId = AppHost.GetInstance().GetUser().userId;
             db.Update<FenvaVio.Plug.Model.Spirit4.MyResLibraryItem>(item);
@@ -225,11 +224,29 @@ namespace Dashboard {
             public LibraryItemControl Owner;
             public FenvaVio.Plug.Model.Res.WordDescribe Describe;
             public DbSession Session;
+
+            /// <summary>Fetches the entry from the server on this worker thread, then applies it on the page's thread.</summary>
+            public void QueryOnline() {
+                DictInfoState state = new DictInfoState();
+                state.Lookup = this;
+                state.Info = DictInfoLoader.FetchOnline(Owner.item.ItemName);
+                Owner.Dispatcher.BeginInvoke(new System.Action(state.Apply));
+            }
         }
 
         private sealed class DictInfoState {
             public FenvaVio.Plug.Model.Other.DictInfo Info;
             public LookupState Lookup;
+
+            /// <summary>As the local path does: a message naming the word when there is no entry.</summary>
+            public void Apply() {
+                if (Info == null) {
+                    MessageBoxHelper.ShowMessage(string.Concat("没有词条:", Lookup.Owner.item.ItemName));
+                }
+                else {
+                    Lookup.Owner.ApplyDictInfo(Info);
+                }
+            }
         }
     }
 }

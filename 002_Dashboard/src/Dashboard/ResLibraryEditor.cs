@@ -1,4 +1,3 @@
-using FenvaVio.Plug.Enum;
 using FenvaVio.Plug.Model.Spirit4;
 using System;
 using System.CodeDom.Compiler;
@@ -10,7 +9,7 @@ using System.Windows.Markup;
 
 namespace Dashboard
 {
-    public sealed class ResLibraryEditor : BaseWindow, IComponentConnector
+    public sealed partial class ResLibraryEditor : BaseWindow
     {
         public ResLibraryEditor()
         {
@@ -49,7 +48,7 @@ namespace Dashboard
                 this.resLibrary.ResName = text;
                 this.resLibrary.Title = text;
                 this.resLibrary.ResType = "folder";
-                this.resLibrary.Sort = new int?(this.SortBox.SelectedPage);
+                this.resLibrary.Sort = new int?(this.SortBox.Value);
                 this.resLibrary.SynchVersion = new int?(TimeHelper.ady(true));
                 this.resLibrary.ItemType = this.itemType;
                 defaultImp.Insert<MyResLibrary>(this.resLibrary);
@@ -59,7 +58,7 @@ namespace Dashboard
                 defaultImp.TrackEntity(this.resLibrary);
                 this.resLibrary.ResName = text;
                 this.resLibrary.Title = text;
-                this.resLibrary.Sort = new int?(this.SortBox.SelectedPage);
+                this.resLibrary.Sort = new int?(this.SortBox.Value);
                 this.resLibrary.IsEnable = new bool?(this.EnabledBox.IsChecked.GetValueOrDefault());
                 this.resLibrary.SynchVersion = new int?(TimeHelper.ady(true));
                 defaultImp.Update<MyResLibrary>(this.resLibrary);
@@ -79,7 +78,7 @@ namespace Dashboard
                 bool flag2 = this.resLibrary.Sort.GetValueOrDefault() > 0;
                 if (flag2)
                 {
-                    this.SortBox.SelectedPage = this.resLibrary.Sort.GetValueOrDefault();
+                    this.SortBox.Value = this.resLibrary.Sort.GetValueOrDefault();
                 }
             }
         }
@@ -106,80 +105,6 @@ namespace Dashboard
         private void OnEnabledClick(object sender, RoutedEventArgs e)
         {
         }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            bool flag = this._contentLoaded;
-            if (!flag)
-            {
-                this._contentLoaded = true;
-                Uri resourceLocator = new Uri("/FenvaVio;component/贵妃霸/l1i11I1llII.g/l1i11I1llII.xaml", UriKind.Relative);
-                Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        internal Delegate CreateHandler(Type delegateType, string handler)
-        {
-            return Delegate.CreateDelegate(delegateType, this, handler);
-        }
-
-        [DebuggerNonUserCode]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.EnabledBox = (CheckBox)target;
-                    this.EnabledBox.Click += new RoutedEventHandler(this.OnEnabledClick);
-                    break;
-                case 2:
-                    this.NameBox = (WordSearchBox)target;
-                    break;
-                case 3:
-                    this.TypePanel = (StackPanel)target;
-                    break;
-                case 4:
-                    this.TypeChoice = (InfoPanelControl)target;
-                    this.TypeChoice.SegmentClick += this.OnTypeSelected;
-                    break;
-                case 5:
-                    this.SortBox = (PageSelector)target;
-                    break;
-                case 6:
-                    this.FirstButton = (ActionButton)target;
-                    this.FirstButton.Clicked += new EventHandler(this.OnOkClick);
-                    break;
-                case 7:
-                    this.SecondButton = (ActionButton)target;
-                    this.SecondButton.Clicked += new EventHandler(this.OnCancelClick);
-                    break;
-                default:
-                    this._contentLoaded = true;
-                    break;
-            }
-        }
-
-        internal CheckBox EnabledBox;
-
-        internal WordSearchBox NameBox;
-
-        internal StackPanel TypePanel;
-
-        internal InfoPanelControl TypeChoice;
-
-        internal PageSelector SortBox;
-
-        internal ActionButton FirstButton;
-
-        internal ActionButton SecondButton;
-
-        private bool _contentLoaded;
 
         private MyResLibrary resLibrary = null;
 

@@ -50,11 +50,19 @@ namespace Dashboard
         private void Load()
         {
             _lbcount.Clear();
-            BackgroundRunner.yx(this, Def_LoadFromServer1_success, Def_LoadFromServer1_fail);
+            UiDispatcher.Async(this, Def_LoadFromServer1_success, Def_LoadFromServer1_fail);
         }
         void checkbook(MyResLibrary setting)
         {
             ApiClient.ze(this, "FilesDown", (object)new ResourceHolder<string>(setting.ResId), ReqStartDown, ReqDownFail);
+        }
+        /// <summary>The answer to checkbook's request (checkbook has no caller): nothing in the code shows what it starts.</summary>
+        void ReqStartDown(Newtonsoft.Json.Linq.JObject reply)
+        {
+        }
+        void ReqDownFail(string message)
+        {
+            MessageBoxHelper.ShowMessage(message);
         }
         private void gotoAddMySpirit(object sender, EventArgs e)
         {
@@ -168,7 +176,7 @@ namespace Dashboard
                 q = q.Where(x => x.ItemType == type);
             #region ---查询当前资源---
             var li = q.OrderBy(x => x.Sort).ToList();
-            PanelLoader.aso<ResourceItemView>(this.ItemsPanel, li.Count, x => (x as ResourceItemView).Bind(li[ItemsPanel.Children.Count]));
+            PanelLoader.EnsureChildren<ResourceItemView>(this.ItemsPanel, li.Count, x => { x.MouseDown += OpenBag; x.Bind(li[ItemsPanel.Children.Count]); });
             #endregion
             // Binds card i to li[i] after copying the cached count, so this loop expects
             // ItemsPanel to hold at least li.Count cards at this point.

@@ -1,6 +1,7 @@
 /*
  * Excel files through NPOI. ExportGrid asks where to save and writes a data grid to a new .xlsx
  * sheet: the column headers in the first row, then one row per item with each bound column's value.
+ * GetArea reads one cell as the text it shows, empty where the row or the cell is missing.
  */
 using System;
 using System.ComponentModel;
@@ -13,6 +14,12 @@ using NPOI.XSSF.UserModel;
 
 public static class CellReader
 {
+    public static string GetArea(ISheet sheet, int row, int col)
+    {
+        IRow cells = sheet.GetRow(row);
+        return new DataFormatter().FormatCellValue(cells == null ? null : cells.GetCell(col));
+    }
+
     public static void ExportGrid(DataGrid grid)
     {
         SaveFileDialog dialog = new SaveFileDialog();

@@ -147,3 +147,11 @@ public sealed class GroupSaveRequest<T1, T2, T3, T4, T5, T6, T7, T8>
     public T7 title { get; }
     public T8 word { get; }
 }
+
+/// <summary>A request naming one resource library (ResourceListPage, DownloadPage).</summary>
+public sealed class ResourceHolder<T>
+{
+    public ResourceHolder(T resId) { this.resId = resId; }
+
+    public T resId { get; }
+}

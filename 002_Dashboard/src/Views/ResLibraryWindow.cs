@@ -21,6 +21,7 @@ namespace Views
         public ResLibraryWindow()
         {
             this.InitializeComponent();
+            this.StatusPanel.Options.AddRange(new[] { "ImportExcel", "ExportExcel", "AddOrUpdate" });
         }
 
         MyResLibrary resLibary = null;
@@ -28,7 +29,7 @@ namespace Views
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            var resId = Request("ResId") as string;
+            var resId = Request("name") as string;
             resLibary = AppHost.GetCurrent().GetDb().Query<MyResLibrary>().Where(i => i.ResId == resId).FirstOrDefault();
 
             // The ResId request value must match a stored library, because resLibary is used
@@ -37,11 +38,11 @@ namespace Views
             if (resLibary.ItemType != "SC")
             {
                 this.ItemHintText.Visibility = System.Windows.Visibility.Collapsed;
-                this.StatusPanel.Caption = "新增或更新";
+                this.StatusPanel.DisplayedText = "新增或更新";
             }
 
             // One detail view is created per load and reused for each selection.
-            this.DetailFrame.Content = new ResDetailView(resLibary.ItemType);
+            this.DetailFrame.Content = new SearchResultView();
 
             //读取已导入数据
             ReadData();
@@ -59,7 +60,7 @@ namespace Views
             // The local row is removed first. The service call's result is not checked, and the
             // grid reloads from the local database.
             db.Delete(o);
-            var body = new { UserId = AppHost.GetCurrent().GetLoginUser().userId, ResId = "SC", ItemId = o.ItemId };
+            var body = new { UserId = AppHost.GetCurrent().GetLoginUser().userId, ResId = resLibary.ResId, ItemId = o.ItemId };
             CallService("ExecPrivateSql.Delete", body, delegate { }, null);
 
             ReadData();
@@ -72,7 +73,7 @@ namespace Views
                 case "ImportExcel":
                     ImportExcel();
                     break;
-                case "ImportWord":
+                case "ExportExcel":
                     ExportExcel();
                     break;
                 case "AddOrUpdate":
@@ -83,7 +84,7 @@ namespace Views
 
         private void AddOrUpdate()
         {
-            ResLibraryEditDialog frm = new ResLibraryEditDialog(resLibary);
+            AddResLibraryItemDialog frm = new AddResLibraryItemDialog(resLibary);
             if (frm.ShowDialog() == true)
             {
                 ReadData();
@@ -265,17 +266,17 @@ namespace Views
             var rowItem = ItemGrid.SelectedItem as MyResLibraryItem;
 
             this.DetailFrame.Visibility = Visibility.Visible;
-            var senior = this.DetailFrame.Content as ResDetailView;
-            senior.ClearAll();
-            senior.ShowItem(rowItem);
+            var senior = this.DetailFrame.Content as SearchResultView;
+            senior.ClearResults();
+            if (!string.IsNullOrEmpty(rowItem.Content)) senior.RenderEntries(Newtonsoft.Json.Linq.JObject.Parse(rowItem.Content));
         }
 
         private void OnBack(object sender, EventArgs e)
         {
             if (this.DetailFrame.Content != null)
             {
-                var senior = this.DetailFrame.Content as ResDetailView;
-                senior.ClearAll();
+                var senior = this.DetailFrame.Content as SearchResultView;
+                senior.ClearResults();
             }
             this.BackBase();
         }
