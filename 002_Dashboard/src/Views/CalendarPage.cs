@@ -18,19 +18,8 @@ using FenvaVio.Plug.Model.Spirit4;
 
 namespace Views
 {
-    public sealed class CalendarPage : Page, System.Windows.Markup.IComponentConnector
+    public sealed partial class CalendarPage : Page
     {
-        internal Grid rootGrid;
-        internal System.Windows.Media.ScaleTransform zoomTransform;
-        internal Border contentBorder;
-        internal StackPanel dayHeaderPanel;
-        internal ScrollViewer timelineScroll;
-        internal StackPanel hourPanel;
-        internal StackPanel slotRowsPanel;
-        internal Grid detailGrid;
-        internal ActionButton navigationPanel;
-        internal Frame noteFrame;
-        private bool contentLoaded;
         private Border selectedCell = null;
 
         public CalendarPage()
@@ -127,14 +116,14 @@ namespace Views
 
                         if (ts.Count > 0)
                         {
-                            var mi = new ReviewSlot();
-                            mi.gza(date.ToString(StringTable.ut(-712781425)));
+                            var mi = new TimeSlotCard();
+                            mi.SetTitle(date.ToString(StringTable.ut(-712781425)));
                             mi.Hour = d.Hour.ToString();
                             mi.MouseDown += OnSlotMouseDown;
-                            mi.gyz(ts.Count.ToString());
+                            mi.SetText(ts.Count.ToString());
                             if (date.ToString(StringTable.ut(-712812698)) == DateTime.Now.ToString(StringTable.ut(-712812698)) && DateTime.Now.Hour > date.Hour)
                             {
-                                mi.hoq();
+                                mi.MarkAlert();
                             }
                             StringBuilder sb = new StringBuilder(StringTable.ut(-712812907));
                             int k2 = 0;
@@ -166,8 +155,8 @@ namespace Views
 
         private void OnSlotMouseDown(object source, MouseButtonEventArgs args)
         {
-            var sender = source as ReviewSlot;
-            noteFrame.Source = new Uri(StringTable.ut(-712812836) + sender.gza() + StringTable.ut(-712812807) + sender.Hour + StringTable.ut(-712789290) + SyncClock.ady(true).ToString(), UriKind.RelativeOrAbsolute);
+            var sender = source as TimeSlotCard;
+            noteFrame.Source = new Uri(StringTable.ut(-712812836) + sender.GetTitle() + StringTable.ut(-712812807) + sender.Hour + StringTable.ut(-712789290) + SyncClock.ady(true).ToString(), UriKind.RelativeOrAbsolute);
 
             timelineScroll.Visibility = Visibility.Hidden;
             dayHeaderPanel.Visibility = Visibility.Hidden;
@@ -201,77 +190,6 @@ namespace Views
             dayHeaderPanel.Visibility = Visibility.Visible;
             contentBorder.Visibility = Visibility.Visible;
             detailGrid.Visibility = Visibility.Hidden;
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            bool loaded = contentLoaded;
-            if (!loaded)
-            {
-                contentLoaded = true;
-                System.Uri resourceLocator = new System.Uri(StringTable.ut(-712813047), System.UriKind.Relative);
-                System.Windows.Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        internal System.Delegate CreateEventDelegate(System.Type delegateType, string handler)
-        {
-            System.Delegate result = Delegate.CreateDelegate(delegateType, this, handler);
-            return result;
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-        {
-            int id;
-            int value = connectionId;
-            id = value;
-            switch (id)
-            {
-                case 1:
-                    ((CalendarPage)target).Loaded += new RoutedEventHandler(OnLoaded);
-                    break;
-                case 2:
-                    rootGrid = (Grid)target;
-                    break;
-                case 3:
-                    zoomTransform = (System.Windows.Media.ScaleTransform)target;
-                    break;
-                case 4:
-                    contentBorder = (Border)target;
-                    break;
-                case 5:
-                    dayHeaderPanel = (StackPanel)target;
-                    break;
-                case 6:
-                    timelineScroll = (ScrollViewer)target;
-                    break;
-                case 7:
-                    hourPanel = (StackPanel)target;
-                    break;
-                case 8:
-                    slotRowsPanel = (StackPanel)target;
-                    break;
-                case 9:
-                    detailGrid = (Grid)target;
-                    break;
-                case 10:
-                    navigationPanel = (ActionButton)target;
-                    navigationPanel.Clicked += new EventHandler(l1lilliIililI);
-                    break;
-                case 11:
-                    noteFrame = (Frame)target;
-                    break;
-                default:
-                    contentLoaded = true;
-                    break;
-            }
         }
     }
 }

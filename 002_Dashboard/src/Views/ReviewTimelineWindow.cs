@@ -54,8 +54,8 @@ namespace Views
                 WordCard card = new WordCard();
                 card.SetValue(Canvas.LeftProperty, left);
                 card.SetValue(Canvas.TopProperty, top);
-                card.dfo(word);
-                card.dfn(brush);
+                card.BindWord(word);
+                card.SetAccentBrush(brush);
                 this.WordCanvas.Children.Add(card);
                 // Forces a measure pass so ActualWidth is real. Without it, the width-based
                 // positions below would read zero.
@@ -82,7 +82,7 @@ namespace Views
                             leftTurnImage = new Image();
                             leftTurnImage.Source = new BitmapImage(new Uri(StringDecoder.ut(-712809569), UriKind.RelativeOrAbsolute));
                             double imageLeft = left - 140.0;
-                            double imageTop = top + (card.hlw() / 2.0);
+                            double imageTop = top + (card.GetCardHeight() / 2.0);
                             imageTop -= 27.0;
                             // Keeps a left turn from being placed off the canvas's left edge.
                             if (imageLeft < 0.0)
@@ -103,7 +103,7 @@ namespace Views
                             rightTurnImage = new Image();
                             rightTurnImage.Source = new BitmapImage(new Uri(StringDecoder.ut(-712809542), UriKind.RelativeOrAbsolute));
                             double imageLeft = (left + card.ActualWidth) - 50.0;
-                            double imageTop = (top + (card.hlw() / 2.0)) - 27.0;
+                            double imageTop = (top + (card.GetCardHeight() / 2.0)) - 27.0;
                             rightTurnImage.Width = 200.0;
                             rightTurnImage.Height = 220.0;
                             rightTurnImage.SetValue(Canvas.LeftProperty, imageLeft);
@@ -119,7 +119,7 @@ namespace Views
                         leftConnector.Height = 4.0;
                         leftConnector.Fill = brush;
                         double connectorLeft = left - leftConnector.Width;
-                        double connectorTop = top + (card.hlw() / 2.0);
+                        double connectorTop = top + (card.GetCardHeight() / 2.0);
                         leftConnector.SetValue(Canvas.LeftProperty, connectorLeft);
                         leftConnector.SetValue(Canvas.TopProperty, connectorTop);
                         leftConnector.SetValue(Panel.ZIndexProperty, 20);
@@ -132,7 +132,7 @@ namespace Views
                         rightConnector.Height = 4.0;
                         rightConnector.Fill = brush;
                         double connectorLeft = left + card.ActualWidth;
-                        double connectorTop = top + (card.hlw() / 2.0);
+                        double connectorTop = top + (card.GetCardHeight() / 2.0);
                         rightConnector.SetValue(Canvas.LeftProperty, connectorLeft);
                         rightConnector.SetValue(Canvas.TopProperty, connectorTop);
                         rightConnector.SetValue(Panel.ZIndexProperty, 20);
