@@ -16,7 +16,7 @@ using System.Windows.Input;
 
 namespace Dashboard
 {
-    public sealed partial class VipPayDialog : BaseWindow, System.Windows.Markup.IComponentConnector
+    public sealed partial class VipPayDialog : BaseWindow
     {
         public VipPayDialog()
         {
@@ -66,7 +66,7 @@ namespace Dashboard
         {
             AppHost.Instance().SetUserToken(result.ToObject<UserToken>());
             MessageBoxHelper.ShowMessage(ResourceStrings.Get(-712819179) + AppHost.Instance().LoginUser().vipExpireDate.ToString(ResourceStrings.Get(-712781425)));
-            AppHost.Instance().MainCtrl().RefreshUser();
+            AppHost.Instance().him().RefreshUser();
             // Setting DialogResult works only when the window was opened with ShowDialog, and it
             // closes the window.
             DialogResult = true;
@@ -85,7 +85,6 @@ namespace Dashboard
 
         private void Window_Closing(object sender, System.EventArgs e)
         {
-            DialogResult = false;
         }
         private void ShareCode_Submit(object sender, System.EventArgs e)
         {
@@ -133,6 +132,11 @@ namespace Dashboard
             public static CallBackStr LoadPayCallback;
             public static CallBackStr SubmitCallback;
             public static readonly Callbacks Instance = new Callbacks();
+
+            /// <summary>Failure callbacks of the plan list and the share code: each shows the message.</summary>
+            public void OnLoadFailed(string message) { MessageBoxHelper.ShowMessage(message); }
+
+            public void OnSubmitFailed(string message) { MessageBoxHelper.ShowMessage(message); }
         }
     }
 }

@@ -5,4 +5,7 @@ public interface IMainWindow
 {
     /// <summary>Looks up a word that was clicked in another screen (a word card, a topic).</summary>
     void QueryWord(string word);
+
+    /// <summary>Shows the signed-in user again (nickname, picture) after the user has changed.</summary>
+    void RefreshUser();
 }

@@ -192,3 +192,21 @@ public sealed class UploadRecord<T1, T2, T3>
     public T2 resInfo { get; }
     public T3 items { get; }
 }
+
+/// <summary>A request that carries nothing but the call itself (the membership plans).</summary>
+public sealed class UserRequest
+{
+}
+
+/// <summary>The share code that the membership dialog redeems for the user.</summary>
+public sealed class Pair<T1, T2>
+{
+    public Pair(T1 userId, T2 code)
+    {
+        this.userId = userId;
+        this.code = code;
+    }
+
+    public T1 userId { get; }
+    public T2 code { get; }
+}

@@ -83,7 +83,7 @@ namespace Views {
             if (flag) {
                 user.userPic = result["UserPic"].ToString();
             }
-            AppHost.hhv().him().aye();
+            AppHost.hhv().him().RefreshUser();
             Notifier.bqw("更新用户信息成功");
             Close();
         }
