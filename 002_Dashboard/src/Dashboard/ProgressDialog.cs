@@ -1,13 +1,10 @@
 /*
- * A dialog that closes with a false result when its message label is clicked, and builds a
- * SkinViewModel from AppPaths.hiz() when created.
+ * A dialog that closes with a false result when its message label is clicked.
  */
 namespace Dashboard
 {
     public sealed partial class ProgressDialog : BaseWindow
     {
-        private SkinViewModel viewModel = new SkinViewModel(AppPaths.hiz());
-
         public ProgressDialog()
         {
             InitializeComponent();

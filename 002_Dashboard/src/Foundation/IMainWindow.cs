@@ -5,4 +5,6 @@ public interface IMainWindow
 {
     /// <summary>Looks up a word that was clicked in another screen (a word card, a topic).</summary>
     void QueryWord(string word);
+
+    void RefreshUser();
 }

@@ -192,3 +192,17 @@ public sealed class UploadRecord<T1, T2, T3>
     public T2 resInfo { get; }
     public T3 items { get; }
 }
+
+public sealed class Triple2<T1, T2, T3>
+{
+    public Triple2(T1 userId, T2 userPic, T3 nickName)
+    {
+        this.userId = userId;
+        this.userPic = userPic;
+        this.nickName = nickName;
+    }
+
+    public T1 userId { get; }
+    public T2 userPic { get; }
+    public T3 nickName { get; }
+}

@@ -11,14 +11,8 @@ using System.Windows.Input;
 
 namespace Views
 {
-	public sealed class AdWindow : BaseWindow, System.Windows.Markup.IComponentConnector
+	public sealed partial class AdWindow : BaseWindow
 	{
-		internal Border AdBorder;
-
-		internal IconShape AdContent;
-
-		private bool _contentLoaded;
-
 		private AdInfo _ad;
 
 		public AdWindow()
@@ -68,45 +62,6 @@ namespace Views
 			if (_ad != null && Uri.TryCreate(_ad.link, UriKind.Absolute, out uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))
 			{
 				System.Diagnostics.Process.Start(uri.AbsoluteUri);
-			}
-		}
-
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCode]
-		public void InitializeComponent()
-		{
-			if (!_contentLoaded)
-			{
-				_contentLoaded = true;
-				System.Uri resourceLocator = new System.Uri(StringTable.Get(-712821574), System.UriKind.Relative);
-				System.Windows.Application.LoadComponent(this, resourceLocator);
-			}
-		}
-
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCode]
-		internal System.Delegate CreateEventDelegate(System.Type delegateType, string handler)
-		{
-			return System.Delegate.CreateDelegate(delegateType, this, handler);
-		}
-
-		[DebuggerNonUserCode]
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				AdBorder = (Border)target;
-				AdBorder.MouseDown += new MouseButtonEventHandler(AdBorder_MouseDown);
-				break;
-			case 2:
-				AdContent = (IconShape)target;
-				break;
-			default:
-				_contentLoaded = true;
-				break;
 			}
 		}
 	}

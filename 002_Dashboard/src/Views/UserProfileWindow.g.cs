@@ -27,7 +27,7 @@ namespace Views {
             if (vip) {
                 RenewBlock.Text = "续费";
             }
-        AvatarLoader.ant(this, userToken.userPic, AvatarBorder, "{0}");
+        AvatarLoader.ant(this, userToken.userPic, AvatarBorder, StringDecoder.ut(-712787757));
         }
         
         private void Upload_Click(object sender, System.Windows.Input.MouseButtonEventArgs e) {
@@ -37,7 +37,7 @@ namespace Views {
             bool flag = openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK;
             if (flag) {
                 avatarData = FileEncoder.avl(openFileDialog.FileName);
-        AvatarLoader.ant(this, openFileDialog.FileName, AvatarBorder, "{0}");
+        AvatarLoader.ant(this, openFileDialog.FileName, AvatarBorder, StringDecoder.ut(-712787757));
             }
         }
         
@@ -50,7 +50,7 @@ namespace Views {
             if (flag_youxiaomian) {
                 return;
             }
-        Notifier2.aoj("正在重置...", string.Empty);
+        UserFlags.Set(StringDecoder.ut(-712787030), string.Empty);
             DbSession currencyDb = AppHost.hhv().hio();
             ((Chloe.DbContext)currencyDb).Delete<FenvaVio.Plug.Model.Spirit4.LearnPlan>((x => x.SynchVersion > 0));
             ((Chloe.DbContext)currencyDb).Delete<FenvaVio.Plug.Model.Spirit4.LearnPlanResult>((x => x.SynchVersion > 0));
@@ -61,6 +61,8 @@ namespace Views {
             ((Chloe.DbContext)currencyDb).Delete<FenvaVio.Plug.Model.Spirit4.WordLibraryItem>((x => x.SynchVersion > 0));
             ((Chloe.DbContext)currencyDb).Delete<FenvaVio.Plug.Model.Spirit4.UserScore>((x => x.SynchVersion > 0));
             ((Chloe.DbContext)currencyDb).Delete<FenvaVio.Plug.Model.Spirit4.WordExtend>((x => x.SynchVersion > 0));
+            ((Chloe.DbContext)currencyDb).Delete<FenvaVio.Plug.Model.Spirit4.MyResLibrary>((x => x.SynchVersion > 0));
+            ((Chloe.DbContext)currencyDb).Delete<FenvaVio.Plug.Model.Spirit4.MyResLibraryItem>((x => x.SynchVersion > 0));
             System.Windows.Application.Current.Shutdown();
         }
         
@@ -71,7 +73,7 @@ namespace Views {
         }
         
         private void wangjimimadakai_Click(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            MembershipDialog membershipDialog = new MembershipDialog();
+            VipPayDialog membershipDialog = new VipPayDialog();
             membershipDialog.ShowDialog();
         }
         
@@ -83,7 +85,7 @@ namespace Views {
             if (flag) {
                 user.userPic = result["UserPic"].ToString();
             }
-            AppHost.hhv().him().aye();
+            AppHost.hhv().him().RefreshUser();
             Notifier.bqw("更新用户信息成功");
             Close();
         }
