@@ -210,3 +210,17 @@ public sealed class Pair<T1, T2>
     public T1 userId { get; }
     public T2 code { get; }
 }
+
+public sealed class Triple2<T1, T2, T3>
+{
+    public Triple2(T1 userId, T2 userPic, T3 nickName)
+    {
+        this.userId = userId;
+        this.userPic = userPic;
+        this.nickName = nickName;
+    }
+
+    public T1 userId { get; }
+    public T2 userPic { get; }
+    public T3 nickName { get; }
+}
