@@ -22,7 +22,7 @@ namespace Dashboard
     {
         string tagName = string.Empty;
         /// <summary>
-        /// One-based page number sent with each request; it is only ever incremented.
+        /// One-based page number sent with each request; a failed request gives its page back.
         /// </summary>
         int pageIndex = 1;
         public HomePage Owner = null;
@@ -115,7 +115,9 @@ namespace Dashboard
         private void OnLoadFailed(string err)
         {
             this.loadingGif.Visibility = Visibility.Collapsed;
-            AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(err, null);
+            // The failed page is asked for again on the next scroll.
+            pageIndex--;
+            AppHost.hhv().hii().ShowToast(err, null);
         }
     }
 }

@@ -24,6 +24,12 @@ namespace Dashboard
 			public static CallBackStr cachedCallback;
 
 			public static readonly CallbackCache Instance = new CallbackCache();
+
+			/// <summary>A failed load: the server's message is shown.</summary>
+			public void gel(string message)
+			{
+				MessageBoxHelper.ShowMessage(message);
+			}
 		}
 
 		public SubjectListPage()

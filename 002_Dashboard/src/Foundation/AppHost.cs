@@ -41,6 +41,8 @@ public sealed class AppHost
 
     private readonly List<ListenCate> listenCates = new List<ListenCate>();
 
+    private readonly List<FenvaVio.Plug.Model.Community.CommunityGroup> joinedGroups = new List<FenvaVio.Plug.Model.Community.CommunityGroup>();
+
     public static AppHost GetInstance() { return instance; }
     public static AppHost hhv() { return instance; }
     public static AppHost Current() { return instance; }
@@ -182,6 +184,9 @@ public sealed class AppHost
     public List<UserBook> hif() { return userBooks; }
 
     public List<ListenCate> hil() { return listenCates; }
+
+    /// <summary>The community groups the user has joined; they come from the server with the user, so they start empty.</summary>
+    public List<FenvaVio.Plug.Model.Community.CommunityGroup> GetJoinedGroups() { return joinedGroups; }
 
     /// <summary>The highest synced version of each table, kept in memory and shared by pull and push.</summary>
     public Dictionary<string, int> GetSyncVersions() { return syncVersions; }

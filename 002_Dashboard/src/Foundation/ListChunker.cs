@@ -1,7 +1,8 @@
 /*
  * Small list and text helpers the services call: chunking a word list for IN queries, rounding,
  * regex matches, text cut at a marker and a time as text; the drawing editor's picture saved as a
- * PNG file and its tag looked up in a list of tags. DateFormatter, RegexHelper, TextChecker and
+ * PNG file and its tag looked up in a list of tags; a shown picture saved to a file the user picks or
+ * copied to the clipboard. DateFormatter, RegexHelper, TextChecker and
  * ResultHasher are these helpers under the names the other files call them by.
  */
 using System;
@@ -58,6 +59,23 @@ public static partial class ResultHasher
     public static string awf(DateTime time)
     {
         return time.ToString("yyyy-MM-dd HH:mm");
+    }
+
+    /// <summary>Asks for a file and writes image there as a PNG file.</summary>
+    public static void awf(System.Windows.Media.ImageSource image)
+    {
+        Microsoft.Win32.SaveFileDialog dialog = new Microsoft.Win32.SaveFileDialog();
+        dialog.Filter = "PNG|*.png";
+        if (dialog.ShowDialog() == true)
+        {
+            ListChunker.awf((BitmapSource)image, dialog.FileName);
+        }
+    }
+
+    /// <summary>Puts image on the clipboard.</summary>
+    public static void awg(System.Windows.Media.ImageSource image)
+    {
+        System.Windows.Clipboard.SetImage((BitmapSource)image);
     }
 }
 

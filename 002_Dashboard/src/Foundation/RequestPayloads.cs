@@ -192,3 +192,50 @@ public sealed class UploadRecord<T1, T2, T3>
     public T2 resInfo { get; }
     public T3 items { get; }
 }
+
+public sealed class CommentPostRequest<T1, T2, T3, T4>
+{
+    public CommentPostRequest(T1 SubjectId, T2 Content, T3 UserId, T4 ImageFile)
+    {
+        this.SubjectId = SubjectId;
+        this.Content = Content;
+        this.UserId = UserId;
+        this.ImageFile = ImageFile;
+    }
+
+    public T1 SubjectId { get; }
+    public T2 Content { get; }
+    public T3 UserId { get; }
+    public T4 ImageFile { get; }
+}
+
+public sealed class LikeRequest<T1, T2>
+{
+    public LikeRequest(T1 SubjectId, T2 UserId)
+    {
+        this.SubjectId = SubjectId;
+        this.UserId = UserId;
+    }
+
+    public T1 SubjectId { get; }
+    public T2 UserId { get; }
+}
+
+public sealed class ReportRequest<T>
+{
+    public ReportRequest(T SubjectId) { this.SubjectId = SubjectId; }
+
+    public T SubjectId { get; }
+}
+
+public sealed class PageQuery<T1, T2>
+{
+    public PageQuery(T1 tagName, T2 pageIndex)
+    {
+        this.tagName = tagName;
+        this.pageIndex = pageIndex;
+    }
+
+    public T1 tagName { get; }
+    public T2 pageIndex { get; }
+}

@@ -50,7 +50,7 @@ namespace Views
         /// </summary>
         private void LoadData()
         {
-            var data = new ApiRequest<string>(AppHost.GetInstance().GetUserInfo().userId);
+            var data = new RequestPayload<string>(AppHost.GetInstance().GetUserInfo().userId);
             Request(StringTable.Get(-712786554), data, LoadDataCallback, LoadDataFailed);
         }
         
@@ -136,7 +136,7 @@ namespace Views
             {
                 // The frame holds the GroupDetailView set by GroupMouseUp.
                 var memeberFrame = contentFrame.Content as GroupDetailView;
-                memeberFrame.UpdateSubject(win.GetSubject());
+                memeberFrame.AddSubject(win.GetSubject());
             }
         }
         
@@ -172,6 +172,11 @@ namespace Views
                 this.greetingText.Foreground = this.FindResource("AppBrushThemeColor_Warning") as SolidColorBrush;
                 this.statusIndicator.Fill = this.FindResource("AppBrushThemeColor_Warning") as SolidColorBrush;
             } 
+        }
+
+        private void LoadDataFailed(string msg)
+        {
+            AppHost.GetInstance().GetNotifier().ShowToast(msg, null);
         }
     }
 }

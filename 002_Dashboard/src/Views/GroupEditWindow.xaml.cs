@@ -1,6 +1,5 @@
 using FenvaVio.Plug;
 using FenvaVio.Plug.Model.Community;
-using FenvaVio.Plug.Model.Note;
 using FenvaVio.Plug.Model.Spirit4;
 using Newtonsoft.Json.Linq;
 using System;
@@ -112,12 +111,12 @@ namespace Views
                 try
                 {
                     // 获取上传的文件名
-                    ExternalLauncher.LoadImage(savePath);
-                    // The name is recorded only after LoadImage succeeds; if it throws, any
+                    FileHelper.LoadBitmapImage(savePath);
+                    // The name is recorded only after the image loads; if it throws, any
                     // earlier image name stays and the swatch is unchanged.
                     this.ImageFileName(fileName); // 文件名
                     // The green swatch shows that an image is attached.
-                    PreviewFrame.Fill = this.FindResource("AppThemeDarkgreen") as SolidColorBrush;
+                    PreviewFrame.SetSwatchBrush(this.FindResource("AppThemeDarkgreen") as SolidColorBrush);
                 }
                 catch
                 {
@@ -149,7 +148,7 @@ namespace Views
                 SubjectId = string.Empty,
                 // 文件名 然后给客户端获取上传文件
                 ImageUrl = this.ImageFileName(),
-                Region= "(>^ω^<)喵",
+                Region= string.Empty,
                 SchoolName=string.Empty,
                 SchoolSpan= string.Empty
             };
@@ -179,13 +178,13 @@ namespace Views
 
 
             // The clipboard image goes to Temp under a fresh name, the same way as a picked file.
-            DateFormatter.SaveImage(image, savePath);
+            ListChunker.awf(image, savePath);
             try
             {
                 // 获取上传的文件名
-                ExternalLauncher.LoadImage(savePath);
+                FileHelper.LoadBitmapImage(savePath);
                 this.ImageFileName(fileName); // 文件名
-                PreviewFrame.Fill = this.FindResource("AppThemeDarkgreen") as SolidColorBrush;
+                PreviewFrame.SetSwatchBrush(this.FindResource("AppThemeDarkgreen") as SolidColorBrush);
             }
             catch
             {

@@ -1,5 +1,4 @@
 using FenvaVio.Plug;
-using FenvaVio.Plug.Api;
 using FenvaVio.Plug.Model.Community;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -136,7 +135,7 @@ namespace Views
 		{
 			CommentItemControl commentItem = new CommentItemControl();
 			commentItem.Margin = new Thickness(0, 5, 0, 5);
-			commentItem.cjt(comment);
+			commentItem.ShowComment(comment);
 			commentPanel.Visibility = Visibility.Visible;
 			commentPanel.Children.Add(commentItem);
 		}
@@ -183,7 +182,7 @@ namespace Views
 
 				try
 				{
-					ExternalLauncher.aim(destFileName);
+					FileHelper.LoadBitmapImage(destFileName);
 					// Only set if the call above does not throw; a failed image leaves the copy on
 					// disk but unattached.
 					selectedImageFile = fileName;
@@ -224,11 +223,10 @@ namespace Views
 
 		private void Delete_MouseUp(object obj, MouseButtonEventArgs e)
 		{
-			var flag = MessageHelper.hkl("AddComment");
+			// The code holds no delete request: confirming only marks the icon.
+			var flag = MessageHelper.hkl("删除该主题");
 			if (flag)
 			{
-				PromptHelper.awl("取消分享", "删除该主题" + GetSubject().SubjectId);
-				MessageHelper.bqw("subject");
 				deleteIcon.Fill = this.FindResource("WhiteColor") as SolidColorBrush;
 			}
 		}
@@ -251,7 +249,7 @@ namespace Views
 
 		private void Topic_MouseUp(object obj, MouseButtonEventArgs e)
 		{
-			AppHost.hhv().him().ayc(GetSubject().ItemName);
+			AppHost.hhv().him().QueryWord(GetSubject().ItemName);
 		}
 
 		/// <summary>
@@ -288,6 +286,21 @@ namespace Views
 		private void OnReported(JObject json)
 		{
 			(this.Parent as StackPanel).Children.Remove(this);
+		}
+
+		private void SendCommentCallback(string msg)
+		{
+			AppHost.hhv().hii().ShowToast(msg, null);
+		}
+
+		private void LikeCallback(string msg)
+		{
+			AppHost.hhv().hii().ShowToast(msg, null);
+		}
+
+		private void ReportCallback(string msg)
+		{
+			AppHost.hhv().hii().ShowToast(msg, null);
 		}
 	}
 }
