@@ -62,9 +62,9 @@ namespace Dashboard
             foreach (MyMessageEntity messageEntity in myMessageEntity)
             {
                 MessageItem messageItem = new MessageItem();
-                messageItem.dwq(messageEntity);
+                messageItem.Bind(messageEntity);
                 // Every item shares resposeZm, which tells items apart by the sender it receives.
-                messageItem.dwr(new CallBackObject(resposeZm));
+                messageItem.SetClickCallback(new CallBackObject(resposeZm));
                 this.MessageStack.Children.Add(messageItem);
             }
         }
@@ -75,7 +75,7 @@ namespace Dashboard
             // The sender is cast with as, so only a MessageItem carries a SubjectId here; the post
             // address is a fixed prefix followed by that id.
             MessageItem messageItem = sender as MessageItem;
-            NavigateTo(Localizer.ut(-712787227) + messageItem.dwp().SubjectId);
+            NavigateTo(Localizer.ut(-712787227) + messageItem.GetMessage().SubjectId);
 
 
         }
@@ -95,6 +95,14 @@ namespace Dashboard
             public static CallBackStr RefreshCallback;
             public static CallBackStr LoadCallback;
             public static readonly CallbackHolder Instance = new CallbackHolder();
+
+            /// <summary>The community reply: the page reads nothing from it.</summary>
+            public void fso(JObject reply) { }
+
+            /// <summary>Failure callbacks of the two requests: each shows the message.</summary>
+            public void fso(string message) { MessageBoxHelper.ShowMessage(message); }
+
+            public void fsp(string message) { MessageBoxHelper.ShowMessage(message); }
         }
     }
 }

@@ -78,7 +78,7 @@ namespace Dashboard
                 System.IO.File.Copy(dialog.FileName, filePath);
                 try
                 {
-                    ExternalLauncher.aim(filePath);
+                    FileHelper.LoadBitmapImage(filePath);
 
                     this.PayImage.Source = new BitmapImage(new Uri(filePath, UriKind.RelativeOrAbsolute));
 
@@ -131,7 +131,7 @@ namespace Dashboard
             // Copies the stored link rather than the formatted LinkText, then passes a localized
             // text to hii().
             Clipboard.SetText(AppHost.hhv().hic().RecLink);
-            AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(Localizer.ut(-712806833), null);
+            AppHost.hhv().hii().ShowToast(Localizer.ut(-712806833), null);
         }
         #endregion
         #endregion 事件
@@ -169,6 +169,7 @@ namespace Dashboard
             FenvaVio.Plug.Model.RecUser.ApplyPayInfo applyPayInfo = result[Localizer.ut(-712806133)].ToObject<FenvaVio.Plug.Model.RecUser.ApplyPayInfo>();
             if (applyPayInfo != null)
             {
+                this.StatusText.ClearValue(TextBlock.ForegroundProperty);
                 // 已申请
                 if (applyPayInfo.ApplyStatus == 0) {
                     // Status 0 is a pending request: the button gets the busy text and Tag so
@@ -188,8 +189,8 @@ namespace Dashboard
                 {
                     // 驳回
                     this.StatusText.Foreground = Brushes.Red;
-                    // Status 2 shows the server's remark in red. The red foreground is never reset
-                    // in this class, and any other status value leaves StatusText unchanged.
+                    // Status 2 shows the server's remark in red (the next reply or payout resets it);
+                    // any other status value leaves StatusText unchanged.
                     this.StatusText.Text = applyPayInfo.Remark;
                 }
             }
@@ -227,13 +228,14 @@ namespace Dashboard
                 string guid = result[Localizer.ut(-712806269)].ToString();
                 string codeUrl = Localizer.ut(-712806217) + guid;
 
-                je.awl(
+                PromptHelper.awl(
               Localizer.ut(-712806260)
               , string.Format(Localizer.ut(-712806157), AppHost.hhv().hid().account, money, codeUrl));
                 MessageBoxHelper.ShowMessage(Localizer.ut(-712806400));
                 // The page then shows a fixed earnings text and the pending status for the money
                 // value without reloading; Tag stays set, so Apply_Clicked stays blocked.
                 this.EarningsText.Text = Localizer.ut(-712782064);
+                this.StatusText.ClearValue(TextBlock.ForegroundProperty);
                 this.StatusText.Text = string.Format(Localizer.ut(-712806090), money);
             }
 
@@ -252,6 +254,16 @@ namespace Dashboard
             public static CallBackStr InfoCallback;
             public static CallBackStr ApplyCallback;
             public static readonly CallbackCache Instance = new CallbackCache();
+
+            /// <summary>The reply to the payment image's name: the page reads nothing from it.</summary>
+            public void fri(JObject reply) { }
+
+            /// <summary>Failure callbacks of the info, image and payout requests: each shows the message.</summary>
+            public void fri(string message) { MessageBoxHelper.ShowMessage(message); }
+
+            public void frj(string message) { MessageBoxHelper.ShowMessage(message); }
+
+            public void frk(string message) { MessageBoxHelper.ShowMessage(message); }
         }
     }
 }

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using FenvaVio.Plug.Model.Net;
 using FenvaVio.Plug.Model.Other;
+using FenvaVio.Plug.Model.RecUser;
 using FenvaVio.Plug.Model.Spirit4;
 
 public sealed class AppHost
@@ -40,6 +41,8 @@ public sealed class AppHost
     private readonly List<UserBook> userBooks = new List<UserBook>();
 
     private readonly List<ListenCate> listenCates = new List<ListenCate>();
+
+    private readonly RecInfo recInfo = new RecInfo();
 
     public static AppHost GetInstance() { return instance; }
     public static AppHost hhv() { return instance; }
@@ -182,6 +185,9 @@ public sealed class AppHost
     public List<UserBook> hif() { return userBooks; }
 
     public List<ListenCate> hil() { return listenCates; }
+
+    /// <summary>The user's referral details come from the server with the user: they start empty.</summary>
+    public RecInfo hic() { return recInfo; }
 
     /// <summary>The highest synced version of each table, kept in memory and shared by pull and push.</summary>
     public Dictionary<string, int> GetSyncVersions() { return syncVersions; }

@@ -192,3 +192,15 @@ public sealed class UploadRecord<T1, T2, T3>
     public T2 resInfo { get; }
     public T3 items { get; }
 }
+
+public sealed class UserImageRecord<T1, T2>
+{
+    public UserImageRecord(T1 userId, T2 fileName)
+    {
+        this.userId = userId;
+        this.fileName = fileName;
+    }
+
+    public T1 userId { get; }
+    public T2 fileName { get; }
+}
