@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using FenvaVio.Plug.Model.Net;
 using FenvaVio.Plug.Model.Other;
+using FenvaVio.Plug.Model.RecUser;
 using FenvaVio.Plug.Model.Spirit4;
 
 public sealed class AppHost
@@ -42,6 +43,7 @@ public sealed class AppHost
     private readonly List<ListenCate> listenCates = new List<ListenCate>();
 
     private readonly List<FenvaVio.Plug.Model.Community.CommunityGroup> joinedGroups = new List<FenvaVio.Plug.Model.Community.CommunityGroup>();
+    private readonly RecInfo recInfo = new RecInfo();
 
     public static AppHost GetInstance() { return instance; }
     public static AppHost hhv() { return instance; }
@@ -187,6 +189,9 @@ public sealed class AppHost
 
     /// <summary>The community groups the user has joined; they come from the server with the user, so they start empty.</summary>
     public List<FenvaVio.Plug.Model.Community.CommunityGroup> GetJoinedGroups() { return joinedGroups; }
+
+    /// <summary>The user's referral details come from the server with the user: they start empty.</summary>
+    public RecInfo hic() { return recInfo; }
 
     /// <summary>The highest synced version of each table, kept in memory and shared by pull and push.</summary>
     public Dictionary<string, int> GetSyncVersions() { return syncVersions; }

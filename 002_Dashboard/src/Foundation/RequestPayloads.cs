@@ -271,3 +271,15 @@ public sealed class PageQuery<T1, T2>
     public T1 tagName { get; }
     public T2 pageIndex { get; }
 }
+
+public sealed class UserImageRecord<T1, T2>
+{
+    public UserImageRecord(T1 userId, T2 fileName)
+    {
+        this.userId = userId;
+        this.fileName = fileName;
+    }
+
+    public T1 userId { get; }
+    public T2 fileName { get; }
+}
