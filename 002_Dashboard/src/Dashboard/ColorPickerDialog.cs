@@ -2,7 +2,7 @@
  * Hosts a ColorControlPanel in a window. When it is built with a brush, every colour change is
  * written straight into that brush, so anything painted with it updates while the user picks. The
  * close label closes it (every caller shows it modeless). A callback set through SetCallback gets each picked colour
- * as a new SolidColorBrush.
+ * as a new SolidColorBrush; one set through SetClosedCallback is called when it closes.
  */
 #pragma warning disable 1591
 using System.Windows;
@@ -16,6 +16,7 @@ namespace Dashboard
 	{
 		private SolidColorBrush targetBrush = null;
 		private FenvaVio.Plug.CallBackObject colorCallback = null;
+		private FenvaVio.Plug.CallBackObject closedCallback = null;
 
 		public ColorPickerDialog()
 		{
@@ -35,6 +36,15 @@ namespace Dashboard
 		}
 
 		public void SetCallback(FenvaVio.Plug.CallBackObject callback) { colorCallback = callback; }
+
+		/// <summary>Called once the picker has closed, with the brush it was built with.</summary>
+		public void SetClosedCallback(FenvaVio.Plug.CallBackObject callback) { closedCallback = callback; }
+
+		protected override void OnClosed(System.EventArgs e)
+		{
+			base.OnClosed(e);
+			closedCallback?.Invoke(targetBrush);
+		}
 
 		private void OnCloseClick(object A_0, MouseButtonEventArgs A_1)
 		{

@@ -16,8 +16,6 @@ namespace Views
 
 		private DragState dragState = default(DragState);
 
-		private string noticeText = string.Empty;
-
 		private ReviewItemControl selectedItem = null;
 
 		private FenvaVio.Plug.Model.Spirit4.UserWord userWord = null;
@@ -117,7 +115,7 @@ namespace Views
 			if (reviewed)
 			{
 				scheduler.RefreshReviewSchedule(db, this.userWord.UserWordId);
-				AppHost.Current().GetMainWindow().GetWordWindow(this.noticeText + StringTable.Get(-712789269), null);
+				AppHost.Current().hii().ShowToast(this.userWord.Word + StringTable.Get(-712789269), null);
 			}
 			bool hasCallback = this.GetCallback() != null;
 			if (hasCallback)
@@ -146,8 +144,8 @@ namespace Views
 			{
 				base.Hide();
 				string text = plan.Word;
-				AppHost.Current().GetMainWindow().ActivateWindow(AppHost.Current().GetMainWindow().GetWordWindow(text));
-				AppHost.Current().GetMainWindow().GetWordWindow(StringTable.Get(-712807879) + plan.Word, null);
+				AppHost.Current().hii().ShowWordRoller(AppHost.Current().hii().FindRollerByWord(text));
+				AppHost.Current().hii().ShowToast(StringTable.Get(-712807879) + plan.Word, null);
 			}
 			else
 			{
@@ -224,7 +222,7 @@ namespace Views
 					ReviewItemControl libraryItem = new ReviewItemControl();
 					libraryItem.Margin = new System.Windows.Thickness(10.0, 0.0, 0.0, 0.0);
 					libraryItem.Title = library.Title;
-					libraryItem.Url = StringTable.Get(-712807842) + TokenSigner.Encode(plan.Word) + StringTable.Get(-712789030) + library.ResId + StringTable.Get(-712789048) + plan.NoteId;
+					libraryItem.Key = StringTable.Get(-712807842) + TokenSigner.UrlEncode(plan.Word) + StringTable.Get(-712789030) + library.ResId + StringTable.Get(-712789048) + plan.NoteId;
 					libraryItem.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.WordItem_MouseDown);
 					this.WordItemsPanel.Children.Add(libraryItem);
 					if (this.selectedItem == null)
@@ -238,7 +236,7 @@ namespace Views
 				ReviewItemControl extraItem = new ReviewItemControl();
 				extraItem.Margin = new System.Windows.Thickness(10.0, 0.0, 0.0, 0.0);
 				extraItem.Title = StringTable.Get(-712807824);
-				extraItem.Url = StringTable.Get(-712807835) + TokenSigner.Encode(plan.Word);
+				extraItem.Key = StringTable.Get(-712807835) + TokenSigner.UrlEncode(plan.Word);
 				extraItem.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.WordItem_MouseDown);
 				this.WordItemsPanel.Children.Add(extraItem);
 				// userWord may be null. If so, no view is logged, no quiz is set up, and
@@ -310,14 +308,14 @@ namespace Views
 			bool hasSelection = this.selectedItem != null;
 			if (hasSelection)
 			{
-				this.selectedItem.IsSelected = false;
+				this.selectedItem.IsHighlighted = false;
 			}
 			ReviewItemControl item = sender as ReviewItemControl;
 			// Appending a fresh version number makes each Uri differ from the last, so selecting
 			// the same item again still makes the Frame navigate.
-			this.DetailFrame.Source = new System.Uri(item.Url + StringTable.Get(-712789290) + SyncClock.NextVersion(true), System.UriKind.RelativeOrAbsolute);
+			this.DetailFrame.Source = new System.Uri(item.Key + StringTable.Get(-712789290) + SyncClock.NextVersion(true), System.UriKind.RelativeOrAbsolute);
 			this.selectedItem = item;
-			this.selectedItem.IsSelected = true;
+			this.selectedItem.IsHighlighted = true;
 		}
 
 		public void MarkFavorite()
@@ -344,7 +342,7 @@ namespace Views
 		private void SecondaryMark_MouseUp(object sender, System.Windows.Input.MouseButtonEventArgs args)
 		{
 			this.CompleteAndClose();
-			AppHost.Current().GetMainWindow().ContinueReview();
+			AppHost.Current().hii().ResumeRollerSpawning();
 		}
 
 		private void DefaultFinishToggle_MouseUp(object sender, System.Windows.Input.MouseButtonEventArgs args)
@@ -394,7 +392,7 @@ namespace Views
 				if (!pinned)
 				{
 					this.CompleteAndClose();
-					AppHost.Current().GetMainWindow().ContinueReview();
+					AppHost.Current().hii().ResumeRollerSpawning();
 				}
 			}
 		}
@@ -420,7 +418,7 @@ namespace Views
 				ReviewItemControl item = new ReviewItemControl();
 				item.Margin = new System.Windows.Thickness(10.0, 0.0, 0.0, 0.0);
 				item.Title = title;
-				item.Url = StringTable.Get(-712807842) + TokenSigner.Encode(this.userWord.Word) + StringTable.Get(-712789030) + resId + StringTable.Get(-712789048) + this.userWord.NoteId;
+				item.Key = StringTable.Get(-712807842) + TokenSigner.UrlEncode(this.userWord.Word) + StringTable.Get(-712789030) + resId + StringTable.Get(-712789048) + this.userWord.NoteId;
 				item.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.WordItem_MouseDown);
 				this.WordItemsPanel.Children.Add(item);
 			}
@@ -452,7 +450,7 @@ namespace Views
 			dbContext.Update<FenvaVio.Plug.Model.Spirit4.UserWord>(this.userWord);
 			// If the word has a window open, that window gets the same colour; null means none is
 			// open.
-			ReviewPopup2 wordWindow = AppHost.Current().GetMainWindow().GetWordWindow(this.userWord.Word);
+			ReviewPopup2 wordWindow = AppHost.Current().hii().FindRollerByWord(this.userWord.Word);
 			bool found = wordWindow != null;
 			if (found)
 			{
@@ -467,7 +465,7 @@ namespace Views
 			this.userWord.StyleConfig = string.Empty;
 			this.userWord.SynchVersion = new System.Nullable<int>(SyncClock.NextVersion(true));
 			dbContext.Update<FenvaVio.Plug.Model.Spirit4.UserWord>(this.userWord);
-			ReviewPopup2 wordWindow = AppHost.Current().GetMainWindow().GetWordWindow(this.userWord.Word);
+			ReviewPopup2 wordWindow = AppHost.Current().hii().FindRollerByWord(this.userWord.Word);
 			bool found = wordWindow != null;
 			if (found)
 			{
@@ -479,16 +477,16 @@ namespace Views
 		{
 			ReviewPopup.TranslateContext context = new ReviewPopup.TranslateContext();
 			context.Owner = this;
-			context.Entry = AppHost.Current().GetMainWindow().GetWordWindow(this.userWord.Word);
+			context.Entry = AppHost.Current().hii().FindRollerByWord(this.userWord.Word);
 			System.Windows.Point point = this.AnchorBorder.TranslatePoint(default(System.Windows.Point), this);
-			System.Windows.Media.SolidColorBrush backColor = ColorParser.Convert(StringTable.Get(-712775815)) as System.Windows.Media.SolidColorBrush;
-			ColorPickerWindow colorPicker = new ColorPickerWindow(backColor);
+			System.Windows.Media.SolidColorBrush backColor = ColorParser.HexColorConvert(StringTable.Get(-712775815)) as System.Windows.Media.SolidColorBrush;
+			ColorPickerDialog colorPicker = new ColorPickerDialog(backColor);
 			// Places the picker so that its bottom-right corner meets the top-left corner of
 			// AnchorBorder.
 			colorPicker.Left = base.Left + point.X - colorPicker.Width;
 			colorPicker.Top = base.Top + point.Y - colorPicker.Height;
 			colorPicker.WindowStartupLocation = System.Windows.WindowStartupLocation.Manual;
-			colorPicker.SetSelectedCallback(new FenvaVio.Plug.CallBackObject(context.OnSelected));
+			colorPicker.SetCallback(new FenvaVio.Plug.CallBackObject(context.OnSelected));
 			colorPicker.SetClosedCallback(new FenvaVio.Plug.CallBackObject(context.OnClosed));
 			// Pins the card so that moving the pointer onto the picker does not close it through
 			// OnMouseLeave.
@@ -507,6 +505,33 @@ namespace Views
 			public ReviewPopup2 Entry;
 
 			public ReviewPopup Owner;
+
+			/// <summary>
+			/// Gives the picked colour to the word the same way a swatch does: saved as the word's
+			/// StyleConfig and applied to its roller when one is shown.
+			/// </summary>
+			public void OnSelected(object value)
+			{
+				string text = ColorParser.Convert((value as System.Windows.Media.SolidColorBrush).Color);
+				DbSession dbContext = AppHost.Current().GetDb();
+				dbContext.TrackEntity(this.Owner.userWord);
+				this.Owner.userWord.StyleConfig = text;
+				this.Owner.userWord.SynchVersion = new System.Nullable<int>(SyncClock.NextVersion(true));
+				dbContext.Update<FenvaVio.Plug.Model.Spirit4.UserWord>(this.Owner.userWord);
+				if (this.Entry != null)
+				{
+					this.Entry.SetBackgroundColor(text);
+				}
+			}
+
+			/// <summary>
+			/// Unpins the card that opening the picker pinned, so that it closes again on mouse leave.
+			/// </summary>
+			public void OnClosed(object value)
+			{
+				this.Owner.FavoriteMark.Tag = null;
+				this.Owner.FavoriteMark.Fill = System.Windows.Media.Brushes.Gray;
+			}
 		}
 	}
 }
