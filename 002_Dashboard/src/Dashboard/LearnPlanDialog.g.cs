@@ -10,37 +10,7 @@ using Newtonsoft.Json;
 
 namespace Dashboard {
 
-    public sealed class LearnPlanDialog : BaseWindow, System.Windows.Markup.IComponentConnector {
-
-        internal MessageDialog hostWindow;
-
-        internal System.Windows.Controls.ComboBox libraryComboBox;
-
-        internal System.Windows.Controls.Border optionBorder;
-
-        internal System.Windows.Controls.TextBox planNameTextBox;
-
-        internal System.Windows.Controls.TextBox dayGoalTextBox;
-
-        internal System.Windows.Controls.ComboBox learnSeqComboBox;
-
-        internal System.Windows.Controls.DataGrid timeIntervalGrid;
-
-        internal System.Windows.Controls.ContextMenu timeContextMenu;
-
-        internal System.Windows.Controls.MenuItem deleteMenuItem;
-
-        internal System.Windows.Controls.Image addTimeImage;
-
-        internal System.Windows.Controls.Image removeTimeImage;
-
-        internal ProficiencyIndicator enableToggle;
-
-        internal ActionButton okButton;
-
-        internal ActionButton cancelButton;
-
-        private bool _contentLoaded;
+    public sealed partial class LearnPlanDialog : BaseWindow {
 
         private LearnPlan plan = null;
 
@@ -136,7 +106,7 @@ namespace Dashboard {
                 if (index > -1) {
                     libraryComboBox.SelectedIndex = index;
                 }
-                libraryComboBox.IsReadOnly = true;
+                libraryComboBox.IsEnabled = false;
                 learnSeqComboBox.SelectedIndex = plan.LearnSeq.Value;
                 planNameTextBox.Text = plan.PlanName;
                 dayGoalTextBox.Text = plan.DayGoalNum.ToString();
@@ -178,81 +148,6 @@ namespace Dashboard {
 
         private bool IsPlanLibrary(WordLibrary library) {
             return library.LibraryId == plan.LibraryId;
-        }
-
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri(Localizer.GetString(-712816924), System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        internal System.Delegate CreateHandlerDelegate(System.Type delegateType, string handler) {
-            return System.Delegate.CreateDelegate(delegateType, this, handler);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            this.hostWindow = ((MessageDialog)(target));
-            return;
-            case 2:
-            this.libraryComboBox = ((System.Windows.Controls.ComboBox)(target));
-            this.libraryComboBox.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.OnLibrarySelectionChanged);
-            return;
-            case 3:
-            this.optionBorder = ((System.Windows.Controls.Border)(target));
-            return;
-            case 4:
-            this.planNameTextBox = ((System.Windows.Controls.TextBox)(target));
-            return;
-            case 5:
-            this.dayGoalTextBox = ((System.Windows.Controls.TextBox)(target));
-            return;
-            case 6:
-            this.learnSeqComboBox = ((System.Windows.Controls.ComboBox)(target));
-            return;
-            case 7:
-            this.timeIntervalGrid = ((System.Windows.Controls.DataGrid)(target));
-            return;
-            case 8:
-            this.timeContextMenu = ((System.Windows.Controls.ContextMenu)(target));
-            return;
-            case 9:
-            this.deleteMenuItem = ((System.Windows.Controls.MenuItem)(target));
-            this.deleteMenuItem.Click += new System.Windows.RoutedEventHandler(this.OnDeleteMenuClick);
-            return;
-            case 10:
-            this.addTimeImage = ((System.Windows.Controls.Image)(target));
-            this.addTimeImage.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.OnAddTimeMouseDown);
-            return;
-            case 11:
-            this.removeTimeImage = ((System.Windows.Controls.Image)(target));
-            this.removeTimeImage.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.OnRemoveTimeMouseDown);
-            return;
-            case 12:
-            this.enableToggle = ((ProficiencyIndicator)(target));
-            return;
-            case 13:
-            this.okButton = ((ActionButton)(target));
-            this.okButton.Clicked += new System.EventHandler(this.ii1i1i1IIlll);
-            return;
-            case 14:
-            this.cancelButton = ((ActionButton)(target));
-            this.cancelButton.Clicked += new System.EventHandler(this.I1iIil1Il1II);
-            return;
-            }
-            this._contentLoaded = true;
         }
     }
 }

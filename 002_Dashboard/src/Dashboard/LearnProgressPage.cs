@@ -48,7 +48,7 @@ namespace Dashboard
 			select plan).ToList();
 			// The loop below indexes PlanPanel.Children by position, so it relies on the panel
 			// holding at least list.Count LearnPlanView children, in the same order as the plans.
-			PanelLoader.aso<LearnPlanView>(this.PlanPanel, list.Count, new CallBack<LearnPlanView>(context.InitView));
+			PanelLoader.EnsureChildren<LearnPlanView>(this.PlanPanel, list.Count, new CallBack<LearnPlanView>(context.InitView));
 			int num = 0;
 			// Today is midnight of the current date, so results count toward today's progress from
 			// 00:00 local time.
@@ -74,16 +74,16 @@ namespace Dashboard
 					int num3 = (from result in db.Query<LearnPlanResult>()
 					where result.PlanId == row.Plan.PlanId
 					select result).Count();
-					double num4 = (double)num2;
-					int? dayGoalNum = row.Plan.DayGoalNum;
-					// Today's share of the goal as a truncated percentage: 7 results with
-					// DayGoalNum 20 gives 35, and 7 of 15 gives 46.
+					double num4 = (double)num3;
+					int? dayGoalNum = wordLibrary.WordNum;
+					// Overall progress through the library as a truncated percentage: 150 results
+					// for a library of 600 words gives 25.
 					learnPlanView.SetProgressValue((int)(num4 / (double)dayGoalNum.Value * 100.0));
 					LearnPlanView learnPlanView2 = learnPlanView;
-					double num5 = (double)num3;
-					dayGoalNum = wordLibrary.WordNum;
-					// Overall progress is a fraction, not a percentage: 150 results for a library
-					// of 600 words passes 0.25.
+					double num5 = (double)num2;
+					dayGoalNum = row.Plan.DayGoalNum;
+					// Today's share of the day goal is a fraction, not a percentage: 7 results
+					// with DayGoalNum 20 passes 0.35.
 					learnPlanView2.SetDailyProgress(num5 / (double)dayGoalNum.Value);
 				}
 				num++;
@@ -115,11 +115,28 @@ namespace Dashboard
 			}
 		}
 
+		/// <summary>Shows the words learnt under the plan, oldest first.</summary>
+		private void ShowPlanDetails(LearnPlanView learnPlanView)
+		{
+			string planId = learnPlanView.Plan.PlanId;
+			List<string> words = (from result in AppHost.hhv().hio().Query<LearnPlanResult>()
+			where result.PlanId == planId
+			orderby result.CreateTime
+			select result.Word).ToList();
+			MessageBoxHelper.ShowMessage(string.Join(",", words));
+		}
+
 		private sealed partial class LearnDayContext
 		{
 			public LearnProgressPage Owner;
 
 			public DateTime Today;
+
+			/// <summary>Each new plan row reports its links to the page.</summary>
+			public void InitView(LearnPlanView view)
+			{
+				view.SubscribeButtonClick(Owner.OnPlanButtonClick);
+			}
 		}
 
 		private sealed class PlanRowContext

@@ -49,6 +49,18 @@ public sealed class RequestPayload<T>
     public T userId { get; }
 }
 
+public sealed class RequestPayload<T1, T2>
+{
+    public RequestPayload(T1 token, T2 config)
+    {
+        this.token = token;
+        this.config = config;
+    }
+
+    public T1 token { get; }
+    public T2 config { get; }
+}
+
 public sealed class NoteRemoveRequest<T1, T2, T3>
 {
     public NoteRemoveRequest(T1 userId, T2 action, T3 userWordId)

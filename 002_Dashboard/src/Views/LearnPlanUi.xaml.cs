@@ -12,7 +12,7 @@ namespace Views
     public sealed partial class LearnPlanView : UserControl
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private FenvaVio.Plug.Model.Sytevik.LearnPlan plan = null;
+        private FenvaVio.Plug.Model.Spirit4.LearnPlan plan = null;
         
         private event FenvaVio.Plug.OnButtonClick ButtonClick;
         
@@ -24,7 +24,7 @@ namespace Views
             InitializeComponent();
         }
         
-        public FenvaVio.Plug.Model.Sytevik.LearnPlan Plan
+        public FenvaVio.Plug.Model.Spirit4.LearnPlan Plan
         {
             get { return plan; } set { plan = value; }
         }
@@ -43,7 +43,7 @@ namespace Views
         /// 加载数据源
         /// </summary>
         /// <param name="plan"></param>
-        public void ShowPlan(FenvaVio.Plug.Model.Sytevik.LearnPlan plan)
+        public void ShowPlan(FenvaVio.Plug.Model.Spirit4.LearnPlan plan)
         {
             Plan = plan;
             this.DataContext = plan;

@@ -56,7 +56,7 @@ namespace Views
                     this.StatusIcon.Visibility = Visibility.Visible;
                     this.StatusIcon.Source = new BitmapImage(new Uri("pack://application:,,,/Fenvavio;component/Resources/暂停white.png", UriKind.RelativeOrAbsolute));
                     this.StatusIcon.Width = 30;
-                    this.StatusText.Foreground = (this.BackgroundBorder.Background);
+                    this.StatusText.Foreground = Brushes.White;
                 }
                 else if (value == 2)
                 {
@@ -64,7 +64,7 @@ namespace Views
                     this.StatusIcon.Visibility = Visibility.Visible;
                     this.StatusIcon.Source = new BitmapImage(new Uri("pack://application:,,,/Fenvavio;component/Resources/删除white.png", UriKind.RelativeOrAbsolute));
                     this.StatusIcon.Width = 15;
-                    this.StatusText.Foreground = Brushes.Red;
+                    this.StatusText.Foreground = Brushes.White;
                 }
             }
             get
