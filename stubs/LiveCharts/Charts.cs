@@ -1,5 +1,6 @@
 // Stand-in for LiveCharts / LiveCharts.Wpf (not served here): the chart types the program names,
 // holding the values and labels it sets. Nothing is drawn.
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
@@ -38,6 +39,26 @@ namespace LiveCharts.Defaults
     }
 }
 
+namespace LiveCharts.Configurations
+{
+    /// <summary>How each value of a series maps to x, y and its fill.</summary>
+    public class CartesianMapper<T>
+    {
+        public Func<T, int, double> XMapper { get; private set; }
+        public Func<T, double> YMapper { get; private set; }
+        public Func<T, int, object> FillMapper { get; private set; }
+
+        public CartesianMapper<T> X(Func<T, int, double> mapper) { XMapper = mapper; return this; }
+        public CartesianMapper<T> Y(Func<T, double> mapper) { YMapper = mapper; return this; }
+        public CartesianMapper<T> Fill(Func<T, int, object> mapper) { FillMapper = mapper; return this; }
+    }
+
+    public static class Mappers
+    {
+        public static CartesianMapper<T> Xy<T>() { return new CartesianMapper<T>(); }
+    }
+}
+
 namespace LiveCharts.Wpf
 {
     /// <summary>The axes of one chart.</summary>
@@ -57,6 +78,14 @@ namespace LiveCharts.Wpf
 
     public class ColumnSeries : Series
     {
+    }
+
+    public class LineSeries : Series
+    {
+        public System.Func<ChartPoint, string> LabelPoint { get; set; }
+
+        /// <summary>The mapper that places each value (a LiveCharts.Configurations.CartesianMapper).</summary>
+        public object Configuration { get; set; }
     }
 
     public class CartesianChart : Control

@@ -33,8 +33,8 @@ namespace Dashboard
 
 		private void StatusBar_Click(object sender, EventArgs args)
 		{
-			AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(Localizer.ut(-712817178), null);
-			BackgroundRunner.yx(SynchronizeChanges);
+			AppHost.hhv().hii().ShowToast(Localizer.ut(-712817178), null);
+			UiDispatcher.Async(SynchronizeChanges);
 		}
 
 		/// <summary>
@@ -65,7 +65,7 @@ namespace Dashboard
 			}
 			// Both versions are compared as integers after removing the same localized token, so
 			// the token must be the only non-digit part of each string, or int.Parse throws.
-			int num = int.Parse(AppVersionProvider.acy().Replace(Localizer.ut(-712817401), string.Empty));
+			int num = int.Parse(AppVersionProvider.GetVersion().Replace(Localizer.ut(-712817401), string.Empty));
 			// The latest version comes from the download file name without its extension, so that
 			// name has to carry the version number.
 			int num2 = int.Parse(Path.GetFileNameWithoutExtension(latestVersion).Replace(Localizer.ut(-712817401), string.Empty));
@@ -219,7 +219,7 @@ namespace Dashboard
 			foreach (UserWord item2 in list13)
 			{
 				WordCardControl wordCard = new WordCardControl();
-				wordCard.fxv(item2);
+				wordCard.ShowUserWord(item2);
 				wordCard.Margin = new Thickness(0.0, 5.0, 5.0, 0.0);
 				WordCardPanel.Children.Add(wordCard);
 			}
@@ -302,12 +302,12 @@ namespace Dashboard
 
 		private void FooterBar_Click(object sender, EventArgs args)
 		{
-			AppHost.hhv().him().ayf();
-			// Only the first notebook is edited. Nothing happens when there are no notebooks.
+			// Only the first notebook is edited. Nothing happens when there are no notebooks. The
+			// main window's call before and after the edit (him().ayf(), meaning unknown) is left out.
 			MyNoteBook myNoteBook = AppHost.hhv().hio().Query<MyNoteBook>().FirstOrDefault();
-			if (myNoteBook != null && new NoteBookEditDialog(myNoteBook).ShowDialog() == true)
+			if (myNoteBook != null)
 			{
-				AppHost.hhv().him().ayf();
+				new NoteBookEditDialog(myNoteBook).ShowDialog();
 			}
 		}
 
@@ -351,7 +351,7 @@ namespace Dashboard
 
 		private void LoadScoreRankingAsync()
 		{
-			BackgroundRunner.yx(LoadScoreRanking);
+			UiDispatcher.Async(LoadScoreRanking);
 		}
 
 		private void LoadUserRank()
@@ -378,7 +378,7 @@ namespace Dashboard
 			{
 				File.Delete(updateContext.FilePath);
 			}
-			BackgroundRunner.yx(updateContext.Download);
+			UiDispatcher.Async(updateContext.Download);
 		}
 
 		private void SynchronizeChanges()
@@ -545,11 +545,22 @@ namespace Dashboard
 		private sealed partial class DelegateCache
 		{
 			public static readonly DelegateCache Instance = new DelegateCache();
+
+			/// <summary>A failed rank request leaves the rank texts as they are.</summary>
+			public void OnRankRequestFailed(string error)
+			{
+			}
 		}
 
 		private sealed partial class ScoreHolder
 		{
 			public int? Score;
+
+			/// <summary>Whether the score lies in the level's range, from min up to but not including max.</summary>
+			public bool Matches(TreeLevel level)
+			{
+				return Score >= level.min && Score < level.max;
+			}
 		}
 
 		private sealed partial class UpdateContext
@@ -559,6 +570,13 @@ namespace Dashboard
 			public string FilePath;
 
 			public StudyDashboard Owner;
+
+			/// <summary>Downloads the new version's file and starts it.</summary>
+			public void Download()
+			{
+				new WebClient().DownloadFile(DownloadUrl, FilePath);
+				System.Diagnostics.Process.Start(FilePath);
+			}
 		}
 
 		private sealed partial class RankLoadContext
@@ -566,6 +584,13 @@ namespace Dashboard
 			public int ChangeCount;
 
 			public StudyDashboard Owner;
+
+			/// <summary>Shows how many rows the pull brought and counts the words again.</summary>
+			public void ShowResult()
+			{
+				AppHost.hhv().hii().ShowTip(ChangeCount.ToString());
+				Owner.LoadStatistics();
+			}
 		}
 	}
 }

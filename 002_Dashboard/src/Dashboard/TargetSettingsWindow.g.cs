@@ -8,27 +8,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Dashboard {
 
-    public sealed partial class TargetSettingsWindow : BaseWindow, System.Windows.Markup.IComponentConnector {
-
-        internal System.Windows.Controls.TextBlock titleText;
-
-        internal System.Windows.Controls.Label closeLabel;
-
-        internal System.Windows.Controls.DatePicker startDatePicker;
-
-        internal System.Windows.Controls.DatePicker endDatePicker;
-
-        internal System.Windows.Controls.TextBox targetWordTextBox;
-
-        internal System.Windows.Controls.TextBox totalDayTextBox;
-
-        internal System.Windows.Controls.TextBox dayNeedTextBox;
-
-        internal ActionButton confirmButton;
-
-        internal ActionButton dismissButton;
-
-        private bool _contentLoaded;
+    public sealed partial class TargetSettingsWindow : BaseWindow {
 
         public TargetSettingsWindow() {
             InitializeComponent();
@@ -104,68 +84,13 @@ namespace Dashboard {
             DialogResult = true;
         }
 
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri(Localizer.GetString(-712818046), System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        internal System.Delegate CreateHandlerDelegate(System.Type delegateType, string handler) {
-            return System.Delegate.CreateDelegate(delegateType, this, handler);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            this.titleText = ((System.Windows.Controls.TextBlock)(target));
-            return;
-            case 2:
-            this.closeLabel = ((System.Windows.Controls.Label)(target));
-            this.closeLabel.MouseUp += new System.Windows.Input.MouseButtonEventHandler(this.OnCloseLabelMouseUp);
-            return;
-            case 3:
-            this.startDatePicker = ((System.Windows.Controls.DatePicker)(target));
-            this.startDatePicker.SelectedDateChanged += new System.EventHandler<System.Windows.Controls.SelectionChangedEventArgs>(this.OnStartDateChanged);
-            return;
-            case 4:
-            this.endDatePicker = ((System.Windows.Controls.DatePicker)(target));
-            this.endDatePicker.SelectedDateChanged += new System.EventHandler<System.Windows.Controls.SelectionChangedEventArgs>(this.OnEndDateChanged);
-            return;
-            case 5:
-            this.targetWordTextBox = ((System.Windows.Controls.TextBox)(target));
-            this.targetWordTextBox.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.OnTargetWordChanged);
-            return;
-            case 6:
-            this.totalDayTextBox = ((System.Windows.Controls.TextBox)(target));
-            return;
-            case 7:
-            this.dayNeedTextBox = ((System.Windows.Controls.TextBox)(target));
-            return;
-            case 8:
-            this.confirmButton = ((ActionButton)(target));
-            this.confirmButton.Clicked += new System.EventHandler(this.ii1i1i1IIlll);
-            return;
-            case 9:
-            this.dismissButton = ((ActionButton)(target));
-            this.dismissButton.Clicked += new System.EventHandler(this.I1iIil1Il1II);
-            return;
-            }
-            this._contentLoaded = true;
-        }
-
         private sealed partial class CallbackCache {
             public static readonly CallbackCache SharedInstance = new CallbackCache();
+
+            /// <summary>A failed save shows the server's answer and leaves the window open.</summary>
+            public void OnRequestFailed(string error) {
+                MessageBoxHelper.ShowMessage(error);
+            }
         }
     }
 }

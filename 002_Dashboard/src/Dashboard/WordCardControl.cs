@@ -1,7 +1,7 @@
 /*
  * Shows one saved word and its review count as a clickable card. ShowUserWord fills both texts and
- * keeps the word, and a mouse-up anywhere on the border sends that kept word to the lookup
- * window's search.
+ * keeps the word, and a mouse-up anywhere on the border sends that kept word to the main
+ * window's look-up.
  */
 using System;
 using System.CodeDom.Compiler;
@@ -15,18 +15,10 @@ using System.Diagnostics;
 
 namespace Dashboard
 {
-	public sealed class WordCardControl : UserControl, System.Windows.Markup.IComponentConnector
+	public sealed partial class WordCardControl : UserControl
 	{
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		private UserWord userWord;
-
-		internal Border ItemBorder;
-
-		internal TextBlock WordText;
-
-		internal TextBlock ReviewCountText;
-
-		private bool contentLoaded;
 
 		public WordCardControl()
 		{
@@ -53,44 +45,8 @@ namespace Dashboard
 		private void OnItemMouseUp(object sender, MouseButtonEventArgs e)
 		{
 			// Uses the word stored by SetUserWord, so ShowUserWord or SetUserWord must have run
-			// before the user clicks.
-			AppHost.GetInstance().GetLookupWindow().Search(GetUserWord().Word);
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			bool loaded = contentLoaded;
-			if (!loaded)
-			{
-				contentLoaded = true;
-				Uri resourceLocator = new Uri(ResourceStrings.Get(-712817926), UriKind.Relative);
-				Application.LoadComponent(this, resourceLocator);
-			}
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
-		void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				ItemBorder = (Border)target;
-				// MouseUp bubbles up from the inner texts, so a click anywhere on the border
-				// reaches this handler.
-				ItemBorder.MouseUp += new MouseButtonEventHandler(OnItemMouseUp);
-				return;
-			case 2:
-				WordText = (TextBlock)target;
-				return;
-			case 3:
-				ReviewCountText = (TextBlock)target;
-				return;
-			// Any id other than 1 to 3 marks the markup as loaded instead of wiring an element.
-			default:
-				contentLoaded = true;
-				break;
-			}
+			// before the user clicks. The main window looks it up in its query window.
+			AppHost.GetInstance().him().QueryWord(GetUserWord().Word);
 		}
 	}
 }

@@ -118,6 +118,12 @@ public static class AppVersionProvider
     {
         return ConfigurationManager.AppSettings[key];
     }
+
+    /// <summary>The program's version, from its assembly.</summary>
+    public static string GetVersion()
+    {
+        return System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+    }
 }
 
 public static class WordNormalizer

@@ -12,6 +12,7 @@ using System.Linq;
 using FenvaVio.Plug.Model.Net;
 using FenvaVio.Plug.Model.Other;
 using FenvaVio.Plug.Model.Spirit4;
+using Milevio.Application.Model;
 
 public sealed class AppHost
 {
@@ -40,6 +41,8 @@ public sealed class AppHost
     private readonly List<UserBook> userBooks = new List<UserBook>();
 
     private readonly List<ListenCate> listenCates = new List<ListenCate>();
+
+    private readonly DictTreeResult level = new DictTreeResult();
 
     private readonly List<FenvaVio.Plug.Model.Community.CommunityGroup> joinedGroups = new List<FenvaVio.Plug.Model.Community.CommunityGroup>();
 
@@ -184,6 +187,9 @@ public sealed class AppHost
     public List<UserBook> hif() { return userBooks; }
 
     public List<ListenCate> hil() { return listenCates; }
+
+    /// <summary>The user's level and experience, which come from the server with the signed-in user: they start at zero.</summary>
+    public DictTreeResult hig() { return level; }
 
     /// <summary>The community groups the user has joined; they come from the server with the user, so they start empty.</summary>
     public List<FenvaVio.Plug.Model.Community.CommunityGroup> GetJoinedGroups() { return joinedGroups; }

@@ -271,3 +271,16 @@ public sealed class PageQuery<T1, T2>
     public T1 tagName { get; }
     public T2 pageIndex { get; }
 }
+
+/// <summary>The user config saved to the server with the user's token.</summary>
+public sealed class RequestPayload<T1, T2>
+{
+    public RequestPayload(T1 token, T2 config)
+    {
+        this.token = token;
+        this.config = config;
+    }
+
+    public T1 token { get; }
+    public T2 config { get; }
+}

@@ -16,7 +16,7 @@ namespace Views {
     /// <summary>
     /// StatisticsChartPage.xaml 的交互逻辑
     /// </summary>
-    public sealed class StatisticsChartPage : AppPageBase, System.Windows.Markup.IComponentConnector {
+    public sealed partial class StatisticsChartPage : AppPageBase {
         private LiveCharts.SeriesCollection chartSeries;
         public LiveCharts.SeriesCollection Series = new SeriesCollection();
 
@@ -24,24 +24,6 @@ namespace Views {
 
         private String[] labels;
         private Func<int, string> yFormatter;
-
-        internal DailyProgressControl levelGauge;
-        internal System.Windows.Controls.TextBlock reviewSummaryText;
-        internal System.Windows.Controls.TextBlock levelText;
-        internal System.Windows.Controls.TextBlock expText;
-        internal System.Windows.Controls.ProgressBar expProgress;
-        internal ActionButton sideMenu;
-        internal LiveCharts.Wpf.LineSeries levelSeries;
-        internal LiveCharts.Wpf.LineSeries forgetSeries;
-        internal System.Windows.Controls.Image levelImage;
-        internal System.Windows.Media.Effects.DropShadowEffect shadowEffect;
-        internal System.Windows.Media.RotateTransform rotateTransform;
-        internal LiveCharts.Wpf.LineSeries reviewSeries;
-        internal LiveCharts.Wpf.Axis labelAxis;
-        internal LiveCharts.Wpf.LineSeries masterySeries;
-        internal LiveCharts.Wpf.LineSeries retentionSeries;
-        internal LiveCharts.Wpf.LineSeries stabilitySeries;
-        private bool contentLoaded;
 
         public StatisticsChartPage() {
             this.InitializeComponent();
@@ -72,7 +54,7 @@ namespace Views {
             expText.Text = String.Format(StringTable.ut(-712789918), AppHost.hhv().hig().Exp, AppHost.hhv().hig().MaxExp);
             expProgress.Maximum = 100;
             expProgress.Value = (int)((double)AppHost.hhv().hig().Exp /
-                        AppHost.hhv().hig().MaxExp * 100);
+                        Math.Max(AppHost.hhv().hig().MaxExp, 1) * 100);
             var la = AppHost.hhv().hig().Level + 3;
             if (la >= 80)
                 la = 80;
@@ -95,7 +77,7 @@ namespace Views {
             shadowEffect.ShadowDepth = value;
         }
         private void LoadChartData() {
-            ApiRequest<string> request = new ApiRequest<string>(AppHost.hhv().hid().userId);
+            RequestPayload<string> request = new RequestPayload<string>(AppHost.hhv().hid().userId);
             dxp(StringTable.ut(-712805770),
                 request, new CallBackJson(OnChartDataLoaded), (ci) => { });
         }
@@ -104,85 +86,9 @@ namespace Views {
             UpdateLevelInfo();
         }
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (this.contentLoaded) {
-                return;
-            }
-            this.contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri(StringTable.ut(-712804970), System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        internal System.Delegate CreateHandler(System.Type delegateType, string handler) {
-            System.Delegate generatedDelegate = System.Delegate.CreateDelegate(delegateType, this, handler);
-            return generatedDelegate;
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId) {
-            case 1:
-                this.levelGauge = ((DailyProgressControl)(target));
-                return;
-            case 2:
-                this.reviewSummaryText = ((System.Windows.Controls.TextBlock)(target));
-                return;
-            case 3:
-                this.levelText = ((System.Windows.Controls.TextBlock)(target));
-                return;
-            case 4:
-                this.expText = ((System.Windows.Controls.TextBlock)(target));
-                return;
-            case 5:
-                this.expProgress = ((System.Windows.Controls.ProgressBar)(target));
-                return;
-            case 6:
-                this.sideMenu = ((ActionButton)(target));
-                this.sideMenu.Clicked += new System.EventHandler(this.ii1i1i1IIlll);
-                return;
-            case 7:
-                this.levelSeries = ((LiveCharts.Wpf.LineSeries)(target));
-                return;
-            case 8:
-                this.forgetSeries = ((LiveCharts.Wpf.LineSeries)(target));
-                return;
-            case 9:
-                this.levelImage = ((System.Windows.Controls.Image)(target));
-                return;
-            case 10:
-                this.shadowEffect = ((System.Windows.Media.Effects.DropShadowEffect)(target));
-                return;
-            case 11:
-                this.rotateTransform = ((System.Windows.Media.RotateTransform)(target));
-                return;
-            case 12:
-                this.reviewSeries = ((LiveCharts.Wpf.LineSeries)(target));
-                return;
-            case 13:
-                this.labelAxis = ((LiveCharts.Wpf.Axis)(target));
-                return;
-            case 14:
-                this.masterySeries = ((LiveCharts.Wpf.LineSeries)(target));
-                return;
-            case 15:
-                this.retentionSeries = ((LiveCharts.Wpf.LineSeries)(target));
-                return;
-            case 16:
-                this.stabilitySeries = ((LiveCharts.Wpf.LineSeries)(target));
-                return;
-            }
-            this.contentLoaded = true;
-        }
-
         private void OnChartDataLoaded(Newtonsoft.Json.Linq.JObject json) {
             var s = json.ToObject<UserChartModel>();
-            levelGauge.l1lilliIililI = s.ReviewInfo.Rate / 100d;
+            levelGauge.Value = s.ReviewInfo.Rate / 100d;
             reviewSummaryText.Text = String.Format(StringTable.ut(-712789918), s.ReviewInfo.TodayReviewNum, s.ReviewInfo.TotalReviewNum);
             var sum = s.ListLevel.Sum(c => c.LevelNum);
             if (sum == 0)
@@ -192,10 +98,9 @@ namespace Views {
             var count = 0;
             foreach (var item in s.ListLevel) {
                 c1.Add(new ObservableValue(item.LevelNum));
-                c2.Add(new ObservableValue(s.ListAvgForget[count]) {
-                });
                 count++;
             }
+            c2.AddRange(s.ListAvgForget.Select(v => new ObservableValue(v)));
             levelSeries.Values = c1;
             forgetSeries.Values = c2;
 

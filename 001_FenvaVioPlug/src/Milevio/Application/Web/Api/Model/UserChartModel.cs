@@ -23,6 +23,6 @@ namespace Milevio.Application.Web.Api.Model
         /// </summary>
         public Dictionary<string, int> ReviewPoint { get; set; }
 
-        public List<FenvaVio.Plug.Model.Net.UserStatistic> ListStatistic { get; set; }
+        public List<StatisticChart> ListStatistic { get; set; }
     }
 }
