@@ -48,6 +48,23 @@ public sealed class AppHost
     private readonly List<FenvaVio.Plug.Model.Community.CommunityGroup> joinedGroups = new List<FenvaVio.Plug.Model.Community.CommunityGroup>();
     private readonly RecInfo recInfo = new RecInfo();
 
+    /// <summary>The user and server config start from the default files beside the program (UserConfig.json, ServerConfig.json).</summary>
+    private AppHost()
+    {
+        LoadDefaults("UserConfig.json", config);
+        LoadDefaults("ServerConfig.json", serverConfig);
+    }
+
+    /// <summary>Fills the sections of target from the named file; where the file is missing they stay as they are.</summary>
+    private static void LoadDefaults(string fileName, object target)
+    {
+        string path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fileName);
+        if (System.IO.File.Exists(path))
+        {
+            Newtonsoft.Json.JsonConvert.PopulateObject(System.IO.File.ReadAllText(path), target);
+        }
+    }
+
     public static AppHost GetInstance() { return instance; }
     public static AppHost hhv() { return instance; }
     public static AppHost Current() { return instance; }
