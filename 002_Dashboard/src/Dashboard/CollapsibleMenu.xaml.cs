@@ -12,7 +12,7 @@ namespace Dashboard {
     using System.Windows.Media.Animation;
     
     
-    public sealed class CollapsibleMenu : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector {
+    public sealed partial class CollapsibleMenu : System.Windows.Controls.UserControl {
         
         private bool isDroped = false;
         
@@ -26,20 +26,6 @@ namespace Dashboard {
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         private EventHandler MouseDragHandler;
-
-        internal System.Windows.Controls.MenuItem menuItem;
-        
-        internal System.Windows.Controls.Border dragHandle;
-        
-        internal System.Windows.Controls.Border headerBorder;
-        
-        internal System.Windows.Controls.TextBlock labelText;
-        
-        internal System.Windows.Controls.Border itemsBorder;
-        
-        internal System.Windows.Controls.StackPanel itemsPanel;
-
-        private bool _contentLoaded;
 
         public CollapsibleMenu() {
             this.InitializeComponent();
@@ -181,57 +167,6 @@ namespace Dashboard {
             else if (text == Localizer.ut(-712834311)) {
                 this.labelText.Text = Localizer.ut(-712830119);
             }
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (this._contentLoaded) {
-                return;
-            }
-            this._contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri(Localizer.ut(-712830136), System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        internal System.Delegate CreateHandler(System.Type delegateType, string handler) {
-            System.Delegate _delegate = System.Delegate.CreateDelegate(delegateType, this, handler);
-            return _delegate;
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-                ((CollapsibleMenu)(target)).Loaded += new System.Windows.RoutedEventHandler(this.OnLoaded);
-                return;
-            case 2:
-                this.menuItem = ((System.Windows.Controls.MenuItem)(target));
-                this.menuItem.Click += new System.Windows.RoutedEventHandler(this.OnMenuItemClick);
-                return;
-            case 3:
-                this.dragHandle = ((System.Windows.Controls.Border)(target));
-                return;
-            case 4:
-                this.headerBorder = ((System.Windows.Controls.Border)(target));
-                this.headerBorder.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.OnHeaderMouseDown);
-                return;
-            case 5:
-                this.labelText = ((System.Windows.Controls.TextBlock)(target));
-                return;
-            case 6:
-                this.itemsBorder = ((System.Windows.Controls.Border)(target));
-                return;
-            case 7:
-                this.itemsPanel = ((System.Windows.Controls.StackPanel)(target));
-                return;
-            }
-            this._contentLoaded = true;
         }
     }
 }

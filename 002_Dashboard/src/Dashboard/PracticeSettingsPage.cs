@@ -8,7 +8,7 @@ using System.Windows.Markup;
 
 namespace Dashboard
 {
-    public sealed class PracticeSettingsPage : Page, IComponentConnector
+    public sealed partial class PracticeSettingsPage : Page
     {
         public PracticeSettingsPage()
         {
@@ -48,72 +48,5 @@ namespace Dashboard
         {
             AppHost.hhv().hhx().practiceSelect.maxShowCount = value;
         }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            bool flag = this._contentLoaded;
-            if (!flag)
-            {
-                this._contentLoaded = true;
-                Uri resourceLocator = new Uri("/FenvaVio;component/贵妃霸/l1i11i11lII.g/l1i11i11lII.xaml", UriKind.Relative);
-                Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        internal Delegate CreateHandler(Type delegateType, string handler)
-        {
-            return Delegate.CreateDelegate(delegateType, this, handler);
-        }
-
-        [DebuggerNonUserCode]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    ((PracticeSettingsPage)target).Loaded += new RoutedEventHandler(this.OnLoaded);
-                    break;
-                case 2:
-                    this.OpenCheckBox = (CheckBox)target;
-                    this.OpenCheckBox.Click += new RoutedEventHandler(this.OnOpenClick);
-                    break;
-                case 3:
-                    this.ModeZeroRadio = (RadioButton)target;
-                    this.ModeZeroRadio.Click += new RoutedEventHandler(this.OnModeZeroClick);
-                    break;
-                case 4:
-                    this.ModeOneRadio = (RadioButton)target;
-                    this.ModeOneRadio.Click += new RoutedEventHandler(this.OnModeOneClick);
-                    break;
-                case 5:
-                    this.MaxShowBox = (CounterControl)target;
-                    break;
-                case 6:
-                    this.PlaySoundCheck = (CheckBox)target;
-                    this.PlaySoundCheck.Click += new RoutedEventHandler(this.OnPlaySoundClick);
-                    break;
-                default:
-                    this._contentLoaded = true;
-                    break;
-            }
-        }
-
-        internal CheckBox OpenCheckBox;
-
-        internal RadioButton ModeZeroRadio;
-
-        internal RadioButton ModeOneRadio;
-
-        internal CounterControl MaxShowBox;
-
-        internal CheckBox PlaySoundCheck;
-
-        private bool _contentLoaded;
     }
 }

@@ -11,22 +11,8 @@ using System.Windows.Input;
 
 namespace Dashboard
 {
-	public sealed class TtsSettingsPanel : PageBase, System.Windows.Markup.IComponentConnector
+	public sealed partial class TtsSettingsPanel : PageBase
 	{
-		internal ComboBox LibraryComboBox;
-
-		internal ComboBox ChineseLibraryComboBox;
-
-		internal Slider SpeedSlider;
-
-		internal TextBox TextToSpeakBox;
-
-		internal ActionButton TtsOptionsPanel;
-
-		internal TextBlock HelpLink;
-
-		private bool contentLoaded;
-
 		private Pronouncer pronouncer = null;
 
 		public TtsSettingsPanel()
@@ -140,59 +126,6 @@ namespace Dashboard
 			if (!empty)
 			{
 				AppHost.GetInstance().GetConfig().tts.libraryChineseName = ChineseLibraryComboBox.SelectedItem.ToString();
-			}
-		}
-
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
-		public void InitializeComponent()
-		{
-			bool loaded = contentLoaded;
-			if (!loaded)
-			{
-				contentLoaded = true;
-				Uri resourceLocator = new Uri(ResourceStrings.Get(-712771094), UriKind.Relative);
-				Application.LoadComponent(this, resourceLocator);
-			}
-		}
-
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
-		internal System.Delegate CreateTtsDelegate(Type delegateType, string handler)
-		{
-			System.Delegate result = Delegate.CreateDelegate(delegateType, this, handler);
-			return result;
-		}
-
-		[EditorBrowsable(EditorBrowsableState.Never), GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
-		void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				LibraryComboBox = (ComboBox)target;
-				LibraryComboBox.SelectionChanged += new SelectionChangedEventHandler(OnLibraryChanged);
-				return;
-			case 2:
-				ChineseLibraryComboBox = (ComboBox)target;
-				ChineseLibraryComboBox.SelectionChanged += new SelectionChangedEventHandler(OnChineseLibraryChanged);
-				return;
-			case 3:
-				SpeedSlider = (Slider)target;
-				SpeedSlider.ValueChanged += new RoutedPropertyChangedEventHandler<double>(OnSpeedChanged);
-				return;
-			case 4:
-				TextToSpeakBox = (TextBox)target;
-				return;
-			case 5:
-				TtsOptionsPanel = (ActionButton)target;
-				TtsOptionsPanel.Clicked += new EventHandler(OnSpeakClick);
-				return;
-			case 6:
-				HelpLink = (TextBlock)target;
-				HelpLink.MouseUp += new MouseButtonEventHandler(OnHelpLinkClick);
-				return;
-			default:
-				contentLoaded = true;
-				break;
 			}
 		}
 	}

@@ -79,7 +79,7 @@ namespace Dashboard
         private void OnApplySucceeded(Newtonsoft.Json.Linq.JObject jsonObject)
         {
             SearchButton.IsEnabled = true;
-            MessageBoxHelper.ShowMessage("\\u6D88\\u606F\\u5DF2\\u53D1\\u9001\\u5230\\u97F3\\u79D1\\u8425\\u4E1A\\u7F51\\u5E97\\uFF01\\u6211\\u4EEC\\u4F1A\\u5C3D\\u5FEB\\u4E0E\\u60A8\\u8054\\u7CFB!");
+            MessageBoxHelper.ShowMessage("\u6D88\u606F\u5DF2\u53D1\u9001\u5230\u97F3\u79D1\u8425\u4E1A\u7F51\u5E97\uFF01\u6211\u4EEC\u4F1A\u5C3D\u5FEB\u4E0E\u60A8\u8054\u7CFB!");
         }
 
         private void OnApplyFailed(string message)

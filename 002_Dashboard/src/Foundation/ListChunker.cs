@@ -81,6 +81,12 @@ public static partial class ResultHasher
 
 public static partial class TextChecker
 {
+    /// <summary>Whether text holds a Chinese character.</summary>
+    public static bool IsChinese(string text)
+    {
+        return Regex.IsMatch(text, "[\u4e00-\u9fa5]");
+    }
+
     public static MatchCollection aqx(string pattern, string input)
     {
         return Regex.Matches(input, pattern);

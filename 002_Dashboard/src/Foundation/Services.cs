@@ -2,6 +2,7 @@
  * Small services the screens reach through AppHost: the link opener, the word-change event, the
  * speech of the system voice and the typing of text into the window in front.
  */
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Speech.Synthesis;
@@ -53,6 +54,30 @@ public sealed class Pronouncer
     {
         synthesizer.SpeakAsyncCancelAll();
         synthesizer.SpeakAsync(text);
+    }
+
+    /// <summary>Reads text with the named voice, which stays selected.</summary>
+    public void Speak(string text, string voice)
+    {
+        SelectVoice(voice);
+        Speak(text);
+    }
+
+    /// <summary>The names of the system's enabled voices.</summary>
+    public List<string> GetVoices()
+    {
+        return synthesizer.GetInstalledVoices().Where(voice => voice.Enabled).Select(voice => voice.VoiceInfo.Name).ToList();
+    }
+
+    public void SelectVoice(string voice)
+    {
+        synthesizer.SelectVoice(voice);
+    }
+
+    /// <summary>The reading speed, from -10 (slowest) to 10 (fastest).</summary>
+    public void SetRate(int rate)
+    {
+        synthesizer.Rate = rate;
     }
 
     /// <summary>Stops what is being read.</summary>

@@ -15,7 +15,7 @@ using System.Windows.Controls;
 
 namespace Views
 {
-    public sealed class ToggleTile : UserControl, System.Windows.Markup.IComponentConnector
+    public sealed partial class ToggleTile : UserControl
     {
         private bool isSelected = false;
         public Brush hoverBrush = null;
@@ -23,10 +23,6 @@ namespace Views
         private System.EventHandler click = null;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string key;
-        internal System.Windows.Shapes.Rectangle highlightRectangle;
-        internal Image iconImage;
-        internal System.Windows.Controls.TextBlock labelText;
-        private bool contentLoaded;
 
         public ToggleTile()
         {
@@ -163,44 +159,6 @@ namespace Views
             if (notSelected)
             {
                 Background = hoverBrush;
-            }
-        }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
-        public   void InitializeComponent()
-        {
-            bool loaded = contentLoaded;
-            if (!loaded)
-            {
-                contentLoaded = true;
-                System.Uri resourceLocator = new System.Uri(StringTable.ut(-712827374), UriKind.Relative);
-                Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [EditorBrowsable(EditorBrowsableState.Never), DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-        {
-            int id;
-            int value = connectionId;
-            id = value;
-            switch (id)
-            {
-                case 1:
-                    ((ToggleTile)target).Loaded += new RoutedEventHandler(OnLoaded);
-                    break;
-                case 2:
-                    highlightRectangle = (System.Windows.Shapes.Rectangle)target;
-                    break;
-                case 3:
-                    iconImage = (Image)target;
-                    break;
-                case 4:
-                    labelText = (System.Windows.Controls.TextBlock)target;
-                    break;
-                default:
-                    contentLoaded = true;
-                    break;
             }
         }
     }
