@@ -11,18 +11,10 @@ namespace Dashboard {
     using System.Windows.Media.Animation;
     
     
-    public sealed class DictCardControl : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector {
+    public sealed partial class DictCardControl : System.Windows.Controls.UserControl {
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         private FenvaVio.Plug.Model.Other.DictCardView selectView;
-
-        internal ToggleItem enableNameBox;
-
-        internal NoticeBanner firstButton;
-
-        internal NoticeBanner secondButton;
-
-        private bool _contentLoaded;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         private FenvaVio.Plug.OnButtonClick _buttonLeft = null;
@@ -99,44 +91,6 @@ namespace Dashboard {
             if ((this._buttonLeft != null)) {
                 this._buttonLeft(this, Localizer.ut(-712772103));
             }
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (this._contentLoaded) {
-                return;
-            }
-            this._contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri(Localizer.ut(-712829841)
-                    , System.UriKind.Relative);
-
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        internal System.Delegate CreateHandler(System.Type delegateType, string handler) {
-            System.Delegate _delegate = System.Delegate.CreateDelegate(delegateType, this, handler);
-            return _delegate;
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId) {
-                case 1:
-                    this.enableNameBox = ((ToggleItem)(target));
-                    return;
-                case 2:
-                    this.firstButton = ((NoticeBanner)(target));
-                    return;
-                case 3:
-                    this.secondButton = ((NoticeBanner)(target));
-                    return;
-            }
-            this._contentLoaded = true;
         }
     }
 }

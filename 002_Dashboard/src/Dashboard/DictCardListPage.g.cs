@@ -6,11 +6,7 @@ using FenvaVio.Plug.Model.Other;
 
 namespace Dashboard {
 
-    public sealed partial class DictCardListPage : System.Windows.Controls.Page, System.Windows.Markup.IComponentConnector {
-
-        internal System.Windows.Controls.StackPanel itemPanel;
-
-        private bool _contentLoaded;
+    public sealed partial class DictCardListPage : System.Windows.Controls.Page {
 
         public DictCardListPage() {
             InitializeComponent();
@@ -63,45 +59,18 @@ namespace Dashboard {
             }
         }
 
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri(Localizer.GetString(-712772120), System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        internal System.Delegate CreateHandlerDelegate(System.Type delegateType, string handler) {
-            return System.Delegate.CreateDelegate(delegateType, this, handler);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            ((DictCardListPage)(target)).Loaded += new System.Windows.RoutedEventHandler(this.OnPageLoaded);
-            return;
-            case 2:
-            this.itemPanel = ((System.Windows.Controls.StackPanel)(target));
-            return;
-            }
-            this._contentLoaded = true;
-        }
-
         private sealed partial class SortCache {
             public static readonly SortCache sortKeySelector = new SortCache();
+            public int GetDescendingKey(DictCardView card) { return card.sort; }
+            public int GetAscendingKey(DictCardView card) { return card.sort; }
         }
 
         private sealed partial class SortContext {
             public DictCardControl sourceCard;
+            /// <summary>The cards above the source card (lower sort), the nearest of which it swaps with on the first button.</summary>
+            public bool IsDescendingCandidate(DictCardView card) { return card.sort < sourceCard.GetCard().sort; }
+            /// <summary>The cards below the source card (higher sort), for the second button.</summary>
+            public bool IsAscendingCandidate(DictCardView card) { return card.sort > sourceCard.GetCard().sort; }
         }
     }
 }

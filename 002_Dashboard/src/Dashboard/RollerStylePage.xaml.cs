@@ -8,6 +8,7 @@
  * img/telegram.
  */
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -35,20 +36,20 @@ namespace Dashboard {
             SolidColorBrush brush = new SolidColorBrush(((BackgroundSwatch.Background as SolidColorBrush).Color));
             BackgroundSwatch.Background = brush;
             PreviewBorder.Background = brush;
-            ColorPickerWindow color = new ColorPickerWindow(brush);
+            ColorPickerDialog color = new ColorPickerDialog(brush);
             // Subtracting the picker's size puts its bottom-right corner at the swatch's top-left:
             // with w.Left 400, p.X 50 and Width 300, the picker's Left is 150.
             color.Left = w.Left + p.X - color.Width;
             color.Top = w.Top + p.Y - color.Height;
             color.WindowStartupLocation = WindowStartupLocation.Manual;
             color.Show();
-            color.dxb(new FenvaVio.Plug.CallBackObject((_, arg) =>
+            color.SetCallback(new FenvaVio.Plug.CallBackObject((arg) =>
             {
                 // The picked colour is stored only while the saved background is already a colour;
                 // if the background is an image name, the setting is left alone.
                 if (AppHost.hhv().hhx().rollerStyle.background.StartsWith("#"))
                 {
-                    AppHost.hhv().hhx().rollerStyle.background = ColorParser.yj(brush.Color);
+                    AppHost.hhv().hhx().rollerStyle.background = ColorParser.Convert(brush.Color);
                 }
             }));
 
@@ -64,14 +65,14 @@ namespace Dashboard {
             SampleText.Foreground = brush;
             AnswerText.Foreground = brush;
             PhoneticText.Foreground = brush;
-            ColorPickerWindow color = new ColorPickerWindow(brush);
+            ColorPickerDialog color = new ColorPickerDialog(brush);
             color.Left = w.Left + p.X - color.Width;
             color.Top = w.Top + p.Y - color.Height;
             color.WindowStartupLocation = WindowStartupLocation.Manual;
             color.Show();
-            color.dxb(new FenvaVio.Plug.CallBackObject((_, arg) =>
+            color.SetCallback(new FenvaVio.Plug.CallBackObject((arg) =>
             {
-                AppHost.hhv().hhx().rollerStyle.foreground = ColorParser.yj(brush.Color);
+                AppHost.hhv().hhx().rollerStyle.foreground = ColorParser.Convert(brush.Color);
             }));
         }
 
@@ -109,10 +110,10 @@ namespace Dashboard {
             }
             else if (border.Background is SolidColorBrush)
             {
-                AppHost.hhv().hhx().rollerStyle.background = ColorParser.yj((border.Background as SolidColorBrush).Color);
+                AppHost.hhv().hhx().rollerStyle.background = ColorParser.Convert((border.Background as SolidColorBrush).Color);
             }
 
-            AppHost.hhv().hhx().rollerStyle.foreground = ColorParser.yj((SampleText.Foreground as SolidColorBrush).Color);
+            AppHost.hhv().hhx().rollerStyle.foreground = ColorParser.Convert((SampleText.Foreground as SolidColorBrush).Color);
             // The radius comes from the bottom-left corner and is truncated, so 6.8 is saved as 6;
             // border is true only when the left thickness is exactly 1.
             AppHost.hhv().hhx().rollerStyle.cornerRadius = (int)PreviewBorder.CornerRadius.BottomLeft;
@@ -130,13 +131,13 @@ namespace Dashboard {
             // img/telegram in the application's resources.
             if (AppHost.hhv().hhx().rollerStyle.background.StartsWith("#"))
             {
-                PreviewBorder.Background = ColorParser.yj(AppHost.hhv().hhx().rollerStyle.background);
+                PreviewBorder.Background = ColorParser.HexColorConvert(AppHost.hhv().hhx().rollerStyle.background);
             }
             else
             {
                 PreviewBorder.Background = new ImageBrush(new System.Windows.Media.Imaging.BitmapImage(new Uri($"pack://application:,,,/img/telegram/{AppHost.hhv().hhx().rollerStyle.background}", UriKind.RelativeOrAbsolute)));
             }
-            SampleText.Foreground = ColorParser.yj(AppHost.hhv().hhx().rollerStyle.foreground);
+            SampleText.Foreground = ColorParser.HexColorConvert(AppHost.hhv().hhx().rollerStyle.foreground);
             AnswerText.Foreground = SampleText.Foreground;
             PhoneticText.Foreground = SampleText.Foreground;
             PreviewBorder.Opacity = AppHost.hhv().hhx().rollerStyle.opacity;
@@ -163,11 +164,11 @@ namespace Dashboard {
         {
             // This handler is not guarded by isLoaded. The value goes to both basic.rollerOpacity
             // and rollerStyle.opacity and is applied to every roller in
-            // AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(), each of which must be a
+            // AppHost.hhv().hii().GetRollers(), each of which must be a
             // UIElement.
             AppHost.hhv().hhx().basic.rollerOpacity = e.NewValue;
             AppHost.hhv().hhx().rollerStyle.opacity = e.NewValue;
-            foreach (FenvaVio.Plug.IRoller item in AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9())
+            foreach (FenvaVio.Plug.IRoller item in AppHost.hhv().hii().GetRollers())
             {
                 (item as UIElement).Opacity = e.NewValue;
             }
@@ -179,11 +180,8 @@ namespace Dashboard {
             if (!isLoaded) return;
             AppHost.hhv().hhx().basic.rollerScaleSize = e.NewValue;
             AppHost.hhv().hhx().rollerStyle.zoom = e.NewValue;
-            foreach (FenvaVio.Plug.IRoller item in AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9())
+            foreach (ReviewPopup2 roller in AppHost.hhv().hii().GetRollers().OfType<ReviewPopup2>())
             {
-                // Every roller must be a ReviewPopup2; for any other type the as-cast gives null
-                // and the next line throws.
-                ReviewPopup2 roller = item as ReviewPopup2;
                 roller.zoomTransform.ScaleX = e.NewValue;
                 roller.zoomTransform.ScaleY = e.NewValue;
             }

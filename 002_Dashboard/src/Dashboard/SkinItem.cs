@@ -21,14 +21,11 @@ namespace Dashboard
 	/// <summary>
 	/// SkinItem
 	/// </summary>
-	public sealed class SkinItem : UserControl, IComponentConnector
+	public sealed partial class SkinItem : UserControl
 	{
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		private string skinKey;
-		internal Border skinBorder;
-		internal TextBlock nameText;
-		private bool contentLoaded;
 
 		public SkinItem()
 		{
@@ -70,41 +67,6 @@ namespace Dashboard
 			set
 			{
 				nameText.Text = value;
-			}
-		}
-
-		/// <summary>
-		/// InitializeComponent
-		/// </summary>
-		[DebuggerNonUserCodeAttribute()]
-		[GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			if (contentLoaded)
-			{
-				return;
-			}
-			contentLoaded = true;
-			Uri resourceLocator = new Uri(ResourceStrings.Get(-712825577), UriKind.Relative);
-			Application.LoadComponent(this, resourceLocator);
-		}
-
-		[GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCodeAttribute()]
-		[EditorBrowsableAttribute(EditorBrowsableState.Never)]
-		void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				skinBorder = (Border)target;
-				break;
-			case 2:
-				nameText = (TextBlock)target;
-				break;
-			default:
-				contentLoaded = true;
-				break;
 			}
 		}
 	}

@@ -9,14 +9,8 @@ using System.Windows.Markup;
 
 namespace Views
 {
-    public sealed class DictRangePage : Page, IComponentConnector
+    public sealed partial class DictRangePage : Page
     {
-        internal Canvas RangeCanvas;
-        internal Border NewDictBorder;
-        internal Border ReviewBorder;
-        internal Border PracticeBorder;
-        internal DictRoller RollerHost;
-        private bool contentLoaded;
 
         public DictRangePage()
         {
@@ -67,57 +61,6 @@ namespace Views
             AppHost.hhv().hhx().rollerAreas.rootdict.start = start;
             AppHost.hhv().hhx().rollerAreas.rootdict.end = end;
             return 0;
-        }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            if (!contentLoaded)
-            {
-                contentLoaded = true;
-                Uri resourceLocator = new Uri("/FenvaVio;component/mxzhk/l1li1iilliIi.xaml", UriKind.Relative);
-                Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        internal Delegate CreateHandler(Type delegateType, string handler)
-        {
-            Delegate result = Delegate.CreateDelegate(delegateType, this, handler);
-            return result;
-        }
-
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    ((DictRangePage)target).Loaded += Page_Loaded;
-                    break;
-                case 2:
-                    RangeCanvas = (Canvas)target;
-                    break;
-                case 3:
-                    NewDictBorder = (Border)target;
-                    break;
-                case 4:
-                    ReviewBorder = (Border)target;
-                    break;
-                case 5:
-                    PracticeBorder = (Border)target;
-                    break;
-                case 6:
-                    RollerHost = (DictRoller)target;
-                    break;
-                default:
-                    contentLoaded = true;
-                    break;
-            }
         }
     }
 }

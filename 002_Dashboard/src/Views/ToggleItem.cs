@@ -11,13 +11,8 @@ using System.Windows.Media;
 
 namespace Views
 {
-    public sealed class ToggleItem : UserControl, IComponentConnector
+    public sealed partial class ToggleItem : UserControl
     {
-        internal Border OuterBorder;
-        internal Border InnerBorder;
-        internal Image CheckImage;
-        internal TextBlock LabelText;
-        private bool contentLoaded;
         private bool selected = false;
 
         public bool HasBorder
@@ -92,44 +87,6 @@ namespace Views
         public bool IsSelected()
         {
             return selected;
-        }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            if (!contentLoaded)
-            {
-                contentLoaded = true;
-                Uri resourceLocator = new Uri("/FenvaVio;component/mxzhk/l1li1ili1l1iI.xaml", UriKind.Relative);
-                Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        [DebuggerNonUserCode]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    OuterBorder = (Border)target;
-                    OuterBorder.MouseDown += OuterBorder_MouseDown;
-                    break;
-                case 2:
-                    InnerBorder = (Border)target;
-                    break;
-                case 3:
-                    CheckImage = (Image)target;
-                    break;
-                case 4:
-                    LabelText = (TextBlock)target;
-                    break;
-                default:
-                    contentLoaded = true;
-                    break;
-            }
         }
     }
 }
