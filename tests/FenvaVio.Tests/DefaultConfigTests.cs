@@ -1,3 +1,4 @@
+using System.Linq;
 using FenvaVio.Plug.Model.Other;
 using Xunit;
 
@@ -14,7 +15,8 @@ namespace FenvaVio.Tests
             Assert.Equal(3, user.basic.limitUserDict);
             Assert.False(user.fastKey.enableFastKey);
             Assert.Equal(1.0, user.rollerAreas.reviewdict.end);
-            Assert.Empty(user.dictCard);
+            // One entry a popup card kind (the card list page shows nine rows), in sort order.
+            Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8 }, user.dictCard.Select(c => c.sort));
             Assert.Empty(user.autoTrigger.triggers);
             Assert.False(user.smallTarget.IsEnable());
             Assert.Equal(new[] { "0", "0", "0", "0" }, user.rollerStyle.padding.Split(','));
