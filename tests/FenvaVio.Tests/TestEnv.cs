@@ -51,6 +51,7 @@ namespace FenvaVio.Tests
         public void PauseRollerSpawning() { }
         public void ResumeRollerSpawning() { }
         public Dashboard.WordLookupWindow GetMenu() { return null; }
+        public void SaveConfig() { }
     }
 
     /// <summary>

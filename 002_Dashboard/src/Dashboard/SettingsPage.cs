@@ -51,7 +51,7 @@ namespace Dashboard {
 
         private void OnLockDesktopClick(object sender, System.Windows.RoutedEventArgs e) {
             AppHost.hhv().hhx().dictPlayer.lockDesktopComponent = this.lockDesktopBox.IsChecked.Value;
-            AppHost.hhv().hij().evp(AppHost.hhv().hhx().dictPlayer.lockDesktopComponent);
+            AppHost.hhv().hij().SetDesktopLock(AppHost.hhv().hhx().dictPlayer.lockDesktopComponent);
         }
 
         private void OnPlayDescClick(object sender, System.Windows.RoutedEventArgs e) {

@@ -50,7 +50,7 @@ namespace Dashboard {
 
             AppHost.GetInstance().GetConfig().autoTrigger.triggers = _liTrigger;
             
-            AppHost.GetInstance().GetMainWindow().SaveConfig();
+            AppHost.GetInstance().hii().SaveConfig();
         }
     
         private void OnLoaded(object sender, System.Windows.RoutedEventArgs e)

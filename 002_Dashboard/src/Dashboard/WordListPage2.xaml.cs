@@ -56,8 +56,10 @@ namespace Dashboard
 
             _CurrentCheck = sender as ToggleTile;
             _CurrentCheck.SetSelected(true);
-            // Key is read as a relative URI, and the frame navigates to that page.
-            ContentFrame.Source = new Uri(_CurrentCheck.Key, UriKind.Relative);
+            // Key is read as a relative URI: a page shows in the frame, a window (the skin picker)
+            // opens over the settings.
+            object page = Application.LoadComponent(new Uri(_CurrentCheck.Key, UriKind.Relative));
+            if (page is Window) (page as Window).ShowDialog(); else ContentFrame.Content = page;
         }
 
         private void SearchButton_Click(object sender, EventArgs e)

@@ -11,6 +11,7 @@ using FenvaVio.Plug;
 using FenvaVio.Plug.Model.Other;
 using FenvaVio.Plug.Model.Res;
 using FenvaVio.Plug.Model.Spirit4;
+using OnlineServices;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,7 +36,7 @@ namespace Dashboard
         private List<UserWord> userDatasE = new List<UserWord>();
         private int userDatasI = 0;
         private UserWord NowWord = null;
-        private MessageSender player1 = new MessageSender();
+        private SoundPlayer player1 = new SoundPlayer();
         /// <summary>
         /// Completed plays of the current word during auto-play; compared against playDictCount and
         /// reset whenever the word changes.
@@ -74,7 +75,7 @@ namespace Dashboard
             //数据加载
             LoadWords();
             //播放数据
-            BackgroundRunner.RunNewThread(new System.Threading.ThreadStart(TimerLoop));
+            UiDispatcher.Async(new System.Threading.ThreadStart(TimerLoop));
 
 
         }
@@ -214,11 +215,11 @@ namespace Dashboard
                 bool flag2 = AppHost.GetInstance().GetAllConfig().basic.clickPlaySound == "美音";
                 if (flag2)
                 {
-                    AppHost.GetInstance().GetSoundHelper().Play(this.NowWord.DictInfo.SoundUS, null);
+                    AppHost.GetInstance().GetSoundPlayer().Play(this.NowWord.DictInfo.SoundUS, null);
                 }
                 else
                 {
-                    AppHost.GetInstance().GetSoundHelper().Play(this.NowWord.DictInfo.SoundUK, null);
+                    AppHost.GetInstance().GetSoundPlayer().Play(this.NowWord.DictInfo.SoundUK, null);
                 }
 
             }
@@ -246,7 +247,7 @@ namespace Dashboard
 
         private void Back_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            this.player1.Play();
+            this.player1.Stop();
             // Stops at the first word without wrapping around. With auto-play on, stepping back
             // plays the newly shown word.
             bool flag = this.userDatasI <= 0;
@@ -271,17 +272,17 @@ namespace Dashboard
             if (flag)
             {
                 this.playCount = 0;
-                this.AutoPlayButton.TipText = "播放中";
+                this.AutoPlayButton.ToolTip = "播放中";
                 this.AutoPlayButton.Tag = string.Empty;
                 this.isAutoPlaying = true;
                 PlayCurrentWord();
             }
             else
             {
-                this.AutoPlayButton.TipText = "等待中";
+                this.AutoPlayButton.ToolTip = "等待中";
                 this.AutoPlayButton.Tag = null;
                 this.isAutoPlaying = false;
-                this.player1.Play();
+                this.player1.Stop();
             }
         }
 
@@ -300,7 +301,7 @@ namespace Dashboard
             bool flag = this.NowWord == null;
             if (flag)
             {
-                AppHost.GetInstance().GetMessenger().AlertMsg("当前没有单词！", null);
+                AppHost.GetInstance().GetNotifier().ShowToast("当前没有单词！", null);
             }
             else
             {
@@ -308,7 +309,7 @@ namespace Dashboard
                 bool flag2 = this.NowWord.DictInfo == null;
                 if (flag2)
                 {
-                    AppHost.GetInstance().GetMessenger().AlertMsg(this.NowWord.Word + "没有该单词的字典解析数据", null);
+                    AppHost.GetInstance().GetNotifier().ShowToast(this.NowWord.Word + "没有该单词的字典解析数据", null);
                     this.Next_MouseDown(null, null);
                 }
                 else
@@ -318,7 +319,7 @@ namespace Dashboard
                     bool flag3 = string.IsNullOrEmpty(text);
                     if (flag3)
                     {
-                        AppHost.GetInstance().GetMessenger().AlertMsg(this.NowWord.Word + "没有音频数据，不给播放", null);
+                        AppHost.GetInstance().GetNotifier().ShowToast(this.NowWord.Word + "没有音频数据，不给播放", null);
                         this.Next_MouseDown(null, null);
                     }
                     else
@@ -386,10 +387,10 @@ namespace Dashboard
 
         private void Next_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            // Each move starts a fresh play count for the new word. player1.Play() with no
-            // arguments is called before every move.
+            // Each move starts a fresh play count for the new word. player1.Stop() is called before
+            // every move.
             this.playCount = 0;
-            this.player1.Play();
+            this.player1.Stop();
             bool flag = this.userDatasI < this.userDatasE.Count - 1;
             if (flag)
             {
@@ -410,7 +411,7 @@ namespace Dashboard
                 if (flag3)
                 {
                     this.AutoPlay_MouseDown(null, null);
-                    AppHost.GetInstance().GetMessenger().AlertMsg(string.Concat(this.userDatasE.Count) + "个生词，已经浏览完毕.\r\n如果想循环播放，自行设置【桌面播放别词器】里面对应的播放参数", null);
+                    AppHost.GetInstance().GetNotifier().ShowToast(string.Concat(this.userDatasE.Count) + "个生词，已经浏览完毕.\r\n如果想循环播放，自行设置【桌面播放别词器】里面对应的播放参数", null);
                 }
             }
         }
@@ -431,7 +432,7 @@ namespace Dashboard
                 WindowTools.SetWindowLong(hwnd, -20, source | 32U);
                 this.LockButton.Background = Brushes.Yellow;
                 this.LockButton.Tag = "tihs is test";
-                AppHost.GetInstance().GetMessenger().AlertMsg("已经锁定桌面组件", null);
+                AppHost.GetInstance().GetNotifier().ShowToast("已经锁定桌面组件", null);
                 this.ToolbarPanel.Visibility = Visibility.Collapsed;
                 AppHost.GetInstance().GetAllConfig().dictPlayer.lockDesktopComponent = true;
             }
@@ -441,7 +442,7 @@ namespace Dashboard
                 uint source2 = WindowTools.GetWindowLong(hwnd2, -20);
                 // The AND mask clears the 32 bit that locking set and restores the toolbar and the
                 // unlocked config flag.
-                WindowTools.SetWindowLong(hwnd2, -20, source2 & 4294442975U);
+                WindowTools.SetWindowLong(hwnd2, -20, source2 & ~32U);
                 this.LockButton.Background = Brushes.White;
                 this.LockButton.Tag = null;
                 this.ToolbarPanel.Visibility = Visibility.Visible;
@@ -464,14 +465,14 @@ namespace Dashboard
                 WindowTools.SetWindowLong(hwnd, -20, source | 32U);
                 this.LockButton.Background = Brushes.Yellow;
                 this.LockButton.Tag = "tihs is test";
-                AppHost.GetInstance().GetMessenger().AlertMsg("已经锁定桌面组件", null);
+                AppHost.GetInstance().GetNotifier().ShowToast("已经锁定桌面组件", null);
                 this.ToolbarPanel.Visibility = Visibility.Collapsed;
             }
             else
             {
                 IntPtr hwnd2 = new WindowInteropHelper(this).Handle;
                 uint source2 = WindowTools.GetWindowLong(hwnd2, -20);
-                WindowTools.SetWindowLong(hwnd2, -20, source2 & 4294442975U);
+                WindowTools.SetWindowLong(hwnd2, -20, source2 & ~32U);
                 this.LockButton.Background = Brushes.White;
                 this.LockButton.Tag = null;
                 this.ToolbarPanel.Visibility = Visibility.Visible;

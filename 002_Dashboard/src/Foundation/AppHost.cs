@@ -166,6 +166,9 @@ public sealed class AppHost
     public SoundPlayer hhw() { return Resolve<SoundPlayer>(); }
     public SoundPlayer GetSoundPlayer() { return hhw(); }
 
+    /// <summary>The desk word player, registered by the main window.</summary>
+    public WordPopupWindow hij() { return Resolve<WordPopupWindow>(); }
+
     public EventHub GetSoftEnvent() { return eventHub; }
 
     public LinkHandler GetLinkHandler() { return linkHandler; }

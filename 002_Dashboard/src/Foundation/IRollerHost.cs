@@ -23,4 +23,7 @@ public interface IRollerHost
 
     /// <summary>The word look-up popup that the roller opens for a word.</summary>
     WordLookupWindow GetMenu();
+
+    /// <summary>Uploads the user config to the server as the settings host's save does.</summary>
+    void SaveConfig();
 }
