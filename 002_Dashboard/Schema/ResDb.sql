@@ -8,3 +8,5 @@ CREATE TABLE IF NOT EXISTS WordLibraryDetails (WordId TEXT PRIMARY KEY, Word TEX
 CREATE TABLE IF NOT EXISTS WordMind (MindId TEXT PRIMARY KEY, Word TEXT, SourceUser TEXT, Mind TEXT, SynchVersion INTEGER);
 CREATE TABLE IF NOT EXISTS ResLibrary (ResId TEXT PRIMARY KEY, ResName TEXT, Title TEXT, Sort INTEGER, IsEnable INTEGER, ResType TEXT, Remark TEXT, CreateTime TEXT, SynchVersion INTEGER);
 CREATE TABLE IF NOT EXISTS ResLibraryItem (ItemId TEXT PRIMARY KEY, ItemName TEXT, ResId TEXT, Answer TEXT, Content TEXT, Mind TEXT, HoverTip TEXT, CreateTime TEXT, SynchVersion INTEGER, Ext1 TEXT, Ext2 TEXT, Ext3 TEXT, Ext4 TEXT, Ext5 TEXT);
+-- The word roots (MdDictRoot's own columns; OriginId: 0 word, 1 article, 4 look-alike words), read by RootLoader.
+CREATE TABLE IF NOT EXISTS MdDictRoot (RootId TEXT PRIMARY KEY, RootName TEXT, RootType INTEGER, Describe TEXT, Details TEXT, CreateTime TEXT, Remark TEXT, Extend1 TEXT, OriginId INTEGER);

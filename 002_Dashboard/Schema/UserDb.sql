@@ -18,3 +18,5 @@ CREATE TABLE IF NOT EXISTS DeleteObject (DeleteId TEXT PRIMARY KEY, DeleteType T
 CREATE TABLE IF NOT EXISTS UserBookDict (BookDictId TEXT PRIMARY KEY, BookId TEXT, UserId TEXT, DictName TEXT, IsLearned INTEGER, LearnTime TEXT, UpdateTime TEXT);
 -- my_learning_details is written by the raw SQL of AnswerChoices only.
 CREATE TABLE IF NOT EXISTS my_learning_details (StartTime TEXT, EnterTime TEXT);
+-- The user's progress on each word root (MdUserRoot), read by UserWordService.afn.
+CREATE TABLE IF NOT EXISTS MdUserRoot (URID TEXT PRIMARY KEY, UserId TEXT, RootId TEXT, ReviewCount INTEGER, ViewCount INTEGER, UpdateTime TEXT, ReviewTime TEXT);

@@ -455,4 +455,23 @@ public sealed class UserWordService
             }
         }
     }
+    /// <summary>Fills each root's progress (URID, counts, next review) from the signed-in user's MdUserRoot row; a root without one stays unreviewed.</summary>
+    public void afn(List<FenvaVio.Plug.Model.Local.MdDictRoot> roots)
+    {
+        string userId = AppHost.hhv().hid().userId;
+        using (DbSession db = AppHost.hhv().GetUserDb())
+        {
+            foreach (var root in roots)
+            {
+                var progress = db.Query<FenvaVio.Plug.Model.Local.MdUserRoot>().Where(r => r.UserId == userId && r.RootId == root.RootId).FirstOrDefault();
+                if (progress != null)
+                {
+                    root.URID = progress.URID;
+                    root.ReviewCount = progress.ReviewCount;
+                    root.ViewCount = progress.ViewCount;
+                    root.ReviewTime = progress.ReviewTime.ToString("yyyy-MM-dd HH:mm:ss");
+                }
+            }
+        }
+    }
 }

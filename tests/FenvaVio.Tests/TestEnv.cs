@@ -50,6 +50,7 @@ namespace FenvaVio.Tests
         public void HideBottomTips() { }
         public void PauseRollerSpawning() { }
         public void ResumeRollerSpawning() { }
+        public void RemoveRootRollers() { }
         public Dashboard.WordLookupWindow GetMenu() { return null; }
     }
 

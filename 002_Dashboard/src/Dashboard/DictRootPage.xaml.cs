@@ -50,7 +50,7 @@ namespace Dashboard
                     return;
             }
             AppHost.hhv().hhx().dictRootOption.isOpen = OpenCheckBox.IsChecked.Value;
-            if (!OpenCheckBox.IsChecked.Value) AppHost.hhv().hii().__n4203c3aedfdc6f8cb251eb83();
+            if (!OpenCheckBox.IsChecked.Value) AppHost.hhv().hii().RemoveRootRollers();
             SaveOption();
         }
 
@@ -137,7 +137,7 @@ namespace Dashboard
             FenvaVio.Plug.Model.VipUser result = json.ToObject<FenvaVio.Plug.Model.VipUser>();
             if (result.code == 1)
             {
-                FenvaVio.Plug.Utils.MessageNotify.bs("更新用户信息成功!");
+                MessageBoxHelper.ShowMessage("更新用户信息成功!");
             }
             else
             {

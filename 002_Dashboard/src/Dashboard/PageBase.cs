@@ -183,4 +183,40 @@ namespace Views
 /// <summary>Dashboard.PageBase, under the name BookListPage's global xaml root uses.</summary>
 public class ContentPageBase : Dashboard.PageBase
 {
+	/// <summary>
+	/// Exports the word book named by json ({"BookId": id}): its entries (name, learned, learn time)
+	/// go to an .xlsx file that the user picks, one row each under a header row.
+	/// </summary>
+	protected void hmj(string json)
+	{
+		string bookId = (string)Newtonsoft.Json.Linq.JObject.Parse(json)["BookId"];
+		System.Windows.Forms.SaveFileDialog dialog = new System.Windows.Forms.SaveFileDialog();
+		dialog.Filter = "Excel|*.xlsx";
+		if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+		{
+			return;
+		}
+		NPOI.XSSF.UserModel.XSSFWorkbook workbook = new NPOI.XSSF.UserModel.XSSFWorkbook();
+		NPOI.SS.UserModel.ISheet sheet = workbook.CreateSheet();
+		NPOI.SS.UserModel.IRow header = sheet.CreateRow(0);
+		header.CreateCell(0).SetCellValue("单词");
+		header.CreateCell(1).SetCellValue("已学");
+		header.CreateCell(2).SetCellValue("学习时间");
+		int index = 1;
+		using (DbSession db = AppHost.GetInstance().GetUserDb())
+		{
+			foreach (FenvaVio.Plug.Model.Net.UserBookDict entry in db.Query<FenvaVio.Plug.Model.Net.UserBookDict>().Where(d => d.BookId == bookId).ToList())
+			{
+				NPOI.SS.UserModel.IRow row = sheet.CreateRow(index++);
+				row.CreateCell(0).SetCellValue(entry.DictName);
+				row.CreateCell(1).SetCellValue(entry.IsLearnedStr);
+				row.CreateCell(2).SetCellValue(entry.LearnTimeStr);
+			}
+		}
+		using (System.IO.FileStream stream = System.IO.File.Create(dialog.FileName))
+		{
+			workbook.Write(stream);
+		}
+		MessageHelper.Info("导出完成");
+	}
 }

@@ -21,6 +21,9 @@ public interface IRollerHost
     /// <summary>Lets the rollers move and appear again after a popup closes.</summary>
     void ResumeRollerSpawning();
 
+    /// <summary>Takes the word-root cards off the roller (the word-root page's switch turned off).</summary>
+    void RemoveRootRollers();
+
     /// <summary>The word look-up popup that the roller opens for a word.</summary>
     WordLookupWindow GetMenu();
 }

@@ -13,6 +13,8 @@ namespace FenvaVio.Plug.Model.Local
         public string CreateTime { get; set; }
         public string Remark { get; set; }
         public string Extend1 { get; set; }
+        /// <summary>Where the root comes from: 0 word, 1 article, 4 look-alike words (DictRootPage's filters).</summary>
+        public int OriginId { get; set; }
 
         /// <summary>
         /// 0 gives 词根, 1 前缀 and 2 后缀. Any other RootType also shows 词根, so an unknown type cannot
