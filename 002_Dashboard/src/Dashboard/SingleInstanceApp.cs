@@ -11,8 +11,6 @@ namespace Dashboard
 {
 	public sealed partial class SingleInstanceApp : Application
 	{
-		private bool contentLoaded;
-
 		public SingleInstanceApp()
 		{
 			base.Startup += HandleStartup;
@@ -74,26 +72,13 @@ namespace Dashboard
 			A_1.SetObserved();
 		}
 
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void LoadMainWindow()
-		{
-			bool num = contentLoaded;
-			if (!num)
-			{
-				contentLoaded = true;
-				base.StartupUri = new Uri(Localizer.ut(-712782268), UriKind.Relative);
-				Application.LoadComponent(this, new Uri(Localizer.ut(-712782227), UriKind.Relative));
-			}
-		}
-
 		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
 		[STAThread]
 		[DebuggerNonUserCode]
 		public static void Main()
 		{
 			SingleInstanceApp val = new SingleInstanceApp();
-			val.LoadMainWindow();
+			val.InitializeComponent();
 			val.Run();
 		}
 	}

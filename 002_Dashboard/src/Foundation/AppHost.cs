@@ -158,6 +158,7 @@ public sealed class AppHost
     public IRollerHost hii() { return Resolve<IRollerHost>(); }
     public IRollerHost GetLogCall() { return hii(); }
     public IRollerHost GetNotifier() { return hii(); }
+    public IRollerHost GetRollerHost() { return hii(); }
 
     /// <summary>The main window, registered by itself.</summary>
     public IMainWindow him() { return Resolve<IMainWindow>(); }

@@ -24,6 +24,12 @@ public static partial class ListChunker
 
     public static IEnumerable<List<string>> SplitList(List<string> items, int size) { return Split(items, size); }
 
+    /// <summary>line trimmed, as one line of text (ending in a line break).</summary>
+    public static string FormatLine(string line)
+    {
+        return line.Trim() + Environment.NewLine;
+    }
+
     /// <summary>The whole number nearest to value.</summary>
     public static int DoubleToInt(double value)
     {
