@@ -51,6 +51,35 @@ namespace FenvaVio.Tests
         public void PauseRollerSpawning() { }
         public void ResumeRollerSpawning() { }
         public Dashboard.WordLookupWindow GetMenu() { return null; }
+        public void ShowBottomTips(Newtonsoft.Json.Linq.JObject jObj, string no) { }
+        public void ShowPopupAt(FenvaVio.Plug.Model.Spirit4.ReviewPlan style, System.Windows.Point location, FenvaVio.Plug.CallBackInt timeOut = null) { }
+        public void HidePopupWindow() { }
+        public void ShowWordRoller(Views.ReviewPopup2 element) { }
+        public Views.ReviewPopup2 FindRollerByWord(string word) { return null; }
+        public void RemoveRollerItem(Dashboard.FloatWindowBase element) { }
+        public void AddRollerItem(Dashboard.FloatWindowBase element) { }
+        public void DelWordEle(Dashboard.FloatWindowBase element) { }
+        public void RemoveRollerItemAndRefresh(Dashboard.FloatWindowBase element) { }
+        public List<FenvaVio.Plug.IRoller> GetRollers() { return new List<FenvaVio.Plug.IRoller>(); }
+        public void RefreshRollerAnimations() { }
+        public Dashboard.MindMapPanel GetNotifier() { return null; }
+        public void UpdateContextDots(Dashboard.FloatWindowBase el, bool isRed, bool isGreen) { }
+        public void HideContextMenu() { }
+        public void ShowPopupView() { }
+        public void HidePopupView() { }
+        public ReviewInterval HitTestPopupView(double x, double y) { return null; }
+        public bool SetSidePanelVisible(bool visible) { return false; }
+        public void ClearMessageRollers() { }
+        public void ToggleClickThrough() { }
+        public void SelectNextRoller() { }
+        public void SelectPreviousRoller() { }
+        public void ActivateActiveRoller() { }
+        public void ShowActiveRollerPopup() { }
+        public void ShowDimOverlay() { }
+        public void HideDimOverlay() { }
+        public bool IsDimOverlayVisible() { return false; }
+        public ChatRoller GetBarrage() { return null; }
+        public string GetFirstTipText() { return string.Empty; }
     }
 
     /// <summary>

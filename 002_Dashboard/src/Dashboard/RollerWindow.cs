@@ -30,17 +30,17 @@ namespace Dashboard
 
         public bool StopRequested = false;
         private List<IRoller> roller = new List<IRoller>();
-        private List<WordRoller> canvasWord = new List<WordRoller>();
-        private List<SentenceRoller> canvasWordFiveLine = new List<SentenceRoller>();
+        private List<ReviewPopup2> canvasWord = new List<ReviewPopup2>();
+        private List<WordRoller> canvasWordFiveLine = new List<WordRoller>();
         private List<ReviewPage> canvasWordLearning = new List<ReviewPage>();
         private List<MessageRoller> canvasWordLearning2 = new List<MessageRoller>();
         private List<NoteRoller> instanceRollMsg = new List<NoteRoller>();
         private LayoutHelper layoutHelper = new LayoutHelper();
-        private WordRepository reviewService = new WordRepository();
+        private UserWordService reviewService = new UserWordService();
         private bool rollingPause = false;
-        private PopupWindow BxMenu = null;
+        private WordLookupWindow BxMenu = null;
         private SearchHook searchHook = null;
-        private WordRoller winRoller = null;
+        private ReviewPopup2 winRoller = null;
         private DateTime lastMessageTime = DateTime.Now.AddDays(-1d);
         private bool startTranslation = false;
         private List<JoinPoint> joinPoints = new List<JoinPoint>();
@@ -64,7 +64,7 @@ namespace Dashboard
         #region 页面加载
         private void OnLoadInstance(object sender, RoutedEventArgs e)
         {
-            BackgroundRunner.yx(new ThreadStart(ThreadLoadWindow));
+            UiDispatcher.Async(new ThreadStart(ThreadLoadWindow));
 
             Thread th = new Thread(ThreadRollWord);
             // Background thread, so the endless roll loop ends with the process.
@@ -79,7 +79,7 @@ namespace Dashboard
             SidePanelView.SetValue(Canvas.LeftProperty, left);
 
             Console.WriteLine("屏幕宽度" + this.ActualWidth.ToString() + ",    高度:" + this.ActualHeight.ToString());
-            BxMenu = new PopupWindow();
+            BxMenu = new WordLookupWindow();
             // Shown at 0.01 opacity and hidden again at once, so the popup window exists before
             // first use without a visible flash. Full opacity is then restored for later shows.
             BxMenu.Opacity = 0.01;
@@ -144,7 +144,7 @@ namespace Dashboard
             e.Handled = true;
             if (BxMenu != null && BxMenu.Visibility == Visibility.Visible)
             {
-                BxMenu.hkp();
+                BxMenu.SaveAndHide();
                 ResumeRollerSpawning();
             }
             else
@@ -158,7 +158,7 @@ namespace Dashboard
             e.Handled = true;
             if (BxMenu != null && BxMenu.Visibility == Visibility.Visible)
             {
-                BxMenu.hkp();
+                BxMenu.SaveAndHide();
                 ResumeRollerSpawning();
             }
             else
@@ -171,9 +171,10 @@ namespace Dashboard
         {
             IntPtr v = new WindowInteropHelper(this).Handle;
             // Reads the value at index -20, ORs in bit 32 and writes it back. ToggleClickThrough
-            // makes the same change when switching on.
+            // makes the same change when switching on, and shares the state.
             uint v2 = NativeWindowApi.hfl(v, -20);
             NativeWindowApi.yl(v, -20, v2 | 32u);
+            startTranslation = true;
         }
         #endregion
 
@@ -191,18 +192,18 @@ namespace Dashboard
             if (winRoller != null)
             {
                 // Deselect the current roller before choosing another.
-                winRoller.eee(false);
+                winRoller.SetGlow(false);
             }
             if (winRoller == null)
             {
                 foreach (JoinPoint point in joinPoints)
                 {
                     // Takes the first element of the first non-empty point. Elements are treated
-                    // as WordRollers, and only PlaceRollers adds to these lists.
+                    // as ReviewPopup2s, and only PlaceRollers adds to these lists.
                     foreach (object element in (List<object>)point.ListElement)
                     {
-                        winRoller = element as WordRoller;
-                        winRoller.eee(true);
+                        winRoller = element as ReviewPopup2;
+                        winRoller.SetGlow(true);
                         return;
                     }
                 }
@@ -220,8 +221,8 @@ namespace Dashboard
                     {
                         if (takeNext)
                         {
-                            winRoller = element as WordRoller;
-                            winRoller.eee(true);
+                            winRoller = element as ReviewPopup2;
+                            winRoller.SetGlow(true);
                             return;
                         }
                         if (element.Equals(winRoller))
@@ -231,8 +232,8 @@ namespace Dashboard
                                 takeNext = true;
                                 break;
                             }
-                            winRoller = elements[index + 1] as WordRoller;
-                            winRoller.eee(true);
+                            winRoller = elements[index + 1] as ReviewPopup2;
+                            winRoller.SetGlow(true);
                             return;
                         }
                         index++;
@@ -254,7 +255,7 @@ namespace Dashboard
             }
             if (winRoller != null)
             {
-                winRoller.eee(false);
+                winRoller.SetGlow(false);
             }
             if (winRoller == null)
             {
@@ -263,8 +264,8 @@ namespace Dashboard
                     List<object> elements = (List<object>)joinPoints[i].ListElement;
                     for (int j = elements.Count - 1; j > -1; j--)
                     {
-                        winRoller = elements[j] as WordRoller;
-                        winRoller.eee(true);
+                        winRoller = elements[j] as ReviewPopup2;
+                        winRoller.SetGlow(true);
                         return;
                     }
                 }
@@ -280,8 +281,8 @@ namespace Dashboard
                     {
                         if (takePrevious)
                         {
-                            winRoller = elements[j] as WordRoller;
-                            winRoller.eee(true);
+                            winRoller = elements[j] as ReviewPopup2;
+                            winRoller.SetGlow(true);
                             return;
                         }
                         if (elements[j].Equals(winRoller))
@@ -291,8 +292,8 @@ namespace Dashboard
                                 takePrevious = true;
                                 break;
                             }
-                            winRoller = elements[j - 1] as WordRoller;
-                            winRoller.eee(true);
+                            winRoller = elements[j - 1] as ReviewPopup2;
+                            winRoller.SetGlow(true);
                             return;
                         }
                     }
@@ -410,7 +411,7 @@ namespace Dashboard
                     {
                         // Sample from at most the first 1000 unreviewed word ids of this notebook.
                         List<string> keys = db.Query<UserWord>().Where(x => x.NoteId == state.noteHolder.noteBook.NoteId && x.ReviewCount == 0).Select(x => x.UserWordId).Take(1000).ToList();
-                        keys = RandomPicker.aih(keys, limit, string.Empty);
+                        keys = ChoiceBuilder.aih(keys, limit, string.Empty);
                         list3 = list3.Where(x => keys.Contains(x.UserWordId));
                         state.words = list3.Where(x => x.ReviewCount == 0).Take(limit).ToList();
                     }
@@ -472,7 +473,7 @@ namespace Dashboard
                 state.plans = list2.Take(AppHost.hhv().hhx().basic.limitUserDict).ToList();
                 state.words = state.plans.Select(x => x.UserWordId).ToList();
                 state.userWords = db.Query<UserWord>().Where(x => state.words.Contains(x.UserWordId)).ToList();
-                reviewService.agw(db, state.words);
+                // reviewService.agw(db, state.words): the only service method of this shape (DeleteUserWordsByIds) deletes these words; left out.
                 //先删除上次生成的单词 再重新生成
                 if (joinPoints != null)
                 {
@@ -491,12 +492,12 @@ namespace Dashboard
             }
         }
 
+        private readonly Random rd1 = new Random();
+
         private JoinPoint TsGetNextPoint()
         {
-            Random rd1 = new Random(DateTime.Now.Millisecond);
             // Precondition: joinPoints must not be empty. With zero points Next(0, 0) returns 0
-            // and the indexer throws. The generator is reseeded from the current millisecond on
-            // every call, so calls within one millisecond pick the same point.
+            // and the indexer throws. One generator serves every call, so a batch spreads over the points.
             var idx = rd1.Next(0, joinPoints.Count);
             JoinPoint point = joinPoints[idx];
             return point;
@@ -544,7 +545,7 @@ namespace Dashboard
                 bool flag9 = item.IsRollEnd();
                 if (flag9)
                 {
-                    DelWordEle(item as IRollerItem);
+                    DelWordEle(item as FloatWindowBase);
                     item = null;
                 }
                 else
@@ -586,22 +587,45 @@ namespace Dashboard
 
         public void ShowPlanRollerFor(ReviewPlan style, int timeout)
         {
+            // As a review roller dropped on an interval: -1 rebuilds the schedule, a plan without
+            // ReviewId marks the word, otherwise the plan row is moved to now + timeout minutes.
+            DbSession db = AppHost.hhv().hio();
+            if (timeout == -1)
+            {
+                reviewService.RefreshReviewSchedule(db, style.UserWordId);
+                ShowToast(string.Format(Localizer.ut(-712834415), style.Word), null);
+            }
+            else if (string.IsNullOrEmpty(style.ReviewId))
+            {
+                ReviewPlan plan = reviewService.MarkReviewed(db, style.UserWordId, timeout);
+                if (plan != null)
+                {
+                    ShowToast(string.Format(Localizer.ut(-712834400), style.Word, plan.NextReviewTime), null);
+                }
+            }
+            else
+            {
+                db.TrackEntity(style);
+                style.ReviewTime = DateTime.Now.AddMinutes(timeout);
+                db.Update(style);
+                ShowToast(string.Format(Localizer.ut(-712834400), style.Word, style.NextReviewTime), null);
+            }
         }
 
-        public void ShowWordRoller(WordRoller element)
+        public void ShowWordRoller(ReviewPopup2 element)
         {
             if (this.BxMenu != null && this.BxMenu.Visibility == Visibility.Visible)
             {
-                BxMenu.hkp();
+                BxMenu.SaveAndHide();
                 ResumeRollerSpawning();
             }
             else
             {
-                element.hmt();
+                element.GetLocation();
             }
         }
 
-        public void ShowCanvasToast(IRollerItem element, string text, Brush color = null)
+        public void ShowCanvasToast(FloatWindowBase element, string text, Brush color = null)
         {
             double primaryTop = (double)element.GetValue(Canvas.TopProperty);
             double primaryLeft = (double)element.GetValue(Canvas.LeftProperty);
@@ -733,24 +757,24 @@ namespace Dashboard
             // Created here only if the window was never loaded.
             if (BxMenu == null)
             {
-                BxMenu = new PopupWindow();
+                BxMenu = new WordLookupWindow();
             }
             BxMenu.Opacity = 0.01;
-            BxMenu.bxd(timeOut);
+            BxMenu.SetResultCallback(timeOut);
             // Flips the popup to the other side of the point when it would reach the right or
             // bottom edge of the primary screen. For example, a width of 300 at X 1700 on a 1920
             // screen moves it to X 1390.
-            if (location.X + BxMenu.hlm() >= System.Windows.SystemParameters.PrimaryScreenWidth)
+            if (location.X + BxMenu.ActualWidth >= System.Windows.SystemParameters.PrimaryScreenWidth)
             {
-                location.X = location.X - BxMenu.hlm() - 10;
+                location.X = location.X - BxMenu.ActualWidth - 10;
             }
-            if (location.Y + BxMenu.hln() >= System.Windows.SystemParameters.PrimaryScreenHeight)
+            if (location.Y + BxMenu.ActualHeight >= System.Windows.SystemParameters.PrimaryScreenHeight)
             {
-                location.Y = location.Y - BxMenu.hln() - 10;
+                location.Y = location.Y - BxMenu.ActualHeight - 10;
             }
             BxMenu.Left = location.X;
             BxMenu.Top = location.Y;
-            BxMenu.bxd(style);
+            BxMenu.LoadWord(style.Word);
             BxMenu.Opacity = 1;
             BxMenu.Show();
         }
@@ -759,11 +783,11 @@ namespace Dashboard
         {
             foreach (IRoller item in roller)
             {
-                if (item is WordRoller)
+                if (item is ReviewPopup2)
                 {
-                    WordRoller wordRoller = item as WordRoller;
+                    ReviewPopup2 wordRoller = item as ReviewPopup2;
                     // The first roller with this id wins, so later duplicates are never shown.
-                    if (wordRoller.eee() == id)
+                    if (wordRoller.GetReviewStage() == id)
                     {
                         ShowWordRoller(wordRoller);
                         break;
@@ -772,14 +796,14 @@ namespace Dashboard
             }
         }
 
-        public WordRoller FindRollerById(int id)
+        public ReviewPopup2 FindRollerById(int id)
         {
             foreach (IRoller item in roller)
             {
-                if (item is WordRoller)
+                if (item is ReviewPopup2)
                 {
-                    WordRoller wordRoller = item as WordRoller;
-                    if (wordRoller.eee() == id)
+                    ReviewPopup2 wordRoller = item as ReviewPopup2;
+                    if (wordRoller.GetReviewStage() == id)
                     {
                         return wordRoller;
                     }
@@ -788,15 +812,15 @@ namespace Dashboard
             return null;
         }
 
-        public WordRoller FindRollerByWord(string word)
+        public ReviewPopup2 FindRollerByWord(string word)
         {
             foreach (IRoller item in roller)
             {
-                if (item is WordRoller)
+                if (item is ReviewPopup2)
                 {
-                    WordRoller wordRoller = item as WordRoller;
+                    ReviewPopup2 wordRoller = item as ReviewPopup2;
                     // Exact, case-sensitive match; the first match wins.
-                    if (wordRoller.hep.Word == word)
+                    if (wordRoller.Plan.Word == word)
                     {
                         return wordRoller;
                     }
@@ -807,53 +831,53 @@ namespace Dashboard
 
         public void AddUserWord(string userWordId)
         {
-            reviewService.hha(AppHost.hhv().hio(), userWordId);
+            reviewService.RefreshReviewSchedule(AppHost.hhv().hio(), userWordId);
         }
 
-        public void AddWordFromRoller(WordRoller wordRoller)
+        public void AddWordFromRoller(ReviewPopup2 wordRoller)
         {
-            AddUserWord(wordRoller.hep.UserWordId);
-            string tishi = string.Format("已打开单词[{0}]", wordRoller.hep.Word);
+            AddUserWord(wordRoller.Plan.UserWordId);
+            string tishi = string.Format("已打开单词[{0}]", wordRoller.Plan.Word);
             ShowToast(tishi, null);
             // Removal from canvas and lists is deferred to the callback, not done at once.
-            wordRoller.__n27dc8250549b4ef6618c1c4f(new CallBack(() => DelWordEle((IRollerItem)wordRoller)));
+            wordRoller.FadeOut(new CallBack(() => DelWordEle((FloatWindowBase)wordRoller)));
         }
 
-        public void RemoveRollerItem(IRollerItem element)
+        public void RemoveRollerItem(FloatWindowBase element)
         {
             // Touches only the roller list and leaves the canvas alone; AddRollerItem is its
             // counterpart.
             roller.Remove((IRoller)element);
         }
 
-        public void AddRollerItem(IRollerItem element)
+        public void AddRollerItem(FloatWindowBase element)
         {
             roller.Add((IRoller)element);
         }
 
-        public void RemoveWordFromUserDict(WordRoller wordRoller)
+        public void RemoveWordFromUserDict(ReviewPopup2 wordRoller)
         {
-            reviewService.agx(AppHost.hhv().hio(), wordRoller.hep.UserWordId);
-            ShowCanvasToast((IRollerItem)wordRoller, Localizer.ut(-712832606) + wordRoller.hep.Word, Brushes.Red);
+            reviewService.DeleteUserWordAndPlans(AppHost.hhv().hio(), wordRoller.Plan.UserWordId);
+            ShowCanvasToast((FloatWindowBase)wordRoller, Localizer.ut(-712832606) + wordRoller.Plan.Word, Brushes.Red);
             // Same deferred removal as AddWordFromRoller, after a red toast at the roller.
-            wordRoller.__n27dc8250549b4ef6618c1c4f(new CallBack(() => DelWordEle((IRollerItem)wordRoller)));
+            wordRoller.FadeOut(new CallBack(() => DelWordEle((FloatWindowBase)wordRoller)));
         }
 
-        public WordRoller GetLeftmostWordRoller()
+        public ReviewPopup2 GetLeftmostWordRoller()
         {
             // A roller whose Left is at or beyond screen width minus 10 never counts. Returns null
             // when nothing qualifies.
             double primaryWidth = SystemParameters.PrimaryScreenWidth - 10;
-            WordRoller leftmost = null;
+            ReviewPopup2 leftmost = null;
             foreach (IRoller item in roller)
             {
-                if (!(item is WordRoller))
+                if (!(item is ReviewPopup2))
                 {
                     continue;
                 }
-                WordRoller item2 = item as WordRoller;
+                ReviewPopup2 item2 = item as ReviewPopup2;
                 // Rollers with ecw above 0 are left out.
-                if (item2.ecw > 0)
+                if (item2.ClickCount > 0)
                 {
                     continue;
                 }
@@ -887,7 +911,7 @@ namespace Dashboard
             return leftmost;
         }
 
-        public void RemoveRollerItemAndRefresh(IRollerItem element)
+        public void RemoveRollerItemAndRefresh(FloatWindowBase element)
         {
             DelWordEle(element);
         }
@@ -897,16 +921,16 @@ namespace Dashboard
             return roller;
         }
 
-        public WordRoller GetCanvasNode(string words)
+        public ReviewPopup2 GetCanvasNode(string words)
         {
             foreach (IRoller item in roller)
             {
-                if (item is WordRoller)
+                if (item is ReviewPopup2)
                 {
-                    WordRoller wordRoller = item as WordRoller;
+                    ReviewPopup2 wordRoller = item as ReviewPopup2;
                     // Case-insensitive through ToLower, unlike FindRollerByWord, which compares
                     // exactly.
-                    if (wordRoller.hep.Word.ToLower() == words.ToLower())
+                    if (wordRoller.Plan.Word.ToLower() == words.ToLower())
                     {
                         return wordRoller;
                     }
@@ -915,24 +939,24 @@ namespace Dashboard
             return null;
         }
 
-        public IRollerItem StickItem(string words)
+        public FloatWindowBase StickItem(string words)
         {
             foreach (IRoller item in roller)
             {
-                if (item is WordRoller)
+                if (item is ReviewPopup2)
                 {
-                    WordRoller wordRoller = item as WordRoller;
+                    ReviewPopup2 wordRoller = item as ReviewPopup2;
                     // Word rollers and sentence rollers are checked in one pass, and whichever
                     // comes first in roller wins.
-                    if (wordRoller.hep.Word.ToLower() == words.ToLower())
+                    if (wordRoller.Plan.Word.ToLower() == words.ToLower())
                     {
                         return wordRoller;
                     }
                 }
-                else if (item is SentenceRoller)
+                else if (item is WordRoller)
                 {
-                    SentenceRoller sentenceRoller = item as SentenceRoller;
-                    if (sentenceRoller.het.Word.ToLower() == words.ToLower())
+                    WordRoller sentenceRoller = item as WordRoller;
+                    if (sentenceRoller.CurrentWord.Word.ToLower() == words.ToLower())
                     {
                         return sentenceRoller;
                     }
@@ -978,9 +1002,9 @@ namespace Dashboard
         {
             foreach (IRoller item in roller)
             {
-                if (item is IRollerItem)
+                if (item is FloatWindowBase)
                 {
-                    (item as IRollerItem).ApplyRollerScale();
+                    (item as FloatWindowBase).ApplySettings();
                 }
             }
         }
@@ -1019,7 +1043,7 @@ namespace Dashboard
             }
         }
 
-        public DictHit HitTestPopupView(double x, double y)
+        public ReviewInterval HitTestPopupView(double x, double y)
         {
             double left = (double)PopupView.GetValue(Canvas.LeftProperty);
             double right = left + PopupView.ActualWidth;
@@ -1039,9 +1063,9 @@ namespace Dashboard
             if (AppHost.hhv().hig().IsUpgrade)
             {
                 AppHost.hhv().hig().IsUpgrade = false;
-                MessageSender sender = AppHost.hhv().hhw();
+                SoundPlayer sender = AppHost.hhv().hhw();
                 string dir = Directory.GetCurrentDirectory();
-                sender.aek(dir + Localizer.ut(-712832573), null);
+                sender.Play(dir + Localizer.ut(-712832573), null);
                 string tishi = string.Format(Localizer.ut(-712832542), AppHost.hhv().hig().Level);
                 ShowToast(tishi, null);
             }
@@ -1066,7 +1090,7 @@ namespace Dashboard
             {
                 return;
             }
-            winRoller.eei();
+            winRoller.SpeakWord();
         }
 
         public void ShowActiveRollerPopup()
@@ -1077,13 +1101,13 @@ namespace Dashboard
             }
             if (BxMenu != null && BxMenu.Visibility == Visibility.Visible)
             {
-                BxMenu.hkp();
+                BxMenu.SaveAndHide();
                 ResumeRollerSpawning();
             }
             else
             {
-                Point location = winRoller.hmt();
-                ShowPopupAt(winRoller.hep, location, new CallBackInt(OnPopupResult));
+                Point location = winRoller.GetLocation();
+                ShowPopupAt(winRoller.Plan, location, new CallBackInt(OnPopupResult));
             }
         }
 
@@ -1091,7 +1115,7 @@ namespace Dashboard
         {
             searchHook = new SearchHook();
             searchHook.akk();
-            AppHost.hhv().arv(searchHook);
+            AppHost.hhv().Register(searchHook);
         }
 
         public void SetNoticeVisible(bool visible)
@@ -1133,7 +1157,7 @@ namespace Dashboard
             return false;
         }
 
-        public DictHit HitTestSidePanel(double x, double y)
+        public ReviewInterval HitTestSidePanel(double x, double y)
         {
             double left = (double)SidePanelView.GetValue(Canvas.LeftProperty);
             double right = left + SidePanelView.ActualWidth;
@@ -1158,7 +1182,7 @@ namespace Dashboard
 
         public void AddChatMessage(MessageEntity message)
         {
-            ChatBubble bubble = new ChatBubble();
+            ChatRoller bubble = new ChatRoller();
             bubble.fns(message);
             Point point = layoutHelper.hja(0);
             bubble.eqy = point.X;
@@ -1178,7 +1202,7 @@ namespace Dashboard
             canvasWordLearning2.Clear();
         }
 
-        public RollerNotifier GetNotifier()
+        public MindMapPanel GetNotifier()
         {
             return Notifier;
         }
@@ -1200,7 +1224,7 @@ namespace Dashboard
                 IntPtr v = new WindowInteropHelper(this).Handle;
                 uint v2 = NativeWindowApi.hfl(v, -20);
                 // The mask has bit 32 cleared, which undoes the OR made when switching on.
-                NativeWindowApi.yl(v, -20, v2 & 4294442975u);
+                NativeWindowApi.yl(v, -20, v2 & ~32u);
                 ShowToast("关闭英译中模式", null);
             }
         }
@@ -1212,17 +1236,17 @@ namespace Dashboard
 
         public void AddUserWordForPlan(ReviewPlan plan)
         {
-            reviewService.hha(AppHost.hhv().hio(), plan.UserWordId);
+            reviewService.RefreshReviewSchedule(AppHost.hhv().hio(), plan.UserWordId);
         }
 
-        public PopupWindow GetMenu()
+        public WordLookupWindow GetMenu()
         {
             return BxMenu;
         }
 
-        public void HideOtherWordRollers(IRollerItem element)
+        public void HideOtherWordRollers(FloatWindowBase element)
         {
-            foreach (WordRoller item in canvasWord)
+            foreach (ReviewPopup2 item in canvasWord)
             {
                 // Reference comparison, which bypasses any Equals override.
                 if ((object)item != (object)element)
@@ -1234,7 +1258,7 @@ namespace Dashboard
 
         public void ShowAllWordRollers()
         {
-            foreach (WordRoller item in canvasWord)
+            foreach (ReviewPopup2 item in canvasWord)
             {
                 item.Visibility = Visibility.Visible;
             }
@@ -1305,13 +1329,13 @@ namespace Dashboard
             return result;
         }
 
-        public void UpdateContextDots(IRollerItem el, bool isRed, bool isGreen)
+        public void UpdateContextDots(FloatWindowBase el, bool isRed, bool isGreen)
         {
-            Point tt = el.hmt();
+            Point tt = el.GetLocation();
             // Both resource keys must resolve, or FindResource throws.
             ContextDotFirst.Fill = this.FindResource(isRed ? "mainColorRed" : "mainColorGreen") as SolidColorBrush;
             ContextDotSecond.Fill = this.FindResource(isGreen ? "mainColorRed" : "mainColorGreen") as SolidColorBrush;
-            // Places the dots 30 px left of and 5 px below the point el.hmt() returns.
+            // Places the dots 30 px left of and 5 px below the point el.GetLocation() returns.
             ContextMenuPanel.SetValue(Canvas.LeftProperty, tt.X - 30);
             ContextMenuPanel.SetValue(Canvas.TopProperty, tt.Y + 5);
             ContextMenuPanel.Visibility = Visibility.Visible;
@@ -1333,7 +1357,7 @@ namespace Dashboard
             // when none does or the panel is empty.
             foreach (TipItem child in BottomTipPanel.Children)
             {
-                if (!TextChecker.aqx(child.l1lilliIililI))
+                if (!TextChecker.IsChinese(child.l1lilliIililI))
                 {
                     return child.l1lilliIililI;
                 }
@@ -1384,14 +1408,14 @@ namespace Dashboard
         // 删除元素
         //-----------------------------------------------------------------------------
         #region 删除元素
-        public void DelWordEle(IRollerItem element)
+        public void DelWordEle(FloatWindowBase element)
         {
             // Removes the item from the canvas, the master list, any join point list and its own
             // type list.
             RollerCanvas.Children.Remove((UIElement)element);
             roller.Remove((IRoller)element);
 
-            if (element is WordRoller)
+            if (element is ReviewPopup2)
             {
                 // Search each point's list from the end and drop the first match found in that
                 // list.
@@ -1407,12 +1431,12 @@ namespace Dashboard
                         }
                     }
                 }
-                canvasWord.Remove(element as WordRoller);
+                canvasWord.Remove(element as ReviewPopup2);
                 return;
             }
-            if (element is SentenceRoller)
+            if (element is WordRoller)
             {
-                this.canvasWordFiveLine.Remove(element as SentenceRoller);
+                this.canvasWordFiveLine.Remove(element as WordRoller);
                 return;
             }
             if (element is ReviewPage)
@@ -1535,9 +1559,9 @@ namespace Dashboard
                 // The previous pick returns to the configured roller opacity before the new one is
                 // raised to 1.
                 winRoller.Opacity = AppHost.hhv().hhx().basic.rollerOpacity;
-                winRoller.eee(false);
+                winRoller.SetGlow(false);
             }
-            WordRoller lo = FindRollerById(id);
+            ReviewPopup2 lo = FindRollerById(id);
             // If no roller matches, nothing stays selected, since the old pick was already
             // cleared.
             if (lo == null)
@@ -1546,7 +1570,7 @@ namespace Dashboard
             }
             winRoller = lo;
             winRoller.Opacity = 1;
-            winRoller.eee(true);
+            winRoller.SetGlow(true);
         }
 
         private void SelectRollerByWord(string word)
@@ -1555,19 +1579,19 @@ namespace Dashboard
             if (winRoller != null)
             {
                 winRoller.Opacity = AppHost.hhv().hhx().basic.rollerOpacity;
-                winRoller.eee(false);
+                winRoller.SetGlow(false);
             }
-            WordRoller lo = FindRollerByWord(word);
+            ReviewPopup2 lo = FindRollerByWord(word);
             if (lo == null)
             {
                 return;
             }
             winRoller = lo;
             winRoller.Opacity = 1;
-            winRoller.eee(true);
+            winRoller.SetGlow(true);
         }
 
-        private void HidePopupWindow()
+        public void HidePopupWindow()
         {
             if (BxMenu != null)
             {
@@ -1588,8 +1612,8 @@ namespace Dashboard
                 BxMenu.Hide();
                 ResumeRollerSpawning();
             }
-            ShowPlanRollerFor(winRoller.hep, times);
-            winRoller.__n27dc8250549b4ef6618c1c4f(new CallBack(RemoveActiveRoller));
+            ShowPlanRollerFor(winRoller.Plan, times);
+            winRoller.FadeOut(new CallBack(RemoveActiveRoller));
         }
 
         private void OnPopupResult(int result)
@@ -1600,25 +1624,25 @@ namespace Dashboard
             {
                 return;
             }
-            WordRepository repository = new WordRepository();
+            UserWordService repository = new UserWordService();
             // Uses winRoller as it is when the popup reports back.
-            ReviewPlan plan = repository.agy(AppHost.hhv().hio(), winRoller.hep.UserWordId, 0);
-            winRoller.__n27dc8250549b4ef6618c1c4f(new CallBack(RemoveActiveRollerFromHost));
+            ReviewPlan plan = repository.MarkReviewed(AppHost.hhv().hio(), winRoller.Plan.UserWordId, 0);
+            winRoller.FadeOut(new CallBack(RemoveActiveRollerFromHost));
             if (plan != null)
             {
-                AppHost.hhv().hii().ShowToast(string.Format(Localizer.ut(-712789304), winRoller.hep.Word, plan.NextReviewTime), null);
+                AppHost.hhv().hii().ShowToast(string.Format(Localizer.ut(-712789304), winRoller.Plan.Word, plan.NextReviewTime), null);
             }
         }
 
         private void RemoveActiveRollerFromHost()
         {
-            AppHost.hhv().hii().DelWordEle((IRollerItem)winRoller);
+            AppHost.hhv().hii().DelWordEle((FloatWindowBase)winRoller);
             winRoller = null;
         }
 
         private void RemoveActiveRoller()
         {
-            DelWordEle((IRollerItem)winRoller);
+            DelWordEle((FloatWindowBase)winRoller);
             winRoller = null;
         }
         #endregion
@@ -1642,11 +1666,11 @@ namespace Dashboard
                 {
                     ReviewPlanHolder holder = new ReviewPlanHolder();
                     holder.plan = plan;
-                    WordRoller wordRoller = new WordRoller();
+                    ReviewPopup2 wordRoller = new ReviewPopup2();
                     // counter runs 1, 2, 3… within a batch, and ThreadLoadReviewPlan resets it to
                     // 0 first. Remote commands pick ids 1 to 9 through FindRollerById.
                     counter++;
-                    wordRoller.eee(holder.plan, counter);
+                    wordRoller.Bind(holder.plan, counter);
                     JoinPoint jp = owner.TsGetNextPoint();
                     // Seeded with counter+1, so the same position in every batch gets the same
                     // offset, from -100 up to 299.
@@ -1662,7 +1686,7 @@ namespace Dashboard
                     UserWord mod = userWords.Where(holder.MatchesPlanWord).FirstOrDefault();
                     if (mod != null && !string.IsNullOrEmpty(mod.StyleConfig))
                     {
-                        wordRoller.eee(mod.StyleConfig);
+                        wordRoller.SetBackgroundColor(mod.StyleConfig);
                     }
                     jp.Num += 1;
                     // Moves the point right past this word plus a gap of 20–119 px, so the next
@@ -1697,6 +1721,35 @@ namespace Dashboard
             public int index;
             public Random random;
             public NoteBookHolder noteHolder;
+
+            internal void ffg()
+            {
+                // Places the notebook's words as review rollers the way ReviewBatchState.PlaceRollers
+                // places a batch: a plan without ReviewId for each word, numbered 1, 2, 3…
+                RollerWindow owner = noteHolder.owner;
+                foreach (UserWord word in words)
+                {
+                    ReviewPlan plan = new ReviewPlan { UserWordId = word.UserWordId, Word = word.Word, NoteId = word.NoteId };
+                    ReviewPopup2 wordRoller = new ReviewPopup2();
+                    index++;
+                    wordRoller.Bind(plan, index);
+                    JoinPoint jp = owner.TsGetNextPoint();
+                    wordRoller.eqy = jp.X + random.Next(-100, 300);
+                    wordRoller.SetValue(Canvas.LeftProperty, jp.X);
+                    wordRoller.SetValue(Canvas.TopProperty, jp.Y);
+                    owner.RollerCanvas.Children.Add(wordRoller);
+                    owner.roller.Add(wordRoller);
+                    owner.canvasWord.Add(wordRoller);
+                    wordRoller.UpdateLayout();
+                    if (!string.IsNullOrEmpty(word.StyleConfig))
+                    {
+                        wordRoller.SetBackgroundColor(word.StyleConfig);
+                    }
+                    jp.Num += 1;
+                    jp.X += (int)wordRoller.ActualWidth + random.Next(20, 120);
+                    jp.ListElement.Add(wordRoller);
+                }
+            }
         }
         #endregion
     }

@@ -16,7 +16,7 @@ namespace Views
     /// <summary>
     /// RollerBall.xaml 的交互逻辑
     /// </summary>
-    public sealed class ReviewPopup2 : FloatWindowBase, System.Windows.Markup.IComponentConnector
+    public sealed partial class ReviewPopup2 : FloatWindowBase
     {
         /// <summary>
         /// Stored and returned only through SetReviewStage/GetReviewStage; nothing else in this
@@ -110,7 +110,7 @@ namespace Views
 
         /// <summary>
         /// Plan must be set before LoadReviewData, which reads Plan.Word. Answer and phonetic text
-        /// are only refreshed when ApplyStyle runs, not here.
+        /// are only refreshed when ApplySettings runs, not here.
         /// </summary>
         public void Bind(ReviewPlan plan, int stage)
         {
@@ -132,7 +132,7 @@ namespace Views
         public void LoadReviewData()
         {
             DbSession session = AppHost.hhv().hio();
-            myWord = _mySqlExt.GetItemById(session, Plan.Word);
+            myWord = _mySqlExt.GetItemByKey(session, Plan.Word);
             HoverItem = _mySqlExt.GetItemByRef(session, Plan.Word);
             // 获取该单词的记忆方法
             myMinds = _mySqlExt.ListItemsById(session, Plan.Word);
@@ -155,7 +155,7 @@ namespace Views
             // _contextMenu is only assigned in Window_Loaded, so this relies on Loaded having run
             // first.
             _contextMenu.IsOpen = true;
-            AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9();
+            AppHost.hhv().hii().PauseRollerSpawning();
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
@@ -166,7 +166,7 @@ namespace Views
             _contextMenu.PlacementTarget = anchorTarget;
             // 设置关闭动作
             _contextMenu.IsVisibleChanged += ContextMenu_IsVisibleChanged;
-            ApplyStyle();
+            ApplySettings();
         }
 
         private void ContextMenu_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
@@ -176,7 +176,7 @@ namespace Views
             // 关闭
             if (isOpen)
             {
-                AppHost.hhv().hii().__nbe5af1aa377c65d0d9094c23();
+                AppHost.hhv().hii().ResumeRollerSpawning();
             }
         }
 
@@ -190,15 +190,15 @@ namespace Views
             if (name == StringTable.ut(-712834065))
             {
                 ClickCount++;
-                AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(this);
+                AppHost.hhv().hii().RemoveRollerItem(this);
             }
             else if (name == StringTable.ut(-712834274))
             {
-                AppHost.hhv().hii().__nbe5af1aa377c65d0d9094c23(this);
+                AppHost.hhv().hii().AddRollerItem(this);
             }
             else if (name == StringTable.ut(-712834289))
             {
-                WordDetailWindow detail = new WordDetailWindow(Plan.Word);
+                WordInfoWindow detail = new WordInfoWindow(Plan.Word);
                 detail.Show();
                 detail.Focus();
             }
@@ -209,25 +209,25 @@ namespace Views
                 bool isPaused = mi.Header.ToString() == StringTable.ut(-712834236);
                 if (isPaused)
                 {
-                    AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(this);
+                    AppHost.hhv().hii().RemoveRollerItem(this);
                     mi.Header = StringTable.ut(-712834177);
                 }
                 else
                 {
-                    AppHost.hhv().hii().__nbe5af1aa377c65d0d9094c23(this);
+                    AppHost.hhv().hii().AddRollerItem(this);
                     mi.Header = StringTable.ut(-712834236);
                 }
             }
             else if (name == StringTable.ut(-712834272))
             {
-                AppHost.hhv().hii().__naa6ae46d5875c0211c4a1595(this);
+                AppHost.hhv().hii().RemoveRollerItemAndRefresh(this);
             }
         }
         #endregion
 
 
 
-        public override void OnSingleClick(FloatWindowBase window, System.Windows.Point point)
+        public override void OnPointerMoved(FloatWindowBase window, System.Windows.Point point)
         {
             // A click within 300 ms of the last accepted single click is taken as a double-click.
             // _clickTime is not updated on that path, so a third quick click is also treated as a
@@ -241,13 +241,13 @@ namespace Views
             }
             _clickTime = System.DateTime.Now;
             // This is incremented before NextHint, so the first click shows tip 1. Tip 0 is
-            // already shown in OnShown.
+            // already shown in OnRollerHovered.
             _requestCount++;
 
             JObject tip = NextHint();
             if (tip != null)
             {
-                AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(tip, Plan.Word);
+                AppHost.hhv().hii().ShowBottomTips(tip, Plan.Word);
             }
             // The clickPlaySound setting picks the Ext3 or Ext4 audio. An empty value, or no row
             // for the word, falls back to Pronouncer.
@@ -259,28 +259,28 @@ namespace Views
                     if (!string.IsNullOrEmpty(myWord.Ext3))
                     {
                         // 播放
-                        AppHost.hhv().hhw().aek(myWord.Ext3, null);
+                        AppHost.hhv().hhw().Play(myWord.Ext3, null);
                     }
                     else
                     {
-                        Pronouncer.wc().wc(Plan.Word);
+                        Pronouncer.GetInstance().Speak(Plan.Word);
                     }
                 }
                 else
                 {
                     if (!string.IsNullOrEmpty(myWord.Ext4))
                     {
-                        AppHost.hhv().hhw().aek(myWord.Ext4, null);
+                        AppHost.hhv().hhw().Play(myWord.Ext4, null);
                     }
                     else
                     {
-                        Pronouncer.wc().wc(Plan.Word);
+                        Pronouncer.GetInstance().Speak(Plan.Word);
                     }
                 }
             }
             else
             {
-                Pronouncer.wc().wc(Plan.Word);
+                Pronouncer.GetInstance().Speak(Plan.Word);
             }
         }
                
@@ -298,22 +298,22 @@ namespace Views
                     if (!string.IsNullOrEmpty(this.myWord.Ext3))
                     {
                         // 播放
-                        AppHost.hhv().hhw().aek(this.myWord.Ext3, null);
+                        AppHost.hhv().hhw().Play(this.myWord.Ext3, null);
                     }
                     else
                     {
-                        AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(this.Plan.Word + StringTable.ut(-712834711), (Brush)null);
+                        AppHost.hhv().hii().ShowToast(this.Plan.Word + StringTable.ut(-712834711), (Brush)null);
                     }
                 }
                 else
                 {
                     if (!string.IsNullOrEmpty(this.myWord.Ext4))
                     {
-                        AppHost.hhv().hhw().aek(this.myWord.Ext4, null);
+                        AppHost.hhv().hhw().Play(this.myWord.Ext4, null);
                     }
                     else
                     {
-                        AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(this.Plan.Word + StringTable.ut(-712834711), (Brush)null);
+                        AppHost.hhv().hii().ShowToast(this.Plan.Word + StringTable.ut(-712834711), (Brush)null);
                     }
                 }
             }
@@ -321,7 +321,7 @@ namespace Views
 
         private void ReviewOnDoubleClick()
         {
-            // Once set, later double-clicks return here. OnHidden also reads this flag to decide
+            // Once set, later double-clicks return here. OnRollerClosed also reads this flag to decide
             // whether to run OnHideMarked.
             if (_isGetWordExt)
             {
@@ -332,21 +332,21 @@ namespace Views
             // A double-click marks the word reviewed with a minute value of 0.
             ReviewPlan reviewPlan = service.MarkReviewed(AppHost.hhv().hio(), Plan.UserWordId, 0);
             // The callback is registered before the confirmation message is shown.
-            this.__n27dc8250549b4ef6618c1c4f(new FenvaVio.Plug.CallBack(OnReviewMarked));
+            this.FadeOut(new FenvaVio.Plug.CallBack(OnReviewMarked));
             if (reviewPlan != null)
             {
-                AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(string.Format(StringTable.ut(-712789304), Plan.Word, reviewPlan.NextReviewTime), (Brush)null);
+                AppHost.hhv().hii().ShowToast(string.Format(StringTable.ut(-712789304), Plan.Word, reviewPlan.NextReviewTime), (Brush)null);
             }
         }
 
-        public override void OnPointerPressed(FloatWindowBase window, System.Windows.Point point)
+        public override void HandleRollerPress(FloatWindowBase window, System.Windows.Point point)
         {
             ClickCount++;
-            AppHost.hhv().hii().__nc9bd3e647eff7782ad952749(this);
-            AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(Plan, point, new FenvaVio.Plug.CallBackInt(OnIntervalChosen));
+            AppHost.hhv().hii().ShowWordRoller(this);
+            AppHost.hhv().hii().ShowPopupAt(Plan, point, new FenvaVio.Plug.CallBackInt(OnIntervalChosen));
         }
 
-        public override void OnShown(FloatWindowBase window)
+        public override void OnRollerHovered(FloatWindowBase window)
         {
             // The icon is shown even when showMind is off.
             mindMapView.Visibility = System.Windows.Visibility.Visible;
@@ -364,23 +364,23 @@ namespace Views
                     // JObject.Parse throws on malformed text, so a stored Mind must be a JSON
                     // object.
                     JObject json = JObject.Parse(mind);
-                    MindMapPanel panel = AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9();
-                    panel.hmh();
-                    Point point = this.hmt();
+                    MindMapPanel panel = AppHost.hhv().hii().GetNotifier();
+                    panel.SetReadOnly(true);
+                    Point point = this.GetLocation();
                     // Cards narrower than 80 px place the mind map 30 px further left.
                     if (this.ActualWidth < 80)
                     {
                         point.X -= 30;
                     }
-                    panel.dwa(point);
-                    panel.dwa(json, null);
+                    panel.SetCenter(point);
+                    panel.Render(json, null);
                     panel.Visibility = System.Windows.Visibility.Visible;
                 }
                 if (myMinds != null && myMinds.Count > 1)
                 {
                     // The flags report whether a previous and a next map exist. For example, with
                     // 3 maps at index 0 they are false and true.
-                    AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(this, _addDay > 0, _addDay < myMinds.Count - 1);
+                    AppHost.hhv().hii().UpdateContextDots(this, _addDay > 0, _addDay < myMinds.Count - 1);
                 }
             }
             if (HoverItem != null && !string.IsNullOrEmpty(HoverItem.HoverTip))
@@ -390,23 +390,23 @@ namespace Views
                 myTips = JArray.Parse(HoverItem.HoverTip);
                 if (myTips.Count > 0)
                 {
-                    AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(myTips[0] as JObject, Plan.Word);
+                    AppHost.hhv().hii().ShowBottomTips(myTips[0] as JObject, Plan.Word);
                 }
             }
         }
 
-        public override void OnHidden(FloatWindowBase window)
+        public override void OnRollerClosed(FloatWindowBase window)
         {
             mindMapView.Visibility = System.Windows.Visibility.Collapsed;
-            AppHost.hhv().hii().__naa6ae46d5875c0211c4a1595();
+            AppHost.hhv().hii().HideBottomTips();
 
             if (_isGetWordExt)
             {
-                __n27dc8250549b4ef6618c1c4f(new FenvaVio.Plug.CallBack(OnHideMarked));
+                FadeOut(new FenvaVio.Plug.CallBack(OnHideMarked));
             }
-            MindMapPanel panel = AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9();
+            MindMapPanel panel = AppHost.hhv().hii().GetNotifier();
             panel.Visibility = System.Windows.Visibility.Collapsed;
-            AppHost.hhv().hii().__n85b908849285f31bc9493552();
+            AppHost.hhv().hii().HideContextMenu();
             wordText.Text = Plan.Word;
         }
 
@@ -433,9 +433,9 @@ namespace Views
             return result;
         }
 
-        public override void ApplyStyle()
+        public override void ApplySettings()
         {
-            base.ApplyStyle();
+            base.ApplySettings();
             string[] padding;
             if (AppHost.hhv().hhx().rollerStyle.showAnswer)
             {
@@ -496,7 +496,7 @@ namespace Views
                 bool isColor = AppHost.hhv().hhx().rollerStyle.background.StartsWith(StringTable.ut(-712777134));
                 if (isColor)
                 {
-                    contentBorder.Background = ColorParser.yj(AppHost.hhv().hhx().rollerStyle.background);
+                    contentBorder.Background = ColorParser.HexColorConvert(AppHost.hhv().hhx().rollerStyle.background);
                 }
                 else
                 {
@@ -507,7 +507,7 @@ namespace Views
                     };
                 }
             }
-            wordText.Foreground = ColorParser.yj(AppHost.hhv().hhx().rollerStyle.foreground);
+            wordText.Foreground = ColorParser.HexColorConvert(AppHost.hhv().hhx().rollerStyle.foreground);
             // Answer and phonetic text share the word's brush instance.
             answerText.Foreground = wordText.Foreground;
             phoneticText.Foreground = wordText.Foreground;
@@ -532,10 +532,10 @@ namespace Views
         /// Tracks the interval under the drag point and toggles highlighting only when it changes.
         /// Staying over the same interval returns early, so dwh is not called again.
         /// </summary>
-        protected override void OnDragMove(double x, double y)
+        protected override void OnSizeChanged(double x, double y)
         {
-            AppHost.hhv().hii().__n81e88dceab657ceee991c37d();
-            ReviewInterval interval = AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(x, y);
+            AppHost.hhv().hii().ShowPopupView();
+            ReviewInterval interval = AppHost.hhv().hii().HitTestPopupView(x, y);
             if (interval == null && _progress != null)
             {
                 _progress.dwh(false);
@@ -562,20 +562,20 @@ namespace Views
         /// Acts only when an interval is held and its hmi() is true. That interval is switched off
         /// with dwh(false) before any scheduling.
         /// </summary>
-        protected override void SubmitReview()
+        protected override void OnDismissed()
         {
-            AppHost.hhv().hii().__ndf9437552cc7a33c8631d675();
+            AppHost.hhv().hii().HidePopupView();
             if (_progress != null && _progress.hmi())
             {
                 _progress.dwh(false);
                 UserWordService service = new UserWordService();
                 DbSession session = AppHost.hhv().hio();
-                __n27dc8250549b4ef6618c1c4f(new FenvaVio.Plug.CallBack(OnReviewSubmitted));
+                FadeOut(new FenvaVio.Plug.CallBack(OnReviewSubmitted));
                 // A Minute of -1 refreshes the word's schedule instead of marking it reviewed.
                 if (_progress.Minute == -1)
                 {
                     service.RefreshReviewSchedule(AppHost.hhv().hio(), Plan.UserWordId);
-                    AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(string.Format(StringTable.ut(-712834415), Plan.Word), (Brush)null);
+                    AppHost.hhv().hii().ShowToast(string.Format(StringTable.ut(-712834415), Plan.Word), (Brush)null);
                 }
                 else
                 {
@@ -586,7 +586,7 @@ namespace Views
                         ReviewPlan reviewPlan = service.MarkReviewed(session, Plan.UserWordId, _progress.Minute);
                         if (reviewPlan != null)
                         {
-                            AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(string.Format(StringTable.ut(-712834400), Plan.Word, reviewPlan.NextReviewTime), (Brush)null);
+                            AppHost.hhv().hii().ShowToast(string.Format(StringTable.ut(-712834400), Plan.Word, reviewPlan.NextReviewTime), (Brush)null);
                         }
                     }
                     else
@@ -596,17 +596,17 @@ namespace Views
                         session.TrackEntity(Plan);
                         Plan.ReviewTime = new DateTime?(DateTime.Now.AddMinutes(_progress.Minute));
                         session.Update(Plan);
-                        AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(string.Format(StringTable.ut(-712834400), Plan.Word, Plan.NextReviewTime), (Brush)null);
+                        AppHost.hhv().hii().ShowToast(string.Format(StringTable.ut(-712834400), Plan.Word, Plan.NextReviewTime), (Brush)null);
                     }
                 }
             }
         }
 
-        protected override void HideMindMap()
+        protected override void HideRoller()
         {
-            MindMapPanel panel = AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9();
+            MindMapPanel panel = AppHost.hhv().hii().GetNotifier();
             panel.Visibility = System.Windows.Visibility.Collapsed;
-            AppHost.hhv().hii().__n85b908849285f31bc9493552();
+            AppHost.hhv().hii().HideContextMenu();
         }
 
         /// <summary>
@@ -655,7 +655,7 @@ namespace Views
                 System.Console.WriteLine(StringTable.ut(-712834332) + elapsed.ToString());
                 return;
             }
-            MindMapPanel panel = AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9();
+            MindMapPanel panel = AppHost.hhv().hii().GetNotifier();
             // Wheel down (negative Delta) moves to the next map. Wheel up and a zero Delta move to
             // the previous one.
             if (e.Delta < 0)
@@ -669,10 +669,10 @@ namespace Views
                     if (!string.IsNullOrEmpty(myResLibraryItem.Mind))
                     {
                         JObject JS = JObject.Parse(myResLibraryItem.Mind);
-                        panel.hmh();
-                        panel.dwa(JS, null);
+                        panel.SetReadOnly(true);
+                        panel.Render(JS, null);
                         panel.Visibility = System.Windows.Visibility.Visible;
-                        AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(this, _addDay > 0, _addDay < myMinds.Count - 1);
+                        AppHost.hhv().hii().UpdateContextDots(this, _addDay > 0, _addDay < myMinds.Count - 1);
                     }
                 }
             }
@@ -685,10 +685,10 @@ namespace Views
                     if (!string.IsNullOrEmpty(myResLibraryItem.Mind))
                     {
                         JObject JS = JObject.Parse(myResLibraryItem.Mind);
-                        panel.hmh();
-                        panel.dwa(JS, null);
+                        panel.SetReadOnly(true);
+                        panel.Render(JS, null);
                         panel.Visibility = System.Windows.Visibility.Visible;
-                        AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(this, _addDay > 0, _addDay < myMinds.Count - 1);
+                        AppHost.hhv().hii().UpdateContextDots(this, _addDay > 0, _addDay < myMinds.Count - 1);
                     }
                 }
             }
@@ -702,118 +702,20 @@ namespace Views
             if (string.IsNullOrEmpty(color))
             {
                 _isCustomColor = false;
-                this.ApplyStyle();
+                this.ApplySettings();
             }
             else
             {
                 _isCustomColor = true;
-                this.contentBorder.Background = ColorParser.yj(color);
+                this.contentBorder.Background = ColorParser.HexColorConvert(color);
             }
         }
 
-        #region 初始化组件
-        internal System.Windows.Controls.MenuItem ShowMenuItem;
-        internal System.Windows.Controls.MenuItem FavoriteMenuItem;
-        internal System.Windows.Controls.MenuItem DetailMenuItem;
-        internal System.Windows.Controls.MenuItem PinMenuItem;
-        internal System.Windows.Controls.MenuItem TopMenuItem;
-        internal System.Windows.Controls.MenuItem PlayMenuItem;
-        internal System.Windows.Controls.Border contentBorder;
-        internal ScaleTransform zoomTransform;
-        internal System.Windows.Controls.TextBlock wordText;
-        internal System.Windows.Controls.TextBlock phoneticText;
-        internal System.Windows.Controls.TextBlock answerText;
-        internal ContextMenuAnchor anchorTarget;
-        internal IconShape mindMapView;
-        internal System.Windows.Controls.Border hintBorder;
-        /// <summary>
-        /// Makes InitializeComponent load the XAML only once.
-        /// </summary>
-        private bool _contentLoaded;
-
-        [System.Diagnostics.DebuggerNonUserCode, System.CodeDom.Compiler.GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (this._contentLoaded)
-            {
-                return;
-            }
-            this._contentLoaded = true;
-            Uri resourceLocator = new Uri(StringTable.ut(-712834529), UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocator);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCode, System.CodeDom.Compiler.GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        internal System.Delegate CreateHandler(System.Type delegateType, string handler)
-        {
-            System.Delegate result = System.Delegate.CreateDelegate(delegateType, this, handler);
-            return result;
-        }
-
-        [System.Diagnostics.DebuggerNonUserCode, System.CodeDom.Compiler.GeneratedCode("PresentationBuildTasks", "4.0.0.0"), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.ShowMenuItem = (System.Windows.Controls.MenuItem)target;
-                    this.ShowMenuItem.Click += new System.Windows.RoutedEventHandler(this.MenuItem_Click);
-                    return;
-                case 2:
-                    this.FavoriteMenuItem = (System.Windows.Controls.MenuItem)target;
-                    this.FavoriteMenuItem.Click += new System.Windows.RoutedEventHandler(this.MenuItem_Click);
-                    return;
-                case 3:
-                    this.DetailMenuItem = (System.Windows.Controls.MenuItem)target;
-                    this.DetailMenuItem.Click += new System.Windows.RoutedEventHandler(this.MenuItem_Click);
-                    return;
-                case 4:
-                    this.PinMenuItem = (System.Windows.Controls.MenuItem)target;
-                    this.PinMenuItem.Click += new System.Windows.RoutedEventHandler(this.MenuItem_Click);
-                    return;
-                case 5:
-                    this.TopMenuItem = (System.Windows.Controls.MenuItem)target;
-                    this.TopMenuItem.Click += new System.Windows.RoutedEventHandler(this.MenuItem_Click);
-                    return;
-                case 6:
-                    this.PlayMenuItem = (System.Windows.Controls.MenuItem)target;
-                    this.PlayMenuItem.Click += new System.Windows.RoutedEventHandler(this.MenuItem_Click);
-                    return;
-                case 7:
-                    this.contentBorder = (System.Windows.Controls.Border)target;
-                    return;
-                case 8:
-                    this.zoomTransform = (ScaleTransform)target;
-                    return;
-                case 9:
-                    this.wordText = (System.Windows.Controls.TextBlock)target;
-                    return;
-                case 10:
-                    this.phoneticText = (System.Windows.Controls.TextBlock)target;
-                    return;
-                case 11:
-                    this.answerText = (System.Windows.Controls.TextBlock)target;
-                    return;
-                case 12:
-                    this.anchorTarget = (ContextMenuAnchor)target;
-                    return;
-                case 13:
-                    this.mindMapView = (IconShape)target;
-                    return;
-                case 14:
-                    this.hintBorder = (System.Windows.Controls.Border)target;
-                    return;
-                default:
-                    this._contentLoaded = true;
-                    return;
-            }
-        }
-        #endregion
 
         #region 函数执行结果对应的事件
         private void OnReviewMarked()
         {
-            AppHost.hhv().hii().__nc56ffbe2811617f2fea4722d(this);
+            AppHost.hhv().hii().DelWordEle(this);
         }
 
         /// <summary>
@@ -822,33 +724,33 @@ namespace Views
         /// </summary>
         private void OnIntervalChosen(int seconds)
         {
-            AppHost.hhv().hii().__nf8630541ee801b85599a58e4();
+            AppHost.hhv().hii().HidePopupWindow();
             if (seconds == 0)
             {
                 return;
             }
             UserWordService service = new UserWordService();
             ReviewPlan reviewPlan = service.MarkReviewed(AppHost.hhv().hio(), Plan.UserWordId, 0);
-            this.__n27dc8250549b4ef6618c1c4f(new FenvaVio.Plug.CallBack(this.OnIntervalMarked));
+            this.FadeOut(new FenvaVio.Plug.CallBack(this.OnIntervalMarked));
             if (reviewPlan != null)
             {
-                AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(string.Format(StringTable.ut(-712789304), Plan.Word, reviewPlan.NextReviewTime), (Brush)null);
+                AppHost.hhv().hii().ShowToast(string.Format(StringTable.ut(-712789304), Plan.Word, reviewPlan.NextReviewTime), (Brush)null);
             }
         }
 
         private void OnIntervalMarked()
         {
-            AppHost.hhv().hii().__nc56ffbe2811617f2fea4722d(this);
+            AppHost.hhv().hii().DelWordEle(this);
         }
 
         private void OnHideMarked()
         {
-            AppHost.hhv().hii().__nc56ffbe2811617f2fea4722d(this);
+            AppHost.hhv().hii().DelWordEle(this);
         }
 
         private void OnReviewSubmitted()
         {
-            AppHost.hhv().hii().__nc56ffbe2811617f2fea4722d(this);
+            AppHost.hhv().hii().DelWordEle(this);
         }
 
         #endregion
