@@ -50,7 +50,7 @@ namespace Dashboard
                     return;
             }
             AppHost.hhv().hhx().dictRootOption.isOpen = OpenCheckBox.IsChecked.Value;
-            if (!OpenCheckBox.IsChecked.Value) AppHost.hhv().hii().RemoveRootRollers();
+            if (!OpenCheckBox.IsChecked.Value) AppHost.hhv().hii().ClearMessageRollers();
             SaveOption();
         }
 
