@@ -51,6 +51,13 @@ namespace FenvaVio.Tests
         public void PauseRollerSpawning() { }
         public void ResumeRollerSpawning() { }
         public Dashboard.WordLookupWindow GetMenu() { return null; }
+        public void DelWordEle(Dashboard.FloatWindowBase element) { }
+        public void RemoveRollerItemAndRefresh(Dashboard.FloatWindowBase element) { }
+        public Dashboard.MindMapPanel GetNotifier() { return null; }
+        public bool SetSidePanelVisible(bool visible) { return false; }
+        public void MarkAdded(Dashboard.WordRoller roller) { }
+        public void RemoveAdded(Dashboard.WordRoller roller) { }
+        public void RefreshReviewView() { }
     }
 
     /// <summary>

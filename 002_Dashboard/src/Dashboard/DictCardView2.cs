@@ -67,7 +67,7 @@ namespace Dashboard
         public override void HandleRollerPress(FloatWindowBase sender, Point point)
         {
             base.HandleRollerPress(sender, point);  
-            AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9();
+            AppHost.hhv().hii().PauseRollerSpawning();
             ClickDispatcher.cjj(this.GetRoot(), () => { }, point);
         }
 
@@ -80,7 +80,7 @@ namespace Dashboard
             if (isHover) return;
             isHover = true;
             string _string = string.Format(Localizer.ut(-712834656), this.GetRoot().RootName);
-            AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(_string, null);
+            AppHost.hhv().hii().ShowToast(_string, null);
             UserWordService _ui = new UserWordService();
             _ui.afn(GetRoot(), DateTime.Now.AddDays(1));
             ReLoadPlanTime();
@@ -99,8 +99,8 @@ namespace Dashboard
                 CurrReviewTime = System.DateTime.Now.ToString(Localizer.ut(-712782428)), //当前复习时间
                 OriginalReviewTime = GetRoot().ReviewTime, //上一次复习时间
             };
-            // Both callbacks return null, so nothing here uses the response.
-            ApiClient.ze(this, Localizer.ut(-712834527), _params, x => null, x => null);
+            // Both callbacks are empty, so nothing here uses the response.
+            ApiClient.ze(this, Localizer.ut(-712834527), _params, x => { }, x => { });
         }
 
         private void ReLoadPlanTime()
@@ -124,10 +124,10 @@ namespace Dashboard
 
         protected override void OnSizeChanged(double _x, double _y)
         {
-            AppHost.hhv().hii().__n81e88dceab657ceee991c37d();
+            AppHost.hhv().hii().ShowPopupView();
             // This local shares the field's name, so below, the bare name is the new interval and
             // this.AddPlanTime is the previous one.
-            ReviewInterval AddPlanTime = AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(_x, _y);
+            ReviewInterval AddPlanTime = AppHost.hhv().hii().HitTestPopupView(_x, _y);
 
             if (AddPlanTime == null && this.AddPlanTime != null) this.AddPlanTime.dwh(false);
 
@@ -144,7 +144,7 @@ namespace Dashboard
 
         protected override void OnDismissed()
         {
-            AppHost.hhv().hii().__ndf9437552cc7a33c8631d675();
+            AppHost.hhv().hii().HidePopupView();
             // Nothing is scheduled unless the remembered interval exists and its hmi() is true.
             if (AddPlanTime != null && AddPlanTime.hmi())
             {
@@ -160,7 +160,7 @@ namespace Dashboard
                     gotoLearn_RootPage();
 
                     string _string = string.Format(Localizer.ut(-712834656), this.GetRoot().RootName);
-                    AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(_string, null);
+                    AppHost.hhv().hii().ShowToast(_string, null);
                 }
                 else if (AddPlanTime.Minute == -2) //计划为今天
                 {
@@ -168,7 +168,7 @@ namespace Dashboard
                     gotoLearn_RootPage();
 
                     string _string = string.Format(Localizer.ut(-712834613), this.GetRoot().RootName);
-                    AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(_string, null);
+                    AppHost.hhv().hii().ShowToast(_string, null);
                 }
                 else
                 {
@@ -176,7 +176,7 @@ namespace Dashboard
                     // message shows the root's ReviewTime.
                     _ui.afn(GetRoot(), DateTime.Now.AddMinutes(AddPlanTime.Minute));
                     string _string = string.Format(Localizer.ut(-712834792), this.GetRoot().ReviewTime);
-                    AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(_string, null);
+                    AppHost.hhv().hii().ShowToast(_string, null);
                 }
             }
         } 
@@ -193,12 +193,12 @@ namespace Dashboard
 
         private void RemoveFromRoller()
         {
-            AppHost.hhv().hii().__nc56ffbe2811617f2fea4722d(this);
+            AppHost.hhv().hii().DelWordEle(this);
         }
 
         private void RemoveAfterPlan()
         {
-            AppHost.hhv().hii().__nc56ffbe2811617f2fea4722d(this);
+            AppHost.hhv().hii().DelWordEle(this);
         }
     }
 }

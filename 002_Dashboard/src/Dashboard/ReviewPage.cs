@@ -39,16 +39,16 @@ namespace Dashboard
 			erf(true);
 		}
 
-		public override void OnNavigatedTo(IRollerItem listControl)
+		public override void OnRollerHovered(IRollerItem listControl)
 		{
-			base.OnNavigatedTo(listControl);
+			base.OnRollerHovered(listControl);
 
 			SetMode(1);
 		}
 
-		public override void OnNavigatedFrom(IRollerItem listControl)
+		public override void OnRollerClosed(IRollerItem listControl)
 		{
-			base.OnNavigatedFrom(listControl);
+			base.OnRollerClosed(listControl);
 
 			SetMode(0);
 
@@ -70,7 +70,7 @@ namespace Dashboard
 				}
 				__n27dc8250549b4ef6618c1c4f(delegate
 				{
-					AppHost.hhv().hii().__nc56ffbe2811617f2fea4722d(this);
+					AppHost.hhv().hii().DelWordEle(this);
 				});
 			}
 		}
@@ -97,7 +97,7 @@ namespace Dashboard
 		private void OnLoaded(object sender, RoutedEventArgs e)
 		{
 			SetMode(0);
-			ApplyRollerScale();
+			ApplySettings();
 
 			foreach (OptionButton child in OptionsPanel.Children)
 			{
@@ -123,7 +123,7 @@ namespace Dashboard
 					bool playSound = AppHost.hhv().hhx().practiceSelect.playSound;
 					if (playSound)
 					{
-						AppHost.hhv().hhw().aek(currentDirectory + "\\Ding.wav", null);
+						AppHost.hhv().hhw().Play(currentDirectory + "\\Ding.wav", null);
 					}
 
 					var ctx = AppHost.hhv().hit();
@@ -132,8 +132,8 @@ namespace Dashboard
 					Plan.Result = 1;
 					Plan.FactReviewTime = DateTime.Now;
 					ctx.Update(Plan);
-					ReviewLogger.apx(ctx, ReviewStep.Review);
-					AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9("index=" + 3);
+					UserScoreService.apx(ctx, ju.ReviewWord);
+					AppHost.hhv().hii().ShowTip("index=" + 3);
 				}
 				else
 				{
@@ -142,7 +142,7 @@ namespace Dashboard
 					bool playSound2 = AppHost.hhv().hhx().practiceSelect.playSound;
 					if (playSound2)
 					{
-						AppHost.hhv().hhw().aek(currentDirectory2 + "\\Ding2.wav", null);
+						AppHost.hhv().hhw().Play(currentDirectory2 + "\\Ding2.wav", null);
 					}
 
 					var ctx2 = AppHost.hhv().hit();
@@ -159,9 +159,19 @@ namespace Dashboard
 			}
 		}
 
-		public override void ApplyRollerScale()
+		/// <summary>
+		/// The hint lines: how many answers this card has taken, and the right answer once one is
+		/// chosen.
+		/// </summary>
+		private void UpdateView()
 		{
-			base.ApplyRollerScale();
+			DetailText.Text = answeredCount.ToString();
+			NoteText.Text = Plan.Result > 0 ? testOption.ListOption[testOption.RightIndex] : string.Empty;
+		}
+
+		public override void ApplySettings()
+		{
+			base.ApplySettings();
 
 			RollerScale.ScaleX = AppHost.hhv().hhx().basic.rollerScaleSize;
 			RollerScale.ScaleY = AppHost.hhv().hhx().basic.rollerScaleSize;

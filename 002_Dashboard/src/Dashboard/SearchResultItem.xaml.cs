@@ -93,14 +93,14 @@ namespace Dashboard {
         /// nothing beyond the first call.
         /// </summary>
         private void MenuItem_Click(object sender, System.Windows.RoutedEventArgs e) {
-            AppHost.hhv().hii().__nbe5af1aa377c65d0d9094c23();
+            AppHost.hhv().hii().ResumeRollerSpawning();
             System.Windows.Controls.MenuItem item = sender as System.Windows.Controls.MenuItem;
             string name = item.Name;
             switch( name ){
-            case "MenuItem_AddToPlan":
+            case "ReviewMenuItem":
                 this.OnPointerMoved(this, this.hmt());
                 break;
-            case "AddToPlan":
+            case "AddMenuItem":
             {
                 // Builds a fresh row with a new GUID as key, the current local time, the stored
                 // plan id and the word's text and id, inserts it, then passes OnPlanResultSaved on
@@ -125,7 +125,7 @@ namespace Dashboard {
             // triggers the call, and hiding it does nothing.
             bool visible = System.Convert.ToBoolean(e.NewValue);
             if ((visible == true)) {
-                AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9();
+                AppHost.hhv().hii().PauseRollerSpawning();
             }
         }
         
@@ -138,11 +138,11 @@ namespace Dashboard {
         }
         
         private void OnPlanResultSaved() {
-            AppHost.hhv().hii().__naa6ae46d5875c0211c4a1595(this);
+            AppHost.hhv().hii().RemoveRollerItemAndRefresh(this);
         }
         
         private void OnNoteJoined() {
-            AppHost.hhv().hii().__naa6ae46d5875c0211c4a1595(this);
+            AppHost.hhv().hii().RemoveRollerItemAndRefresh(this);
         }
         
         private void JoinNote(NoteInfo note) {
@@ -162,7 +162,7 @@ namespace Dashboard {
             // With no notebook at all, shows a message asking for a default notebook and turns
             // auto-join off so that resizes stop retrying.
             if (noteBook == null) {
-                AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9("请确保我的笔记存在一个默认笔记本。", (System.Windows.Media.Brush)null);
+                AppHost.hhv().hii().ShowToast("请确保我的笔记存在一个默认笔记本。", (System.Windows.Media.Brush)null);
                 this.autoJoinNote = false;
                 return;
             }
@@ -205,7 +205,7 @@ namespace Dashboard {
             // Marking the routed Click handled keeps it from bubbling on to handlers higher up. A
             // Tag that is not a NoteInfo passes null on to AddToNote.
             e.Handled = true;
-            AppHost.hhv().hii().__nbe5af1aa377c65d0d9094c23();
+            AppHost.hhv().hii().ResumeRollerSpawning();
             System.Windows.Controls.MenuItem item = sender as System.Windows.Controls.MenuItem;
             if ((item.Tag != null)) {
                 FenvaVio.Plug.Model.Net.NoteInfo note = (item.Tag as FenvaVio.Plug.Model.Net.NoteInfo);
@@ -217,7 +217,7 @@ namespace Dashboard {
             // Same handling as NoteMenuItem_Click, but the note goes to JoinNote; a Tag that is
             // not a NoteInfo passes null.
             e.Handled = true;
-            AppHost.hhv().hii().__nbe5af1aa377c65d0d9094c23();
+            AppHost.hhv().hii().ResumeRollerSpawning();
             System.Windows.Controls.MenuItem item = sender as System.Windows.Controls.MenuItem;
             if ((item.Tag != null)) {
                 FenvaVio.Plug.Model.Net.NoteInfo note = (item.Tag as FenvaVio.Plug.Model.Net.NoteInfo);
@@ -229,7 +229,7 @@ namespace Dashboard {
         }
 
         protected override void OnDismissed() {
-            AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9(false);
+            AppHost.hhv().hii().SetSidePanelVisible(false);
             // If reviewInterval exists and hmi() is true, dwh(false) is called on it before
             // joining the note in its Tag; a Tag that is not a NoteInfo skips the join.
             if (reviewInterval != null && reviewInterval.hmi()) {

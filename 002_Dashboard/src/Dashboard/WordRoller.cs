@@ -16,7 +16,7 @@ using System.Diagnostics;
 
 namespace Dashboard
 {
-	public sealed class WordRoller : FloatWindowBase, System.Windows.Markup.IComponentConnector
+	public sealed partial class WordRoller : FloatWindowBase
 	{
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		private WordLibraryItem currentWord;
@@ -27,40 +27,6 @@ namespace Dashboard
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		private string planId;
 
-		internal MenuItem MenuItemOne;
-
-		internal MenuItem MenuItemTwo;
-
-		internal MenuItem MenuItemThree;
-
-		internal MenuItem MenuItemFour;
-
-		internal MenuItem MenuItemFive;
-
-		internal MenuItem MenuItemSix;
-
-		internal Border RollerBorder;
-
-		internal ScaleTransform RollerScale;
-
-		internal System.Windows.Media.Effects.DropShadowEffect ShadowEffect;
-
-		internal Border TitleBorder;
-
-		internal Border DescBorder;
-
-		internal TextBlock DescText;
-
-		internal TextBlock TitleText;
-
-		internal TipItem WordPanel;
-
-		internal ContextMenuAnchor PlacementAnchor;
-
-		internal IconShape RollerPanel;
-
-		private bool contentLoaded;
-
 		private ContextMenu contextMenu = null;
 
 		private List<WSentence> sentences = new List<WSentence>();
@@ -69,7 +35,7 @@ namespace Dashboard
 
 		private int sentenceIndex = 0;
 
-		private DictHit dictHit = null;
+		private ReviewInterval dictHit = null;
 
 		private DateTime startTime = DateTime.Now;
 
@@ -138,7 +104,7 @@ namespace Dashboard
 		{
 			e.Handled = true;
 			contextMenu.IsOpen = true;
-			AppHost.GetInstance().GetRollerManager().GetNotifier();
+			AppHost.GetInstance().hii().PauseRollerSpawning();
 		}
 
 		private void OnLoaded(object sender, RoutedEventArgs e)
@@ -154,7 +120,7 @@ namespace Dashboard
 			bool hidden = !System.Convert.ToBoolean(e.NewValue);
 			if (hidden)
 			{
-				AppHost.GetInstance().GetRollerManager().ResumeRolling();
+				AppHost.GetInstance().hii().ResumeRollerSpawning();
 			}
 		}
 
@@ -187,7 +153,7 @@ namespace Dashboard
 			bool noNoteBook = noteBook == null;
 			if (noNoteBook)
 			{
-				AppHost.GetInstance().GetRollerManager().ShowTip(ResourceStrings.Get(-712834924), null);
+				AppHost.GetInstance().hii().ShowToast(ResourceStrings.Get(-712834924), null);
 			}
 			else
 			{
@@ -199,7 +165,7 @@ namespace Dashboard
 				{
 					text = text + ResourceStrings.Get(-712785933) + reviewPlan.NextReviewTime;
 				}
-				AppHost.GetInstance().GetRollerManager().ShowTip(text, null);
+				AppHost.GetInstance().hii().ShowToast(text, null);
 				LearnPlanResult learnPlanResult = new LearnPlanResult();
 				learnPlanResult.CreateTime = new DateTime?(DateTime.Now);
 				learnPlanResult.PlanId = this.GetPlanId();
@@ -208,8 +174,8 @@ namespace Dashboard
 				learnPlanResult.WordId = this.CurrentWord.WordId;
 				learnPlanResult.SynchVersion = new int?(SyncVersion.GetNext(true));
 				AppHost.GetInstance().GetPlanDb().Insert(learnPlanResult);
-				TextChecker.RunOnUiThread(new CallBack(OnWordAdded), null);
-				AppHost.GetInstance().GetReviewView().Refresh();
+				base.Dispatcher.BeginInvoke(new CallBack(OnWordAdded), null);
+				AppHost.GetInstance().hii().RefreshReviewView();
 			}
 		}
 
@@ -221,16 +187,16 @@ namespace Dashboard
 		public override void OnRollerClosed(FloatWindowBase roller)
 		{
 			RollerPanel.Visibility = Visibility.Collapsed;
-			AppHost.GetInstance().GetRollerManager().HideTips();
+			AppHost.GetInstance().hii().HideBottomTips();
 			bool added = addedToNote;
 			if (added)
 			{
-				TextChecker.RunOnUiThread(new CallBack(OnAddedRollerClosed), null);
+				base.Dispatcher.BeginInvoke(new CallBack(OnAddedRollerClosed), null);
 			}
-			RollerNotifier notifier = AppHost.GetInstance().GetRollerManager().GetNotifier();
+			MindMapPanel notifier = AppHost.GetInstance().hii().GetNotifier();
 			notifier.Visibility = Visibility.Collapsed;
-			WordPanel.Title = CurrentWord.Word;
-			WordPanel.Detail = tipDetail;
+			WordPanel.ii1i1i1IIlll = CurrentWord.Word;
+			WordPanel.l1lilliIililI = tipDetail;
 		}
 
 		public WSentence GetCurrentSentence()
@@ -273,7 +239,7 @@ namespace Dashboard
 						{
 							s = dictInfo.GetFirstDesc();
 						}
-						MatchCollection matchCollection = TextChecker.Matches(ResourceStrings.Get(-712777411), s);
+						MatchCollection matchCollection = TextChecker.aqx(ResourceStrings.Get(-712777411), s);
 						int num = 0;
 						foreach (Match match in matchCollection)
 						{
@@ -332,7 +298,7 @@ namespace Dashboard
 
 		protected override void HideRoller()
 		{
-			RollerNotifier notifier = AppHost.GetInstance().GetRollerManager().GetNotifier();
+			MindMapPanel notifier = AppHost.GetInstance().hii().GetNotifier();
 			notifier.Visibility = Visibility.Collapsed;
 		}
 
@@ -351,98 +317,14 @@ namespace Dashboard
 			}
 		}
 
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
-		public void InitializeComponent()
-		{
-			bool loaded = contentLoaded;
-			if (!loaded)
-			{
-				contentLoaded = true;
-				Uri resourceLocator = new Uri(ResourceStrings.Get(-712834817), UriKind.Relative);
-				Application.LoadComponent(this, resourceLocator);
-			}
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		internal System.Delegate CreateRollerDelegate(Type delegateType, string handler)
-		{
-			System.Delegate result = Delegate.CreateDelegate(delegateType, this, handler);
-			return result;
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
-		void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				MenuItemOne = (MenuItem)target;
-				MenuItemOne.Click += new RoutedEventHandler(OnMenuItemClick);
-				return;
-			case 2:
-				MenuItemTwo = (MenuItem)target;
-				MenuItemTwo.Click += new RoutedEventHandler(OnMenuItemClick);
-				return;
-			case 3:
-				MenuItemThree = (MenuItem)target;
-				MenuItemThree.Click += new RoutedEventHandler(OnMenuItemClick);
-				return;
-			case 4:
-				MenuItemFour = (MenuItem)target;
-				MenuItemFour.Click += new RoutedEventHandler(OnMenuItemClick);
-				return;
-			case 5:
-				MenuItemFive = (MenuItem)target;
-				MenuItemFive.Click += new RoutedEventHandler(OnMenuItemClick);
-				return;
-			case 6:
-				MenuItemSix = (MenuItem)target;
-				MenuItemSix.Click += new RoutedEventHandler(OnMenuItemClick);
-				return;
-			case 7:
-				RollerBorder = (Border)target;
-				return;
-			case 8:
-				RollerScale = (ScaleTransform)target;
-				return;
-			case 9:
-				ShadowEffect = (System.Windows.Media.Effects.DropShadowEffect)target;
-				return;
-			case 10:
-				TitleBorder = (Border)target;
-				return;
-			case 11:
-				DescBorder = (Border)target;
-				return;
-			case 12:
-				DescText = (TextBlock)target;
-				return;
-			case 13:
-				TitleText = (TextBlock)target;
-				return;
-			case 14:
-				WordPanel = (TipItem)target;
-				return;
-			case 15:
-				PlacementAnchor = (ContextMenuAnchor)target;
-				return;
-			case 16:
-				RollerPanel = (IconShape)target;
-				return;
-			default:
-				contentLoaded = true;
-				break;
-			}
-		}
-
 		private void OnWordAdded()
 		{
-			AppHost.GetInstance().GetRollerManager().MarkAdded(this);
+			AppHost.GetInstance().hii().MarkAdded(this);
 		}
 
 		private void OnAddedRollerClosed()
 		{
-			AppHost.GetInstance().GetRollerManager().RemoveAdded(this);
+			AppHost.GetInstance().hii().RemoveAdded(this);
 		}
 	}
 }

@@ -23,4 +23,25 @@ public interface IRollerHost
 
     /// <summary>The word look-up popup that the roller opens for a word.</summary>
     WordLookupWindow GetMenu();
+
+    /// <summary>Takes a roller off the canvas and out of every list.</summary>
+    void DelWordEle(FloatWindowBase element);
+
+    /// <summary>Same as DelWordEle.</summary>
+    void RemoveRollerItemAndRefresh(FloatWindowBase element);
+
+    /// <summary>The mind map panel shown beside a hovered roller.</summary>
+    MindMapPanel GetNotifier();
+
+    /// <summary>Shows or hides the side panel; true when it was just shown.</summary>
+    bool SetSidePanelVisible(bool visible);
+
+    /// <summary>Notes a learn-plan roller whose word was just added to a notebook (RollerWindow lacks it).</summary>
+    void MarkAdded(WordRoller roller);
+
+    /// <summary>Forgets a learn-plan roller noted by MarkAdded, when it closes (RollerWindow lacks it).</summary>
+    void RemoveAdded(WordRoller roller);
+
+    /// <summary>Reloads the review view after a learn-plan word joins the review plan (WordRoller's GetReviewView().Refresh(); RollerWindow lacks it).</summary>
+    void RefreshReviewView();
 }

@@ -3,3 +3,8 @@ namespace System.Windows
 {
     public class Window { }
 }
+namespace System.Windows.Controls
+{
+    public class UserControl { }
+    public class Canvas { }
+}
