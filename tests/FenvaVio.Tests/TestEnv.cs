@@ -52,6 +52,8 @@ namespace FenvaVio.Tests
         public void ResumeRollerSpawning() { }
         public Dashboard.WordLookupWindow GetMenu() { return null; }
         public void SaveConfig() { }
+        public void MarkAdded(Dashboard.WordRoller roller) { }
+        public void RemoveAdded(Dashboard.WordRoller roller) { }
         public void ShowBottomTips(Newtonsoft.Json.Linq.JObject jObj, string no) { }
         public void ShowPopupAt(FenvaVio.Plug.Model.Spirit4.ReviewPlan style, System.Windows.Point location, FenvaVio.Plug.CallBackInt timeOut = null) { }
         public void HidePopupWindow() { }

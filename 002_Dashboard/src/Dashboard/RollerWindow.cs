@@ -1193,6 +1193,22 @@ namespace Dashboard
             roller.Add((IRoller)bubble);
         }
 
+        public void MarkAdded(WordRoller roller)
+        {
+            canvasWordFiveLine.Add(roller);
+        }
+
+        public void RemoveAdded(WordRoller roller)
+        {
+            canvasWordFiveLine.Remove(roller);
+        }
+
+        public void SaveConfig()
+        {
+            // The user config goes to the server with the token, as the skin picker saves it.
+            ApiClient.ze(this, Localizer.ut(-712817885), new RequestPayload<string, string>(AppHost.hhv().hid().token, Newtonsoft.Json.JsonConvert.SerializeObject(AppHost.hhv().hhx())), result => { }, error => { });
+        }
+
         public void ClearMessageRollers()
         {
             foreach (MessageRoller item in canvasWordLearning2)

@@ -118,4 +118,10 @@ public interface IRollerHost
 
     /// <summary>The first bottom-bar note line that is not Chinese, or empty.</summary>
     string GetFirstTipText();
+
+    /// <summary>Keeps a learn-plan roller whose word was just added to a note book.</summary>
+    void MarkAdded(WordRoller roller);
+
+    /// <summary>Lets go of a learn-plan roller kept by MarkAdded, when it closes.</summary>
+    void RemoveAdded(WordRoller roller);
 }
