@@ -82,7 +82,7 @@ namespace FenvaVio.Tests
         public void HideDimOverlay() { }
         public bool IsDimOverlayVisible() { return false; }
         public ChatRoller GetBarrage() { return null; }
-        public string GetFirstTipText() { return string.Empty; }
+        public string GetSelectedWord() { return null; }
     }
 
     /// <summary>

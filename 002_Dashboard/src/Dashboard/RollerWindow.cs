@@ -891,6 +891,11 @@ namespace Dashboard
             return leftmost;
         }
 
+        public string GetSelectedWord()
+        {
+            return winRoller == null ? null : winRoller.Plan.Word;
+        }
+
         public ChatRoller GetBarrage()
         {
             // Same leftmost search, limited to chat rollers.

@@ -30,6 +30,7 @@ namespace Dashboard
 				base.DispatcherUnhandledException += OnDispatcherUnhandledException;
 				TaskScheduler.UnobservedTaskException += OnUnobservedTaskException;
 				AppDomain.CurrentDomain.UnhandledException += OnDomainUnhandledException;
+				new MainWindow().Show();
 			}
 		}
 

@@ -116,8 +116,8 @@ public interface IRollerHost
     /// <summary>The leftmost chat roller, or null.</summary>
     ChatRoller GetBarrage();
 
-    /// <summary>The first bottom-bar note line that is not Chinese, or empty.</summary>
-    string GetFirstTipText();
+    /// <summary>The word of the selected review roller, or null when none is selected.</summary>
+    string GetSelectedWord();
 
     /// <summary>Keeps a learn-plan roller whose word was just added to a note book.</summary>
     void MarkAdded(WordRoller roller);
