@@ -50,7 +50,7 @@ namespace FenvaVio.Tests
         public void HideBottomTips() { }
         public void PauseRollerSpawning() { }
         public void ResumeRollerSpawning() { }
-        public Dashboard.WordLookupWindow GetMenu() { return null; }
+        public Views.ReviewPopup GetMenu() { return null; }
         public void SaveConfig() { }
         public void MarkAdded(Dashboard.WordRoller roller) { }
         public void RemoveAdded(Dashboard.WordRoller roller) { }

@@ -308,7 +308,7 @@ namespace Dashboard
             this.NoCommentsPanel.Visibility = Visibility.Collapsed;
             this.EditorGrid.Visibility = Visibility.Visible;
             this.EditorOverlay.Visibility = Visibility.Collapsed;
-            AppHost.hhv().hii().GetMenu().SetFavoriteOn();
+            AppHost.hhv().hii().GetMenu().MarkFavorite();
             this.ContentEditor.Focus();
         }
 

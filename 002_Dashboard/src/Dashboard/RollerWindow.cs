@@ -38,7 +38,7 @@ namespace Dashboard
         private LayoutHelper layoutHelper = new LayoutHelper();
         private UserWordService reviewService = new UserWordService();
         private bool rollingPause = false;
-        private WordLookupWindow BxMenu = null;
+        private ReviewPopup BxMenu = null;
         private SearchHook searchHook = null;
         private ReviewPopup2 winRoller = null;
         private DateTime lastMessageTime = DateTime.Now.AddDays(-1d);
@@ -79,7 +79,7 @@ namespace Dashboard
             SidePanelView.SetValue(Canvas.LeftProperty, left);
 
             Console.WriteLine("屏幕宽度" + this.ActualWidth.ToString() + ",    高度:" + this.ActualHeight.ToString());
-            BxMenu = new WordLookupWindow();
+            BxMenu = new ReviewPopup();
             // Shown at 0.01 opacity and hidden again at once, so the popup window exists before
             // first use without a visible flash. Full opacity is then restored for later shows.
             BxMenu.Opacity = 0.01;
@@ -144,7 +144,7 @@ namespace Dashboard
             e.Handled = true;
             if (BxMenu != null && BxMenu.Visibility == Visibility.Visible)
             {
-                BxMenu.SaveAndHide();
+                BxMenu.CompleteAndClose();
                 ResumeRollerSpawning();
             }
             else
@@ -158,7 +158,7 @@ namespace Dashboard
             e.Handled = true;
             if (BxMenu != null && BxMenu.Visibility == Visibility.Visible)
             {
-                BxMenu.SaveAndHide();
+                BxMenu.CompleteAndClose();
                 ResumeRollerSpawning();
             }
             else
@@ -616,7 +616,7 @@ namespace Dashboard
         {
             if (this.BxMenu != null && this.BxMenu.Visibility == Visibility.Visible)
             {
-                BxMenu.SaveAndHide();
+                BxMenu.CompleteAndClose();
                 ResumeRollerSpawning();
             }
             else
@@ -757,10 +757,10 @@ namespace Dashboard
             // Created here only if the window was never loaded.
             if (BxMenu == null)
             {
-                BxMenu = new WordLookupWindow();
+                BxMenu = new ReviewPopup();
             }
             BxMenu.Opacity = 0.01;
-            BxMenu.SetResultCallback(timeOut);
+            BxMenu.SetCallback(timeOut);
             // Flips the popup to the other side of the point when it would reach the right or
             // bottom edge of the primary screen. For example, a width of 300 at X 1700 on a 1920
             // screen moves it to X 1390.
@@ -774,7 +774,7 @@ namespace Dashboard
             }
             BxMenu.Left = location.X;
             BxMenu.Top = location.Y;
-            BxMenu.LoadWord(style.Word);
+            BxMenu.ShowReviewPlan(style);
             BxMenu.Opacity = 1;
             BxMenu.Show();
         }
@@ -1101,7 +1101,7 @@ namespace Dashboard
             }
             if (BxMenu != null && BxMenu.Visibility == Visibility.Visible)
             {
-                BxMenu.SaveAndHide();
+                BxMenu.CompleteAndClose();
                 ResumeRollerSpawning();
             }
             else
@@ -1255,7 +1255,7 @@ namespace Dashboard
             reviewService.RefreshReviewSchedule(AppHost.hhv().hio(), plan.UserWordId);
         }
 
-        public WordLookupWindow GetMenu()
+        public ReviewPopup GetMenu()
         {
             return BxMenu;
         }

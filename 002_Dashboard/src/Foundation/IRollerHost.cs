@@ -27,8 +27,8 @@ public interface IRollerHost
     /// <summary>Lets the rollers move and appear again after a popup closes.</summary>
     void ResumeRollerSpawning();
 
-    /// <summary>The word look-up popup that the roller opens for a word.</summary>
-    WordLookupWindow GetMenu();
+    /// <summary>The review card pop-up that the roller opens for a plan.</summary>
+    ReviewPopup GetMenu();
 
     /// <summary>Uploads the user config to the server as the settings host's save does.</summary>
     void SaveConfig();
