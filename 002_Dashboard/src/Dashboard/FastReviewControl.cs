@@ -80,7 +80,7 @@ namespace Dashboard
 
 
 			// Kept for PlayLibraryAudio; when this is null, the audio keys do nothing.
-			currentLibraryItem = resLibraryRepository.GetItemById(dbContext, mod.ItemName);
+			currentLibraryItem = resLibraryRepository.GetItemByKey(dbContext, mod.ItemName);
 
 			foreach (var lib in libs)
 			{
@@ -99,7 +99,7 @@ namespace Dashboard
 				titleText.Margin = new Thickness(0, 0, 0, 20);
 				stackPanel.Children.Add(titleText);
 
-				string str = $"{ResourceStrings.ut(-712807842)}{FileEncoder.avh(mod.ItemName)}{ResourceStrings.ut(-712789030)}{lib.ResId}{ResourceStrings.ut(-712828177)}";
+				string str = $"{ResourceStrings.ut(-712807842)}{TokenSigner.UrlEncode(mod.ItemName)}{ResourceStrings.ut(-712789030)}{lib.ResId}{ResourceStrings.ut(-712828177)}";
 
 				// Each entry gets a fixed 350 by 700 frame inside the wrapping panel, so a wider
 				// window shows more libraries side by side.
@@ -154,20 +154,19 @@ namespace Dashboard
 		public void LoadReviews()
 		{
 			// Rebuilds the queue from scratch, and every model starts with both marks off.
-			List<IRoller> reviewingWords = AppHost.hhv().hii().__nd17dc7d1cc1dde9c88abc7b9();
+			List<IRoller> reviewingWords = AppHost.hhv().hii().GetRollers();
 			reviewModels.Clear();
 			ResultsPanel.Children.Clear();
 
-			// The loop casts each IRoller to ReviewPopup2, so every pending item must be of that
-			// type or the loop throws InvalidCastException.
-			foreach (ReviewPopup2 word in reviewingWords)
+			// Only the review balls among the rollers are queued.
+			foreach (ReviewPopup2 word in reviewingWords.OfType<ReviewPopup2>())
 			{
 				FastReviewModel model = new FastReviewModel();
 				model.ItemName = word.Plan.Word;
 				model.UserWordId = word.Plan.UserWordId;
 				model.IsReview = false;
 				model.IsFamiliar = false;
-				// Obj keeps the source item so SubmitReviews can call SubmitReview on it.
+				// Obj keeps the source item so SubmitReviews can fade it out.
 				model.Obj = word;
 				reviewModels.Add(model);
 			}
@@ -332,11 +331,11 @@ namespace Dashboard
 				return;
 			if (i == 0)
 			{
-				AppHost.hhv().hhw().aek(currentLibraryItem.Ext3, null);
+				AppHost.hhv().hhw().Play(currentLibraryItem.Ext3, null);
 			}
 			else
 			{
-				AppHost.hhv().hhw().aek(currentLibraryItem.Ext4, null);
+				AppHost.hhv().hhw().Play(currentLibraryItem.Ext4, null);
 			}
 		}
 
@@ -363,9 +362,9 @@ namespace Dashboard
 				if (model.IsFamiliar)
 				{
 					reviewService.RefreshReviewSchedule(dbContext, model.UserWordId);
-					// The callback ignores its result, exception and string arguments.
-					word.SubmitReview(new FenvaVio.Plug.CallBack(
-						(bool result, Exception ex, string str) =>
+					// The callback does nothing once the ball has faded.
+					word.FadeOut(new FenvaVio.Plug.CallBack(
+						() =>
 						{
 						}
 					));
@@ -374,8 +373,8 @@ namespace Dashboard
 				{
 					// Reviewed-only words are passed to MarkReviewed with 0 as the third argument.
 					reviewService.MarkReviewed(dbContext, model.UserWordId, 0);
-					word.SubmitReview(new FenvaVio.Plug.CallBack(
-						(bool result, Exception ex, string str) =>
+					word.FadeOut(new FenvaVio.Plug.CallBack(
+						() =>
 						{
 						}
 					));

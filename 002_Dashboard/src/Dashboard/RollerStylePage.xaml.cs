@@ -122,7 +122,7 @@ namespace Dashboard {
             // ApplyStyle splits back apart.
             AppHost.hhv().hhx().rollerStyle.padding = $"{PreviewBorder.Padding.Left},{PreviewBorder.Padding.Top},{PreviewBorder.Padding.Right},{PreviewBorder.Padding.Bottom}";
 
-            AppHost.hhv().hii().__nc9bd3e647eff7782ad952749();
+            AppHost.hhv().hii().RefreshRollerAnimations();
         }
 
         private void ApplyStyle()
@@ -204,14 +204,14 @@ namespace Dashboard {
             // Show-answer is stored in both basic.isShowRollerDesc and rollerStyle.showAnswer.
             AppHost.hhv().hhx().basic.isShowRollerDesc = ShowAnswerCheck.IsChecked.Value;
             AppHost.hhv().hhx().rollerStyle.showAnswer = ShowAnswerCheck.IsChecked.Value;
-            AppHost.hhv().hii().__nc9bd3e647eff7782ad952749();
+            AppHost.hhv().hii().RefreshRollerAnimations();
             AnswerText.Visibility = ShowAnswerCheck.IsChecked.Value ? Visibility.Visible : Visibility.Collapsed;
         }
 
         private void OnShowPhoneticClick(object sender, RoutedEventArgs e)
         {
             AppHost.hhv().hhx().rollerStyle.showPhonetic = ShowPhoneticCheck.IsChecked.Value;
-            AppHost.hhv().hii().__nc9bd3e647eff7782ad952749();
+            AppHost.hhv().hii().RefreshRollerAnimations();
             PhoneticText.Visibility = ShowPhoneticCheck.IsChecked.Value ? Visibility.Visible : Visibility.Collapsed;
         }
     }
