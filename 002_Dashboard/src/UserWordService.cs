@@ -474,4 +474,42 @@ public sealed class UserWordService
             }
         }
     }
+    /// <summary>
+    /// Records that the signed-in user reviewed the root and schedules its next review at time: the
+    /// user's MdUserRoot row (made at the first review) counts one more review and takes the time,
+    /// and the root shows the new progress.
+    /// </summary>
+    public void afn(FenvaVio.Plug.Model.Local.MdDictRoot root, DateTime time)
+    {
+        string userId = AppHost.hhv().hid().userId;
+        using (DbSession db = AppHost.hhv().GetUserDb())
+        {
+            var progress = db.Query<FenvaVio.Plug.Model.Local.MdUserRoot>().Where(r => r.UserId == userId && r.RootId == root.RootId).FirstOrDefault();
+            if (progress == null)
+            {
+                db.Insert(progress = new FenvaVio.Plug.Model.Local.MdUserRoot { URID = Guid.NewGuid().ToString(), UserId = userId, RootId = root.RootId });
+            }
+            int count = progress.ReviewCount + 1;
+            db.Update<FenvaVio.Plug.Model.Local.MdUserRoot>(r => r.URID == progress.URID, r => new FenvaVio.Plug.Model.Local.MdUserRoot { ReviewCount = count, ReviewTime = time, UpdateTime = DateTime.Now });
+            root.URID = progress.URID;
+            root.ReviewCount = count;
+            root.ReviewTime = time.ToString("yyyy-MM-dd HH:mm:ss");
+        }
+    }
+    /// <summary>
+    /// Plans the root for today (the card's "today" drop): its next review moves to now, and no
+    /// review is counted. A root the user never reviewed has no MdUserRoot row and stays as it is.
+    /// </summary>
+    public void afp(FenvaVio.Plug.Model.Local.MdDictRoot root)
+    {
+        string userId = AppHost.hhv().hid().userId;
+        DateTime now = DateTime.Now;
+        using (DbSession db = AppHost.hhv().GetUserDb())
+        {
+            if (db.Update<FenvaVio.Plug.Model.Local.MdUserRoot>(r => r.UserId == userId && r.RootId == root.RootId, r => new FenvaVio.Plug.Model.Local.MdUserRoot { ReviewTime = now, UpdateTime = now }) > 0)
+            {
+                root.ReviewTime = now.ToString("yyyy-MM-dd HH:mm:ss");
+            }
+        }
+    }
 }

@@ -33,7 +33,7 @@ namespace Dashboard
         private List<ReviewPopup2> canvasWord = new List<ReviewPopup2>();
         private List<WordRoller> canvasWordFiveLine = new List<WordRoller>();
         private List<ReviewPage> canvasWordLearning = new List<ReviewPage>();
-        private List<MessageRoller> canvasWordLearning2 = new List<MessageRoller>();
+        private List<DictCardView2> canvasWordLearning2 = new List<DictCardView2>();
         private List<NoteRoller> instanceRollMsg = new List<NoteRoller>();
         private LayoutHelper layoutHelper = new LayoutHelper();
         private UserWordService reviewService = new UserWordService();
@@ -1211,7 +1211,7 @@ namespace Dashboard
 
         public void ClearMessageRollers()
         {
-            foreach (MessageRoller item in canvasWordLearning2)
+            foreach (DictCardView2 item in canvasWordLearning2)
             {
                 RollerCanvas.Children.Remove(item);
             }
@@ -1460,9 +1460,9 @@ namespace Dashboard
                 canvasWordLearning.Remove(element as ReviewPage);
                 return;
             }
-            if (element is MessageRoller)
+            if (element is DictCardView2)
             {
-                canvasWordLearning2.Remove(element as MessageRoller);
+                canvasWordLearning2.Remove(element as DictCardView2);
                 return;
             }
             if (element is NoteRoller)
