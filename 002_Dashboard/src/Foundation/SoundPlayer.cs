@@ -21,7 +21,8 @@ public sealed class SoundPlayer
         output.Init(reader);
         output.PlaybackStopped += (sender, e) =>
         {
-            if (done != null)
+            // A sound stopped by Stop (or by the next Play) has not ended: its callback does not run.
+            if (done != null && sender == output)
             {
                 done();
             }
@@ -29,14 +30,15 @@ public sealed class SoundPlayer
         output.Play();
     }
 
-    /// <summary>Stops the sound playing, if any; its done callback still runs.</summary>
+    /// <summary>Stops the sound playing, if any, without running its done callback.</summary>
     public void Stop()
     {
         if (output != null)
         {
-            output.Dispose();
-            reader.Dispose();
+            WaveOutEvent stopped = output;
             output = null;
+            stopped.Dispose();
+            reader.Dispose();
         }
     }
 }
