@@ -1024,11 +1024,11 @@ namespace Dashboard
             WordInfoTitle.Text = wrd.Word;
             WordInfoDescription.Text = wrd.DictInfo?.GetFirstDesc();
             WordInfoBorder.Opacity = 0.1;
+            WordInfoBorder.Visibility = Visibility.Visible;
+            WordInfoBorder.UpdateLayout();
             double left = (SystemParameters.PrimaryScreenWidth - WordInfoBorder.ActualWidth) / 2;
             WordInfoBorder.SetValue(Canvas.LeftProperty, left);
             WordInfoBorder.Opacity = 0.8;
-            WordInfoBorder.UpdateLayout();
-            WordInfoBorder.Visibility = Visibility.Visible;
         }
 
         public void ShowPopupView()
