@@ -22,9 +22,6 @@ namespace Dashboard
 
 		private List<ArticleInfo> tracks;
 
-		/// <summary>Counts the plays and stops, so that the end of a sound stopped or replaced since is ignored.</summary>
-		private int playCount;
-
 		public ArticleInfo fte;
 
 		private PlayerService()
@@ -45,27 +42,21 @@ namespace Dashboard
 
 		public void fuc(ArticleInfo article, List<ArticleInfo> list)
 		{
-			int play = ++playCount;
 			fte = article;
 			tracks = list;
 			trackText.Text = article.ArticleName;
-			player.Play(article.MediaFile, () => OnTrackEnded(play));
+			player.Play(article.MediaFile, OnTrackEnded);
 		}
 
 		public void fuf()
 		{
-			playCount++;
 			fte = null;
 			trackText.Text = string.Empty;
 			player.Stop();
 		}
 
-		private void OnTrackEnded(int play)
+		private void OnTrackEnded()
 		{
-			if (play != playCount)
-			{
-				return;
-			}
 			int next = tracks.IndexOf(fte) + 1;
 			if (next < tracks.Count)
 			{
