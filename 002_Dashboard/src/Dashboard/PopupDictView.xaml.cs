@@ -3,7 +3,6 @@
  * same choices as the roller commands (10, 30, 60, 120 minutes, -1 to rebuild the schedule).
  * bvh(x, y) gives the choice under a point of the bar, bvh() puts every choice out.
  */
-using System.Windows;
 using System.Windows.Controls;
 
 public partial class PopupDictView : UserControl
@@ -15,22 +14,11 @@ public partial class PopupDictView : UserControl
 
 	public ReviewInterval bvh(double x, double y)
 	{
-		foreach (ReviewInterval item in IntervalPanel.Children)
-		{
-			Point origin = item.TranslatePoint(new Point(0.0, 0.0), this);
-			if (x >= origin.X && x <= origin.X + item.ActualWidth && y >= origin.Y && y <= origin.Y + item.ActualHeight)
-			{
-				return item;
-			}
-		}
-		return null;
+		return ReviewInterval.At(IntervalPanel, this, x, y);
 	}
 
 	public void bvh()
 	{
-		foreach (ReviewInterval item in IntervalPanel.Children)
-		{
-			item.dwh(false);
-		}
+		ReviewInterval.PutOut(IntervalPanel);
 	}
 }

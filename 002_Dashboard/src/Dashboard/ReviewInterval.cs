@@ -58,4 +58,27 @@ public class ReviewInterval : Border
 		lit = value;
 		base.Background = value ? Brushes.DarkOrange : Brushes.DimGray;
 	}
+
+	/// <summary>The choice of panel under a point (x, y) of view, or null.</summary>
+	public static ReviewInterval At(Panel panel, UIElement view, double x, double y)
+	{
+		foreach (ReviewInterval item in panel.Children)
+		{
+			Point origin = item.TranslatePoint(new Point(0.0, 0.0), view);
+			if (x >= origin.X && x <= origin.X + item.ActualWidth && y >= origin.Y && y <= origin.Y + item.ActualHeight)
+			{
+				return item;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>Puts out every choice of panel.</summary>
+	public static void PutOut(Panel panel)
+	{
+		foreach (ReviewInterval item in panel.Children)
+		{
+			item.dwh(false);
+		}
+	}
 }

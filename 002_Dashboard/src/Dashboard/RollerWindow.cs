@@ -1745,31 +1745,16 @@ namespace Dashboard
 
             internal void ffg()
             {
-                // Places the notebook's words as review rollers the way ReviewBatchState.PlaceRollers
-                // places a batch: a plan without ReviewId for each word, numbered 1, 2, 3…
-                RollerWindow owner = noteHolder.owner;
-                foreach (UserWord word in words)
-                {
-                    ReviewPlan plan = new ReviewPlan { UserWordId = word.UserWordId, Word = word.Word, NoteId = word.NoteId };
-                    ReviewPopup2 wordRoller = new ReviewPopup2();
-                    index++;
-                    wordRoller.Bind(plan, index);
-                    JoinPoint jp = owner.TsGetNextPoint();
-                    wordRoller.eqy = jp.X + random.Next(-100, 300);
-                    wordRoller.SetValue(Canvas.LeftProperty, jp.X);
-                    wordRoller.SetValue(Canvas.TopProperty, jp.Y);
-                    owner.RollerCanvas.Children.Add(wordRoller);
-                    owner.roller.Add(wordRoller);
-                    owner.canvasWord.Add(wordRoller);
-                    wordRoller.UpdateLayout();
-                    if (!string.IsNullOrEmpty(word.StyleConfig))
-                    {
-                        wordRoller.SetBackgroundColor(word.StyleConfig);
-                    }
-                    jp.Num += 1;
-                    jp.X += (int)wordRoller.ActualWidth + random.Next(20, 120);
-                    jp.ListElement.Add(wordRoller);
-                }
+                // The notebook's words are placed the way the review-plan batch places its rollers:
+                // a plan without ReviewId for each word, numbered on from index.
+                ReviewBatchState batch = new ReviewBatchState();
+                batch.owner = noteHolder.owner;
+                batch.userWords = words;
+                batch.plans = words.Select(w => new ReviewPlan { UserWordId = w.UserWordId, Word = w.Word, NoteId = w.NoteId }).ToList();
+                batch.counter = index;
+                batch.randomizer = random;
+                batch.PlaceRollers();
+                index = batch.counter;
             }
         }
         #endregion

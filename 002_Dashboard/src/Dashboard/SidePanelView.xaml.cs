@@ -3,7 +3,6 @@
  * on. cix(text) adds one, hkw() removes all, cix(x, y) gives the choice under a point of the
  * panel, ciy() puts every choice out.
  */
-using System.Windows;
 using System.Windows.Controls;
 
 public partial class SidePanelView : UserControl
@@ -20,23 +19,12 @@ public partial class SidePanelView : UserControl
 
 	public ReviewInterval cix(double x, double y)
 	{
-		foreach (ReviewInterval item in ItemPanel.Children)
-		{
-			Point origin = item.TranslatePoint(new Point(0.0, 0.0), this);
-			if (x >= origin.X && x <= origin.X + item.ActualWidth && y >= origin.Y && y <= origin.Y + item.ActualHeight)
-			{
-				return item;
-			}
-		}
-		return null;
+		return ReviewInterval.At(ItemPanel, this, x, y);
 	}
 
 	public void ciy()
 	{
-		foreach (ReviewInterval item in ItemPanel.Children)
-		{
-			item.dwh(false);
-		}
+		ReviewInterval.PutOut(ItemPanel);
 	}
 
 	public void hkw()
