@@ -344,6 +344,16 @@ public sealed class UserWordService
         c.Session.ExecuteNonQuery(dbDel, dbParams.ToArray());
     }
 
+    /// <summary>
+    /// The words (by id) have gone on the roller once more: each one's RollerCount rises by one,
+    /// with a new sync version so that the next push sends it.
+    /// </summary>
+    public void agw(DbSession c, List<string> userWordIds)
+    {
+        int version = SyncClock.ady(true);
+        c.Update<UserWord>(w => userWordIds.Contains(w.UserWordId), w => new UserWord { RollerCount = w.RollerCount + 1, SynchVersion = version });
+    }
+
     public WordViewLog AddWordViewLog(DbSession c, string userWordId, string wordName)
     {
         WordViewLog mywordView = new WordViewLog();

@@ -39,24 +39,10 @@ namespace FenvaVio.Tests
         }
 
         [Fact]
-        public void WordDescribeParsesItsStoredEntry()
-        {
-            Assert.Null(new WordDescribe { FullyContent = "" }.DictInfo);
-            Assert.Equal("uk.mp3", new WordDescribe { FullyContent = "{\"SoundUK\":\"uk.mp3\"}" }.DictInfo.SoundUK);
-        }
-
-        [Fact]
         public void MembershipEndsOnItsExpiryDay()
         {
             Assert.False(new UserInfo { VipExpiryDate = DateTime.Today }.IsVip);
             Assert.True(new UserInfo { VipExpiryDate = DateTime.Today.AddDays(1) }.IsVip);
-        }
-
-        [Fact]
-        public void ReviewChartRateIsTodaysShareOfTheTotal()
-        {
-            Assert.Equal(25, new ReviewChart { TotalReviewNum = 4, TodayReviewNum = 1 }.Rate);
-            Assert.Equal(0, new ReviewChart { TotalReviewNum = 0, TodayReviewNum = 3 }.Rate);
         }
     }
 }

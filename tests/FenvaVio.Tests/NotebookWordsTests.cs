@@ -6,7 +6,7 @@ using Xunit;
 
 namespace FenvaVio.Tests
 {
-    /// <summary>The words of a note book: importing a word list, reviewing the imported set, starting a word's reviews again.</summary>
+    /// <summary>The words of a note book: importing a word list, reviewing the imported set, moving entries into a note book.</summary>
     public class NotebookWordsTests : DbTest
     {
         readonly UserWordService service = new UserWordService();
@@ -54,23 +54,35 @@ namespace FenvaVio.Tests
             }
         }
 
+        static int Count(string noteId)
+        {
+            return AppHost.GetInstance().hie().Single(n => n.NoteId == noteId).DictNum;
+        }
+
         [Fact]
-        public void StartingAWordAgainPlansTheStepOfItsStoredRound()
+        public void EntriesAddedToANoteBookMoveThereAndItsCountsAreReadAgainAfterRefresh()
         {
             using (var c = UserDb())
             {
-                UserWordServiceTests.AddNoteBook(c, "n1", new[] { 0, 0, 10 }, new[] { 2, 0, 0 });
-                UserWord fig = service.InsertMissingUserWords(c, new List<string> { "fig" }, "n1").Single();
-                c.TrackEntity(fig);
-                fig.ReviewCount = 1;
-                c.Update(fig);
-
-                ReviewPlan plan = service.GetNextReviewPlan(c, fig.UserWordId, 0);
-
-                Assert.InRange(plan.ReviewTime.Value, DateTime.Now.AddDays(2).AddMinutes(-1), DateTime.Now.AddDays(2).AddMinutes(1));
-                Assert.Equal("n1", plan.NoteId);
-                Assert.Equal(plan.ReviewId, c.Query<ReviewPlan>().Where(p => p.UserWordId == fig.UserWordId).ToList().Single().ReviewId);
+                UserWordServiceTests.AddNoteBook(c, "n1");
+                UserWordServiceTests.AddNoteBook(c, "n2");
+                c.Insert(new UserWord { UserWordId = "u1", Word = "apple", NoteId = "n1", SynchVersion = 1 });
+                c.Insert(new UserWord { UserWordId = "u2", Word = "pear", NoteId = "n1", SynchVersion = 1 });
             }
+            AppHost.GetInstance().Refresh();
+            Assert.Equal((2, 0), (Count("n1"), Count("n2")));
+
+            new NoteSyncService().aas(new List<string> { "u2" }, "n2");
+
+            using (var c = UserDb())
+            {
+                Assert.True(Word(c, "n2", "pear").SynchVersion > 1);
+                Assert.NotNull(Word(c, "n1", "apple"));
+            }
+            // The kept counts stand until the page reads them again.
+            Assert.Equal(2, Count("n1"));
+            AppHost.GetInstance().Refresh();
+            Assert.Equal((1, 1), (Count("n1"), Count("n2")));
         }
     }
 }

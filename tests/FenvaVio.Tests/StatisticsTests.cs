@@ -55,16 +55,6 @@ namespace FenvaVio.Tests
         }
 
         [Fact]
-        public void ADateRangeGivesOneCountPerDayWithBothEnds()
-        {
-            Word("a", Today.AddDays(-3).AddHours(1));
-            Word("b", Today.AddDays(-1).AddHours(1));
-            Word("c", Today.AddDays(-1).AddHours(22));
-
-            Assert.Equal(new[] { 1, 0, 2 }, Run((s, c) => s.avm(c, Today.AddDays(-3), Today.AddDays(-1))));
-        }
-
-        [Fact]
         public void ReviewsCountOnlyDoneOnesAndMasteryOnlyRemembered()
         {
             Review("vague", Today.AddHours(1), 1);

@@ -154,19 +154,19 @@ namespace FenvaVio.Tests
         }
 
         [Fact]
-        public void UserWordLabelsLatelyTimeAndFamiliarFlagAreStored()
+        public void ARollerBatchRaisesItsWordsRollerCountWithANewSyncVersion()
         {
-            var lately = new DateTime(2024, 5, 1, 9, 5, 0);
-            using (var c = UserDb())
-                c.Insert(new UserWord { UserWordId = "u1", Word = "apple", Labels = "fruit,red", LatelyTime = lately, IsFamiliar = true });
             using (var c = UserDb())
             {
-                var w = c.Query<UserWord>().Where(x => x.UserWordId == "u1").FirstOrDefault();
-                Assert.Equal(("fruit,red", lately, true), (w.Labels, w.LatelyTime.Value, w.IsFamiliar.Value));
-                c.TrackEntity(w);
-                w.IsFamiliar = false;
-                c.Update(w);
-                Assert.False(c.Query<UserWord>().Where(x => x.UserWordId == "u1").FirstOrDefault().IsFamiliar);
+                c.Insert(new UserWord { UserWordId = "u1", Word = "apple", RollerCount = 1, SynchVersion = 1 });
+                c.Insert(new UserWord { UserWordId = "u2", Word = "pear", RollerCount = 0, SynchVersion = 1 });
+                c.Insert(new UserWord { UserWordId = "u3", Word = "fig", RollerCount = 4, SynchVersion = 1 });
+
+                service.agw(c, new List<string> { "u1", "u2" });
+
+                var words = c.Query<UserWord>().OrderBy(w => w.Word).ToList();
+                Assert.Equal(new int?[] { 2, 4, 1 }, words.Select(w => w.RollerCount));
+                Assert.Equal(new[] { true, false, true }, words.Select(w => w.SynchVersion > 1));
             }
         }
 

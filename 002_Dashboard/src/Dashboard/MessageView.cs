@@ -33,7 +33,7 @@ namespace Dashboard
             //读取图片
             string picFileUrl = System.Configuration.ConfigurationManager.AppSettings["API"] + "/upload/pic/MessagePic/" + messageEntity.PicFile;
 
-            AvatarLoader.LoadBorderBackground(this, picFileUrl, this.PicBorder, Localizer.ut(-712787757));
+            AvatarLoader.LoadBorderBackground(this, picFileUrl, this.PicBorder, "GifImage");
         }
 
         /// <summary>

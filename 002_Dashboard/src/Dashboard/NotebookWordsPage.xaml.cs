@@ -257,7 +257,7 @@ namespace Dashboard
             var db = AppHost.Current().Db();
             // The word list is reloaded for this notebook, oldest first. The copy is reset to the
             // full list, which drops any tile filter.
-            AppHost.Current().GetResourceDb();
+            AppHost.Current().Refresh();
             IQuery<UserWord> queryPre = db.Query<UserWord>().Where(u => u.NoteId == MyNoteBook.NoteId);
             UserWordList = queryPre.OrderBy(u => u.AddTime).ToList();
             UserWordListCopy = UserWordList;

@@ -123,7 +123,7 @@ namespace Dashboard
 
             #endregion
 
-            SynchService.PullAndStoreChanges();
+            new NoteSyncService().aas(userdict, cName);
 
             #region 更改本地数量
             // cName is matched against NoteId, so it acts as the note id here; if no note matches,

@@ -15,9 +15,10 @@ namespace Dashboard
             InitializeComponent();
         }
 
+        /// <summary>True only while the box can be seen: the start shows it with opacity 0.</summary>
         public bool IsShown()
         {
-            return Visibility == Visibility.Visible;
+            return Visibility == Visibility.Visible && Opacity > 0;
         }
 
         /// <summary>Hides the box when shown; otherwise shows it in front with the text box focused.</summary>
@@ -46,6 +47,8 @@ namespace Dashboard
             if (lookupWindow == null)
             {
                 lookupWindow = new WordLookupWindow();
+                // A closed window can't be shown again: the next query makes a new one.
+                lookupWindow.Closed += (sender, e) => lookupWindow = null;
             }
             lookupWindow.LoadWord(word);
             lookupWindow.Show();

@@ -473,7 +473,7 @@ namespace Dashboard
                 state.plans = list2.Take(AppHost.hhv().hhx().basic.limitUserDict).ToList();
                 state.words = state.plans.Select(x => x.UserWordId).ToList();
                 state.userWords = db.Query<UserWord>().Where(x => state.words.Contains(x.UserWordId)).ToList();
-                // reviewService.agw(db, state.words): the only service method of this shape (DeleteUserWordsByIds) deletes these words; left out.
+                reviewService.agw(db, state.words);
                 //先删除上次生成的单词 再重新生成
                 if (joinPoints != null)
                 {

@@ -302,12 +302,12 @@ namespace Dashboard
 
 		private void FooterBar_Click(object sender, EventArgs args)
 		{
-			// Only the first notebook is edited. Nothing happens when there are no notebooks. The
-			// main window's call before and after the edit (him().ayf(), meaning unknown) is left out.
+			AppHost.hhv().him().ShowHomePage();
+			// Only the first notebook is edited. Nothing happens when there are no notebooks.
 			MyNoteBook myNoteBook = AppHost.hhv().hio().Query<MyNoteBook>().FirstOrDefault();
-			if (myNoteBook != null)
+			if (myNoteBook != null && new NoteBookEditDialog(myNoteBook).ShowDialog() == true)
 			{
-				new NoteBookEditDialog(myNoteBook).ShowDialog();
+				AppHost.hhv().him().ShowHomePage();
 			}
 		}
 

@@ -202,6 +202,9 @@ public sealed class AppHost
         return noteBooks;
     }
 
+    /// <summary>Drops the kept note books, so that the next hie() reads them and their word counts again (after an import).</summary>
+    public void Refresh() { noteBooks = null; }
+
     /// <summary>
     /// The user's word books and the listening categories (the cloud audio albums) come from the
     /// server with the signed-in user, which this program cannot reach: both start empty. Callers

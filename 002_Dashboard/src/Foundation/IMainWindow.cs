@@ -8,4 +8,7 @@ public interface IMainWindow
 
     /// <summary>Shows the signed-in user again (nickname, picture) after the user has changed.</summary>
     void RefreshUser();
+
+    /// <summary>Opens the home page (the daily plan) in the main window's frame.</summary>
+    void ShowHomePage();
 }

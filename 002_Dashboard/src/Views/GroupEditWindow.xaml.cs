@@ -148,7 +148,7 @@ namespace Views
                 SubjectId = string.Empty,
                 // 文件名 然后给客户端获取上传文件
                 ImageUrl = this.ImageFileName(),
-                Region= string.Empty,
+                Region= "(>^ω^<)喵",
                 SchoolName=string.Empty,
                 SchoolSpan= string.Empty
             };

@@ -223,10 +223,11 @@ namespace Views
 
 		private void Delete_MouseUp(object obj, MouseButtonEventArgs e)
 		{
-			// The code holds no delete request: confirming only marks the icon.
-			var flag = MessageHelper.hkl("删除该主题");
+			var flag = MessageHelper.hkl("AddComment");
 			if (flag)
 			{
+				PromptHelper.awl("取消分享", "删除该主题" + GetSubject().SubjectId);
+				MessageHelper.bqw("subject");
 				deleteIcon.Fill = this.FindResource("WhiteColor") as SolidColorBrush;
 			}
 		}

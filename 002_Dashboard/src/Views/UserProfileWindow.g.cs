@@ -27,7 +27,7 @@ namespace Views {
             if (vip) {
                 RenewBlock.Text = "续费";
             }
-        AvatarLoader.ant(this, userToken.userPic, AvatarBorder, StringDecoder.ut(-712787757));
+        AvatarLoader.ant(this, userToken.userPic, AvatarBorder, "{0}");
         }
         
         private void Upload_Click(object sender, System.Windows.Input.MouseButtonEventArgs e) {
@@ -37,7 +37,7 @@ namespace Views {
             bool flag = openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK;
             if (flag) {
                 avatarData = FileEncoder.avl(openFileDialog.FileName);
-        AvatarLoader.ant(this, openFileDialog.FileName, AvatarBorder, StringDecoder.ut(-712787757));
+        AvatarLoader.ant(this, openFileDialog.FileName, AvatarBorder, "{0}");
             }
         }
         
@@ -50,7 +50,7 @@ namespace Views {
             if (flag_youxiaomian) {
                 return;
             }
-        UserFlags.Set(StringDecoder.ut(-712787030), string.Empty);
+        Notifier2.aoj("正在重置...", string.Empty);
             DbSession currencyDb = AppHost.hhv().hio();
             ((Chloe.DbContext)currencyDb).Delete<FenvaVio.Plug.Model.Spirit4.LearnPlan>((x => x.SynchVersion > 0));
             ((Chloe.DbContext)currencyDb).Delete<FenvaVio.Plug.Model.Spirit4.LearnPlanResult>((x => x.SynchVersion > 0));
@@ -61,8 +61,6 @@ namespace Views {
             ((Chloe.DbContext)currencyDb).Delete<FenvaVio.Plug.Model.Spirit4.WordLibraryItem>((x => x.SynchVersion > 0));
             ((Chloe.DbContext)currencyDb).Delete<FenvaVio.Plug.Model.Spirit4.UserScore>((x => x.SynchVersion > 0));
             ((Chloe.DbContext)currencyDb).Delete<FenvaVio.Plug.Model.Spirit4.WordExtend>((x => x.SynchVersion > 0));
-            ((Chloe.DbContext)currencyDb).Delete<FenvaVio.Plug.Model.Spirit4.MyResLibrary>((x => x.SynchVersion > 0));
-            ((Chloe.DbContext)currencyDb).Delete<FenvaVio.Plug.Model.Spirit4.MyResLibraryItem>((x => x.SynchVersion > 0));
             System.Windows.Application.Current.Shutdown();
         }
         
