@@ -62,7 +62,7 @@ namespace Views {
             {
                 var _ = NoteBookPanel.Children[num] as NoteItemView;
                 _.ShowNote(item);
-                item.WordNum = db.Query<FenvaVio.Plug.Model.Spirit4.UserWord>().Where(nb => nb.NoteId == item.NoteId).Count();
+                _.SetSubtitle(db.Query<FenvaVio.Plug.Model.Spirit4.UserWord>().Where(nb => nb.NoteId == item.NoteId).Count().ToString());
                 num++;
             }
         }

@@ -114,7 +114,7 @@ namespace Views {
                 NoteItemView noteItem = notePanel.Children[count] as NoteItemView;
                 noteItem.ShowNote(item);
                 var countNote = context.Query<UserWord>().Where(p => p.NoteId == item.NoteId).Count();
-                noteItem.NoteBook.WordNum = countNote;
+                noteItem.SetSubtitle(countNote.ToString());
                 count++;
             }
         }
