@@ -1,7 +1,8 @@
 /*
  * The interval bar at the top of the roller window, shown while a review roller is dragged: the
  * same choices as the roller commands (10, 30, 60, 120 minutes, -1 to rebuild the schedule).
- * bvh(x, y) gives the choice under a point of the bar, bvh() puts every choice out.
+ * bvh(x, y) gives the choice under a point of the bar, bvh() greys every choice
+ * (a held choice stays held for its reader).
  */
 using System.Windows.Controls;
 

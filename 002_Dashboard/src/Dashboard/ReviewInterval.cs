@@ -73,12 +73,12 @@ public class ReviewInterval : Border
 		return null;
 	}
 
-	/// <summary>Puts out every choice of panel.</summary>
+	/// <summary>Greys every choice of panel; a held choice stays held (hmi()) until its reader puts it out with dwh(false).</summary>
 	public static void PutOut(Panel panel)
 	{
 		foreach (ReviewInterval item in panel.Children)
 		{
-			item.dwh(false);
+			item.Background = Brushes.DimGray;
 		}
 	}
 }

@@ -1,7 +1,8 @@
 /*
  * The side panel of the roller window: a row of text choices that a dragged roller can be dropped
  * on. cix(text) adds one, hkw() removes all, cix(x, y) gives the choice under a point of the
- * panel, ciy() puts every choice out.
+ * panel, ciy() greys every choice
+ * (a held choice stays held for its reader).
  */
 using System.Windows.Controls;
 
