@@ -45,7 +45,7 @@ namespace Dashboard
 			fte = article;
 			tracks = list;
 			trackText.Text = article.ArticleName;
-			player.Play(article.MediaFile, OnTrackEnded);
+			player.Play(article.MediaFile, () => Dispatcher.Invoke(OnTrackEnded));
 		}
 
 		public void fuf()

@@ -1,6 +1,7 @@
 /*
  * The program's sound player: plays a pronunciation or sentence sound from a file or a web address
- * through NAudio and calls back when the sound has ended. Starting a sound stops the one playing.
+ * through NAudio and calls back, on a background thread, when the sound has ended. Starting a
+ * sound stops the one playing.
  */
 using System;
 using NAudio.Wave;
@@ -22,9 +23,10 @@ public sealed class SoundPlayer
         output.PlaybackStopped += (sender, e) =>
         {
             // A sound stopped by Stop (or by the next Play) has not ended: its callback does not run.
+            // The callback runs on a background thread, as the program's callers expect.
             if (done != null && sender == output)
             {
-                done();
+                UiDispatcher.Async(new System.Threading.ThreadStart(done));
             }
         };
         output.Play();
