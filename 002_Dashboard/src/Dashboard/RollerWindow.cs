@@ -1746,9 +1746,10 @@ namespace Dashboard
             internal void ffg()
             {
                 // The notebook's words are placed the way the review-plan batch places its rollers:
-                // a plan without ReviewId for each word, numbered on from index.
+                // a plan without ReviewId for each word, numbered on from index, from the area's points.
                 ReviewBatchState batch = new ReviewBatchState();
                 batch.owner = noteHolder.owner;
+                batch.owner.joinPoints = batch.owner.layoutHelper.aus(AppHost.hhv().hhx().rollerAreas.reviewdict);
                 batch.userWords = words;
                 batch.plans = words.Select(w => new ReviewPlan { UserWordId = w.UserWordId, Word = w.Word, NoteId = w.NoteId }).ToList();
                 batch.counter = index;
