@@ -87,7 +87,7 @@ namespace Dashboard
         private string identifyId = string.Empty;
 
         /// <summary>
-        /// Starts a new summary whose text panel is pre-filled with P_Word through AddImage during
+        /// Starts a new summary whose name box is pre-filled with P_Word through SetText during
         /// Window_Loaded.
         /// </summary>
         public WordEditDialog(string P_Word)
@@ -279,7 +279,7 @@ namespace Dashboard
 
             if (!string.IsNullOrEmpty(firstWord))
             {
-                TextPanel.AddImage(firstWord);
+                WordInputBox.SetText(firstWord);
             }
 
             // The text panel is the only one visible in the XAML, so the text tile starts as the
