@@ -155,5 +155,30 @@ namespace FenvaVio.Tests
                 Assert.Equal("apple", (string)call.Value["Word"]);
             }
         }
+
+        [Fact]
+        public void PictureUploadSendsNameAndBytesAndThrowsWhenRefused()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString() + ".jpg");
+            System.IO.File.WriteAllBytes(path, new byte[] { 1, 2, 3 });
+            int answered = 0;
+            try
+            {
+                using (var api = new FakeApi((name, payload) => answered++ == 0 ? FakeApi.Ok(new { }) : FakeApi.Reply("-712777647", "refused")))
+                {
+                    ExternalLauncher.LoadImage(path);
+                    Assert.Equal("refused", Assert.Throws<System.Net.WebException>(() => ExternalLauncher.LoadImage(path)).Message);
+
+                    var call = api.Calls.First();
+                    Assert.Equal("上传图片", call.Key);
+                    Assert.Equal(System.IO.Path.GetFileName(path), (string)call.Value["FileName"]);
+                    Assert.Equal(new byte[] { 1, 2, 3 }, Convert.FromBase64String((string)call.Value["FileData"]));
+                }
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+            }
+        }
     }
 }

@@ -135,6 +135,13 @@ namespace Dashboard
 /// <summary>Dashboard.ImageEditorPanel under the name WordEditDialog.xaml gives its link panel.</summary>
 public class LinkEditorPanel : Dashboard.ImageEditorPanel
 {
+    /// <summary>
+    /// Called by the summary editor after it loads a stored summary, beside the text panel's
+    /// ShowLibraryPanel; the code shows no work for it beyond LoadItem, so it does none.
+    /// </summary>
+    public void gan()
+    {
+    }
 }
 
 /// <summary>Dashboard.ImageEditorPanel under the name WordEditDialog.xaml gives its audio panel.</summary>

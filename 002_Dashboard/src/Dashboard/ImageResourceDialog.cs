@@ -26,6 +26,9 @@ namespace Dashboard
 
 		public string ImagePath = string.Empty;
 
+		/// <summary>The word editor sets it false before showing the gallery; the code shows no other value and nothing here reads it.</summary>
+		public bool dbb;
+
 		public ImageResourceDialog()
 		{
 			InitializeComponent();

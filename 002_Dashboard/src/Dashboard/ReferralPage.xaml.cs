@@ -78,7 +78,7 @@ namespace Dashboard
                 System.IO.File.Copy(dialog.FileName, filePath);
                 try
                 {
-                    FileHelper.LoadBitmapImage(filePath);
+                    ExternalLauncher.LoadImage(filePath);
 
                     this.PayImage.Source = new BitmapImage(new Uri(filePath, UriKind.RelativeOrAbsolute));
 

@@ -603,6 +603,7 @@ namespace Dashboard
             window.Hide();
             SoundLabel target = lib_RichTextBoxItem as SoundLabel;
             ImageResourceDialog gallery = new ImageResourceDialog();
+            gallery.dbb = false;
             if (gallery.ShowDialog().Value)
             {
                 target.SetSource(gallery.ImagePath);
@@ -903,7 +904,7 @@ namespace Dashboard
                 target.SetLink(Path.GetFileName(path));
                 try
                 {
-                    FileHelper.LoadBitmapImage(path);
+                    ExternalLauncher.LoadImage(path);
                 }
                 catch
                 {
@@ -946,7 +947,7 @@ namespace Dashboard
                 target.SetLink(Path.GetFileName(path));
                 try
                 {
-                    FileHelper.LoadBitmapImage(path);
+                    ExternalLauncher.LoadImage(path);
                 }
                 catch
                 {
@@ -970,7 +971,7 @@ namespace Dashboard
                 return;
             }
 
-            AppHost.hhv().GetLinkHandler().Open(target.GetLink(), null);
+            ExternalLauncher.aim(this, target.GetLink());
         }
         //下载到本地
         private void OnDownloadClick(object sender, MouseButtonEventArgs e)
@@ -1049,6 +1050,7 @@ namespace Dashboard
             window.Hide();
 
             ImageResourceDialog gallery = new ImageResourceDialog();
+            gallery.dbb = false;
             if (!gallery.ShowDialog().Value)
             {
                 if (modeless) window.Show(); else window.ShowDialog();

@@ -270,6 +270,7 @@ namespace Dashboard
                 AudioPanel.LoadItem(summaryGroup4);
 
                 TextPanel.ShowLibraryPanel();
+                LinkPanel.gan();
             }
             // The grip handlers are attached here rather than in the XAML. Down starts a drag,
             // Move resizes and Up ends it.

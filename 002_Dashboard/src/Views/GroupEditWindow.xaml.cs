@@ -111,8 +111,8 @@ namespace Views
                 try
                 {
                     // 获取上传的文件名
-                    FileHelper.LoadBitmapImage(savePath);
-                    // The name is recorded only after the image loads; if it throws, any
+                    ExternalLauncher.LoadImage(savePath);
+                    // The name is recorded only after LoadImage succeeds; if it throws, any
                     // earlier image name stays and the swatch is unchanged.
                     this.ImageFileName(fileName); // 文件名
                     // The green swatch shows that an image is attached.
@@ -182,7 +182,7 @@ namespace Views
             try
             {
                 // 获取上传的文件名
-                FileHelper.LoadBitmapImage(savePath);
+                ExternalLauncher.LoadImage(savePath);
                 this.ImageFileName(fileName); // 文件名
                 PreviewFrame.SetSwatchBrush(this.FindResource("AppThemeDarkgreen") as SolidColorBrush);
             }

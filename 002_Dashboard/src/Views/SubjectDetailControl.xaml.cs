@@ -182,7 +182,7 @@ namespace Views
 
 				try
 				{
-					FileHelper.LoadBitmapImage(destFileName);
+					ExternalLauncher.LoadImage(destFileName);
 					// Only set if the call above does not throw; a failed image leaves the copy on
 					// disk but unattached.
 					selectedImageFile = fileName;
