@@ -3,7 +3,7 @@
  * id from the navigation parameter and finds the matching NoteInfo. It then registers a page
  * callback with the pager and calls DictLoad. Scrolling to the bottom, or closing the edit dialog,
  * raises pageIndex or reloads through DictLoad. AddDictsToNote posts the dictionary ids with the
- * user id, pulls the server's changes through SynchService, and adds their count to the local note.
+ * user id, passes them to NoteSyncService, and adds their count to the local note.
  */
 namespace Dashboard
 {
