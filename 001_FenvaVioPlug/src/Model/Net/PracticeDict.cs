@@ -13,6 +13,8 @@ namespace FenvaVio.Plug.Model.Net
 
         public string EnglishWord { get; set; }
 
+        private static readonly Random SharedRandom = new Random();
+
         public PracticeDict()
         {
             Options = new List<string>();
@@ -34,10 +36,13 @@ namespace FenvaVio.Plug.Model.Net
                     { 2, 0, 1 },
                     { 2, 1, 0 }
                 };
-            // Seeded from the current millisecond (0 to 999), so calls landing on the same
-            // millisecond pick the same ordering.
-            Random random = new Random(DateTime.Now.Millisecond);
-            int index = random.Next(0, arrays.GetLength(0));
+            // One generator shared by all items, so calls landing on the same
+            // millisecond still pick independent orderings.
+            int index;
+            lock (SharedRandom)
+            {
+                index = SharedRandom.Next(0, arrays.GetLength(0));
+            }
             List<string> list = new List<string>();
             for (int i = 0; i < arrays.GetLength(1); i++)
             {
