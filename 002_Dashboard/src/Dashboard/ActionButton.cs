@@ -152,7 +152,7 @@ namespace Dashboard
 			bool flag = val != null;
 			if (flag)
 			{
-				val.textBlock.Text = A_1.NewValue.ToString();
+				val.textBlock.Text = Convert.ToString(A_1.NewValue);
 			}
 		}
 
@@ -276,6 +276,8 @@ namespace Dashboard
 
 		private void OnLoaded(object A_0, RoutedEventArgs A_1)
 		{
+			base.MouseDown -= HandleMouseDown;
+			base.MouseUp -= HandleMouseUp;
 			base.MouseDown += HandleMouseDown;
 			base.MouseUp += HandleMouseUp;
 		}
