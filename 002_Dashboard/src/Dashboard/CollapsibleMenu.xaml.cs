@@ -108,8 +108,12 @@ namespace Dashboard {
 
         private void OnLoaded(object sender, System.Windows.RoutedEventArgs e) {
             foreach (System.Windows.Controls.TextBlock itemPanel in this.itemsPanel.Children) {
+                itemPanel.MouseDown -= new System.Windows.Input.MouseButtonEventHandler(this.OnItemMouseDown);
                 itemPanel.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.OnItemMouseDown);
             }
+            this.dragHandle.MouseDown -= new System.Windows.Input.MouseButtonEventHandler(this.OnDragMouseDown);
+            this.dragHandle.MouseMove -= new System.Windows.Input.MouseEventHandler(this.OnDragMouseMove);
+            this.dragHandle.MouseUp -= new System.Windows.Input.MouseButtonEventHandler(this.OnDragMouseUp);
             this.dragHandle.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.OnDragMouseDown);
             this.dragHandle.MouseMove += new System.Windows.Input.MouseEventHandler(this.OnDragMouseMove);
             this.dragHandle.MouseUp += new System.Windows.Input.MouseButtonEventHandler(this.OnDragMouseUp);
