@@ -30,6 +30,10 @@ namespace Dashboard
         /// until that call has run.
         /// </summary>
         private string wordId = string.Empty;
+        /// <summary>
+        /// Marks the latest LoadWordComments request; replies from older requests are ignored.
+        /// </summary>
+        private object loadToken;
         public CommentPanel()
         {
             InitializeComponent();
@@ -61,11 +65,17 @@ namespace Dashboard
             // comments or adds duplicates.
             this.CommentList.Children.Clear();
             this.wordId = infoId;
+            object token = new object();
+            this.loadToken = token;
             WordPayload<string> data = new WordPayload<string>(wordId);
             // Only the JSON callback builds the list. The string callback is empty, so on failure
             // the list stays cleared and NoCommentsPanel keeps whatever visibility it had.
             ApiClient.ze(this, Localizer.ut(-712823831), data, (FenvaVio.Plug.CallBackJson)(json =>
             {
+                if (token != this.loadToken)
+                {
+                    return;
+                }
                 // The reply holds the comments as an array under one property, turned into
                 // DictComment objects in one step. Each comment gets its own view with a 10-pixel
                 // top gap.
