@@ -94,15 +94,15 @@ namespace Dashboard
                 // Every key release re-parses the trimmed text, e.g. " 12 " becomes 12 and the box
                 // is rewritten as "12". Empty text, non-numbers and numbers too large for int
                 // throw and are ignored, leaving Value and the callback untouched. A typed value
-                // below MinimumValue, such as -5, is accepted as is.
-                Value = int.Parse(ValueBox.Text.Trim());
+                // below MinimumValue, such as -5, is raised to MinimumValue.
+                Value = Math.Max(MinimumValue, int.Parse(ValueBox.Text.Trim()));
 
                 if (mClickCallBack != null)
                 {
                     mClickCallBack(Value);
                 }
             }
-            catch
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
             {
 
             }
