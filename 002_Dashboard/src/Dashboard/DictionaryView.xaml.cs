@@ -26,6 +26,8 @@ namespace Dashboard {
             // Clearing first means each call replaces the previous word's text instead of
             // appending to it.
             DescriptPanel.Children.Clear();
+            ExpandButton.Visibility = CollapseButton.Visibility = Visibility.Collapsed;
+            DescriptRow.ClearValue(RowDefinition.MaxHeightProperty);
             if (!string.IsNullOrEmpty(word.EnglishDescript))
             {
                 // EnglishDescript holds a JSON array in which each element gives a heading
