@@ -112,6 +112,7 @@ namespace Dashboard
         {
             // The click comes from the frame's mouse-up, so a press that starts elsewhere and is
             // released over the frame also raises Clicked.
+            frame.MouseUp -= new MouseButtonEventHandler(OnFrameMouseUp);
             frame.MouseUp += new MouseButtonEventHandler(OnFrameMouseUp);
         }
         private void OnFrameMouseUp(object sender, MouseButtonEventArgs e)
