@@ -59,6 +59,9 @@ namespace Dashboard
         #region 界面事件
         private void NoteGroupBlockN_Loaded(object sender, RoutedEventArgs e)
         {
+            this.MouseDown -= NoteGroupBlockN_MouseDown;
+            this.MouseEnter -= NoteGroupBlockN_MouseEnter;
+            this.MouseLeave -= NoteGroupBlockN_MouseLeave;
             this.MouseDown += NoteGroupBlockN_MouseDown;
             this.MouseEnter += NoteGroupBlockN_MouseEnter;
             this.MouseLeave += NoteGroupBlockN_MouseLeave;
