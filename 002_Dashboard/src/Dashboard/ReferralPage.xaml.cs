@@ -74,7 +74,7 @@ namespace Dashboard
                 string fileName = Guid.NewGuid().ToString() + Localizer.ut(-712771459);
                 string filePath = directory + fileName;
                 // File.Copy sits before the try block, so an exception from it is not caught here;
-                // only failures in the display and upload steps are ignored.
+                // a failure in the display and upload steps is shown as a message.
                 System.IO.File.Copy(dialog.FileName, filePath);
                 try
                 {
@@ -93,7 +93,10 @@ namespace Dashboard
                         CallbackCache.ImageUpdateCallback ?? (CallbackCache.ImageUpdateCallback = new CallBackJson(CallbackCache.Instance.fri)),
                         CallbackCache.InfoCallback ?? (CallbackCache.InfoCallback = new CallBackStr(CallbackCache.Instance.frj)));
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    MessageBoxHelper.ShowMessage(ex.Message);
+                }
             }
         }
         #endregion
