@@ -177,6 +177,7 @@ namespace Dashboard {
             if (plan.ReviewTime != null) {
                 message += "，下次复习时间:" + plan.ReviewTime.Value.ToString("MM-dd HH:mm");
             }
+            AppHost.hhv().hii().ShowToast(message, (System.Windows.Media.Brush)null);
             // Same row shape as the AddToPlan menu path, but completion goes to OnNoteJoined
             // instead.
             LearnPlanResult result = new FenvaVio.Plug.Model.Spirit4.LearnPlanResult();
