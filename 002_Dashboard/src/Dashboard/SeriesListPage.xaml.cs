@@ -169,6 +169,11 @@ namespace Dashboard
             {
                 // Only .mp3 files directly in the folder are listed, not those in subfolders. The
                 // full path serves as both ArticleId and MediaFile, so each track's id is unique.
+                if (!Directory.Exists(listenSeries.seriesId))
+                {
+                    MessageBoxHelper.ShowMessage("文件夹不存在");
+                    return;
+                }
                 string[] Directories = Directory.GetFiles(listenSeries.seriesId, "*.mp3");
 
                 mArticleInfos.Clear();
