@@ -448,6 +448,7 @@ namespace Dashboard
 					}
 				}
 			}
+			webClient.Dispose();
 			// This runs on a background thread, and the chart has to be updated on the UI thread.
 			base.Dispatcher.Invoke(new ThreadStart(ShowScoreRanking), new object[0]);
 		}
