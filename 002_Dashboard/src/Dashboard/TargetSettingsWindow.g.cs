@@ -69,6 +69,11 @@ namespace Dashboard {
                     return;
                 }
                 int totalDays = (int)endDatePicker.SelectedDate.Value.Subtract(startDatePicker.SelectedDate.Value).TotalDays;
+                if (totalDays <= 0) {
+                    totalDayTextBox.Text = string.Empty;
+                    dayNeedTextBox.Text = string.Empty;
+                    return;
+                }
                 double dayNeed = double.Parse(targetWordTextBox.Text.Trim()) / totalDays;
                 totalDayTextBox.Text = totalDays.ToString();
                 dayNeedTextBox.Text = dayNeed.ToString(Localizer.GetString(-712818039));
