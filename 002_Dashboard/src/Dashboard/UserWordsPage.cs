@@ -102,10 +102,11 @@ namespace Dashboard
 			bool flag = openFileDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK;
 			if (!flag)
 			{
+				FileStream stream = null;
 				try
 				{
 					UserWordsPage.WordTextHolder wordTextHolder = new UserWordsPage.WordTextHolder();
-					FileStream stream = System.IO.File.OpenRead(openFileDialog.FileName);
+					stream = System.IO.File.OpenRead(openFileDialog.FileName);
 					// HSSFWorkbook reads the legacy binary .xls format, and only the first sheet
 					// is used.
 					HSSFWorkbook hssfworkbook = new HSSFWorkbook(stream);
@@ -180,6 +181,13 @@ namespace Dashboard
 					// Any failure outside a single row, such as opening or parsing the file or a
 					// database error, ends the import with this message and the exception text.
 					MessageBoxHelper.ShowMessage(Localizer.ut(-712773045) + ex.Message);
+				}
+				finally
+				{
+					if (stream != null)
+					{
+						stream.Close();
+					}
 				}
 			}
 		}
