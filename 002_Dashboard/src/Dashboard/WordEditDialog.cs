@@ -104,6 +104,12 @@ namespace Dashboard
                 return;
             }
 
+            if (bookInfo == null)
+            {
+                MessageBoxHelper.ShowMessage("请选择笔记本");
+                return;
+            }
+
             // The untrimmed text is used as the key, so a name with surrounding spaces is stored
             // with them.
             string P_YourInputText = WordInputBox.GetText();
