@@ -131,9 +131,10 @@ namespace Dashboard
 			{
 				return;
 			}
+			FileStream fileStream = null;
 			try
 			{
-				FileStream fileStream = System.IO.File.OpenRead(openDialog.FileName);
+				fileStream = System.IO.File.OpenRead(openDialog.FileName);
 				HSSFWorkbook hSSFWorkbook = new HSSFWorkbook(fileStream);
 				ISheet sheetAt = hSSFWorkbook.GetSheetAt(0);
 				sheetAt.GetRow(0);
@@ -188,6 +189,13 @@ namespace Dashboard
 			catch (Exception ex)
 			{
 				MessageBoxHelper.ShowMessage(Localizer.GetString(-712773045) + ex.Message);
+			}
+			finally
+			{
+				if (fileStream != null)
+				{
+					fileStream.Close();
+				}
 			}
 		}
 
