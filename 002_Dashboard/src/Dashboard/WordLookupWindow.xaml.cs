@@ -97,6 +97,8 @@ namespace Dashboard
                 PrimaryOption.Visibility = Visibility.Visible;
                 ReviewOption.Visibility = Visibility.Visible;
                 SourceOption.Visibility = Visibility.Visible;
+                EmptyStateOption.Visibility = Visibility.Collapsed;
+                ShareOption.Visibility = Visibility.Visible;
                 Item_MouseDown(PrimaryOption, null);
                 // Hides the English-definition option when the entry has no English description.
                 if (wordItem != null)
@@ -153,10 +155,14 @@ namespace Dashboard
             userWord = myDbCOntext.Query<UserWord>().Where(e => e.Word == WordVal).FirstOrDefault();
             if (userWord != null)
             {
-                // A word already saved overrides the default and shows the notebook it belongs to.
-                findItem = myNotBooks.Where(e => e.NoteId == userWord.NoteId).FirstOrDefault();
-                NoteNameText.Text = findItem.NoteName;
-                NoteNameText.Tag = findItem;
+                // A word already saved overrides the default and shows the notebook it belongs to,
+                // when that notebook still exists.
+                findItem = myNotBooks.Where(e => e.NoteId == userWord.NoteId).FirstOrDefault() ?? findItem;
+                if (findItem != null)
+                {
+                    NoteNameText.Text = findItem.NoteName;
+                    NoteNameText.Tag = findItem;
+                }
                 //读取复习计划内容
                 ReviewIntervalToggle.Visibility = Visibility.Visible;
                 NoteToggle.Visibility = Visibility.Visible;
@@ -168,7 +174,7 @@ namespace Dashboard
                     NoteToggle.Tag = string.Empty;
                     NoteToggle.AccentBrush = (Brush)this.FindResource("bg_blue_brush");
 
-                    var planTimes = JsonConvert.DeserializeObject<List<ReviewTime>>(findItem.ReviewPlan);
+                    var planTimes = findItem == null ? new List<ReviewTime>() : JsonConvert.DeserializeObject<List<ReviewTime>>(findItem.ReviewPlan);
                     // ReviewCount indexes the notebook's plan; with 5 entries and ReviewCount 2,
                     // planTimes[2] is checked, and with ReviewCount 5 or more no interval is
                     // preset.
