@@ -91,7 +91,7 @@ namespace Dashboard
                 scaleTransform.ScaleX += 0.05;
                 scaleTransform.ScaleY += 0.05;
             }
-            else
+            else if (Math.Round(scaleTransform.ScaleX - 0.05, 2) > 0 && Math.Round(scaleTransform.ScaleY - 0.05, 2) > 0)
             {
                 scaleTransform.ScaleX -= 0.05;
                 scaleTransform.ScaleY -= 0.05;
