@@ -218,7 +218,8 @@ public sealed class SynchService
         {
             using (var db = new DbSession(ConnectionFactory.CreateConnection()))
             {
-                var versionDic = AppHost.GetInstance().GetSyncVersions();
+                var storedVersions = AppHost.GetInstance().GetSyncVersions();
+                var versionDic = storedVersions.ToDictionary(a => a.Key, a => a.Value);
 
                 //拿我的userId
                 var userId = AppHost.GetInstance().GetCurrentUser().userId;
@@ -243,9 +244,8 @@ public sealed class SynchService
                             var myNoteBooks = db.Query<MyNoteBook>().Where(a => a.SynchVersion > version).ToList();
                             if (myNoteBooks.Count > 0)
                             {
-                                // The entry is advanced here, before the request at the end is
-                                // sent, so it has already moved when a later step or the post
-                                // throws.
+                                // The entry is advanced in the working copy here. The stored
+                                // versions change only after the post succeeds.
                                 versionDic[item] = myNoteBooks.Max(a => a.SynchVersion).Value;
                                 // UserId is set on the objects being sent. The shown code does not
                                 // write these values back to the database.
@@ -419,7 +419,9 @@ public sealed class SynchService
                 };
 
                 //3、推送数据
-                ApiClient.Post("推送数据到服务器", jsonStr);
+                var postResult = ApiClient.Post("推送数据到服务器", jsonStr);
+                if (postResult == null || postResult.GetType().Equals(typeof(string))) return;
+                foreach (var pair in versionDic) storedVersions[pair.Key] = pair.Value;
 
             }
         }

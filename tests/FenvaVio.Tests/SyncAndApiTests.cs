@@ -105,7 +105,7 @@ namespace FenvaVio.Tests
         }
 
         [Fact]
-        public void PushSendsRowsNewerThanTheStoredVersionOnce()
+        public void PushSendsRowsNewerThanTheStoredVersionUntilTheServerTakesThem()
         {
             using (var c = UserDb())
             {
@@ -113,6 +113,11 @@ namespace FenvaVio.Tests
                 c.Insert(new UserWord { UserWordId = "new", Word = "new", SynchVersion = 200 });
             }
             Versions["UserWord"] = 150;
+            using (new FakeApi((name, payload) => FakeApi.Reply("-712777602", "稍后再试")))
+            {
+                SynchService.PushLocalChanges();
+            }
+            Assert.Equal(150, Versions["UserWord"]);
             using (var api = new FakeApi((name, payload) => FakeApi.Ok(new { })))
             {
                 SynchService.PushLocalChanges();
