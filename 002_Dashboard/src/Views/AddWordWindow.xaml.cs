@@ -83,7 +83,9 @@ namespace Views
                 {
                     // Tracked before the fields change so the update sees them as modified.
                     con.TrackEntity(library);
-                    library.WordNum += 1;
+                    // Only a word that is not yet in the library adds to its count.
+                    if (con.Query<WordLibraryItem>().Where(p => p.LibraryId == library.LibraryId && p.Word == word).FirstOrDefault() == null)
+                        library.WordNum += 1;
                     library.SynchVersion = SyncClock.NextVersion(true);
                     con.Update(library);
                 }
