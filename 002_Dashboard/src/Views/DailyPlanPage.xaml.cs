@@ -60,6 +60,7 @@ namespace Views
         private void LoadDataGroup()
         {
             groupPanel.Children.Clear();
+            selectedBadge = null;
             var index = 0;
             CountBadge group;
             foreach (CommunityGroup item in AppHost.GetInstance().GetJoinedGroups())
@@ -123,6 +124,10 @@ namespace Views
         private void GroupSettingsClick(object sender, EventArgs e)
         {
             var haveRight = true;
+            if (selectedBadge == null)
+            {
+                return;
+            }
             var groupInfo = selectedBadge.Tag as CommunityGroup;
             if (groupInfo.GroupType == StringTable.Get(-712786527) && string.IsNullOrEmpty(AppHost.GetInstance().GetUserInfo().userType))
             {
