@@ -44,7 +44,7 @@ namespace Views {
                 // Below major version 6 the window is parented to the taskbar window instead of
                 // being pushed to the bottom.
                 if (Environment.OSVersion.Version.Major < 6) {
-                    IntPtr hwnd = new WindowInteropHelper(this).Handle;
+                    IntPtr hwnd = new WindowInteropHelper(this).EnsureHandle();
                     IntPtr trayhwnd = WindowTools.FindWindow("Shell_TrayWnd", null);
                     WindowTools.SetParent(hwnd, trayhwnd);
                 }
@@ -194,7 +194,7 @@ namespace Views {
         }
 
         private void Border_control_playPause_MouseDown(object sender, EventArgs e) {
-            if (preUserWord == null || preUserWord.DictInfo == null || String.IsNullOrEmpty(preUserWord.DictInfo.SoundUK)) return;
+            if (LoopSoundButton.Tag.ToString() == "图标-停止" && (preUserWord == null || preUserWord.DictInfo == null || String.IsNullOrEmpty(preUserWord.DictInfo.SoundUK))) return;
             // The Tag strings serve as the loop state. For LoopSoundButton, "图标-停止" means the
             // single-word loop is off and "图标-暂停" means it is on. The icons are switched
             // separately and must be kept in step.
@@ -223,9 +223,18 @@ namespace Views {
         }
 
         private void PlayPreUserWordLoop() {
+            UserWord word = preUserWord;
+            if (word == null || word.DictInfo == null || String.IsNullOrEmpty(word.DictInfo.SoundUK)) {
+                this.Dispatcher.Invoke(new ThreadStart(delegate {
+                    LoopSoundButton.Tag = "图标-停止";
+                    LoopSoundButton.PressedPath = UIResources.Icon_Control_Play;
+                    LoopSoundButton.NormalPath = UIResources.Icon_Control_Play;
+                }));
+                return;
+            }
             string playText = string.Empty;
             if (AppHost.GetInstance().GetConfig().loopPlay.loopPlayDesc) {
-                string content = preUserWord.DictInfo.GetFirstDesc();
+                string content = word.DictInfo.GetFirstDesc();
                 int ttsPerson = AppHost.GetInstance().GetConfig().tts.ttsPerson;
                 int ttsSpeed = AppHost.GetInstance().GetConfig().tts.ttsSpeed;
                 int ttsTone = AppHost.GetInstance().GetConfig().tts.ttsTone;
@@ -236,12 +245,12 @@ namespace Views {
                 Thread.Sleep(1000);
                 commonPlayer.PlayMusic(playText, delegate {
                     Thread.Sleep(AppHost.GetInstance().GetConfig().loopPlay.loopPlayWaitSecond * 1000);
-                    commonPlayer.PlayMusic(preUserWord.DictInfo.SoundUK, PlayPreUserWordLoop);
+                    commonPlayer.PlayMusic(word.DictInfo.SoundUK, PlayPreUserWordLoop);
                 });
             }
             else {
                 Thread.Sleep(AppHost.GetInstance().GetConfig().loopPlay.loopPlayWaitSecond * 1000);
-                commonPlayer.PlayMusic(preUserWord.DictInfo.SoundUK, PlayPreUserWordLoop);
+                commonPlayer.PlayMusic(word.DictInfo.SoundUK, PlayPreUserWordLoop);
             }
         }
 
