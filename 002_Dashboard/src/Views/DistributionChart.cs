@@ -43,6 +43,7 @@ namespace Views {
         {
             string curWord = dxp("word");
             var curDescWord = AppHost.hhv().hiu().Query<WordDescribe>().Where(a => a.Word == curWord).FirstOrDefault();
+            if (curDescWord == null) return;
             List<DictPie> properties = JsonConvert.DeserializeObject<List<DictPie>>(curDescWord.DictInfo.Distribution);
             ChartValues<ObservableValue> vals = new ChartValues<ObservableValue>();
             // Column i and axis label i come from the same list element, so the two stay aligned
