@@ -238,7 +238,10 @@ namespace Views
                     // Any non-blank text is sent on every focus loss, even when it is unchanged.
                     EventParams eventParams = new EventParams("UpdateUserWordMark", this.GetWord().Word);
                     eventParams.Str2 = this.NoteBox.Text;
-                    this.uiEvent(this, eventParams);
+                    if (this.uiEvent != null)
+                    {
+                        this.uiEvent(this, eventParams);
+                    }
                 }
             }
         }
