@@ -68,7 +68,13 @@ namespace Views {
             //加载AliCode图像
             string aliCodePath = GenerateQrCode();
             // The QR image must be written to disk before this absolute file URI is loaded.
-            qrImage.Source = new BitmapImage(new Uri(aliCodePath, UriKind.Absolute));
+            BitmapImage qrBitmap = new BitmapImage();
+            qrBitmap.BeginInit();
+            qrBitmap.CacheOption = BitmapCacheOption.OnLoad;
+            qrBitmap.CreateOptions = BitmapCreateOptions.IgnoreImageCache;
+            qrBitmap.UriSource = new Uri(aliCodePath, UriKind.Absolute);
+            qrBitmap.EndInit();
+            qrImage.Source = qrBitmap;
 
             //显示当前操作授权码场景的支付金额
             this.sizeText.Text = string.Format("应支付金额:{0}元", aliAmout);
