@@ -102,9 +102,10 @@ namespace Views
                 return;
             }
 
+            System.IO.FileStream File = null;
             try
             {
-                System.IO.FileStream File = System.IO.File.OpenRead(frm.FileName);
+                File = System.IO.File.OpenRead(frm.FileName);
 
                 XSSFWorkbook wk = new XSSFWorkbook(File);
 
@@ -220,10 +221,10 @@ namespace Views
                             // Answer starts as string.Empty, so a blank or absent Answer cell
                             // keeps the stored answer.
                             entity.Answer = model.Answer != string.Empty ? model.Answer : entity.Answer;
-                            entity.Ext1 = model.Ext1 != string.Empty ? model.Ext1 : entity.Ext1;
-                            entity.Ext2 = model.Ext2 != string.Empty ? model.Ext2 : entity.Ext2;
-                            entity.Ext3 = model.Ext3 != string.Empty ? model.Ext3 : entity.Ext3;
-                            entity.Ext4 = model.Ext4 != string.Empty ? model.Ext4 : entity.Ext4;
+                            entity.Ext1 = !string.IsNullOrEmpty(model.Ext1) ? model.Ext1 : entity.Ext1;
+                            entity.Ext2 = !string.IsNullOrEmpty(model.Ext2) ? model.Ext2 : entity.Ext2;
+                            entity.Ext3 = !string.IsNullOrEmpty(model.Ext3) ? model.Ext3 : entity.Ext3;
+                            entity.Ext4 = !string.IsNullOrEmpty(model.Ext4) ? model.Ext4 : entity.Ext4;
                             // A fresh sync version lets sync pick up the changed item.
                             entity.SynchVersion = SyncClock.GetLocalSynchVersion(true);
                             entity.UserId = loginUserId;
@@ -253,6 +254,13 @@ namespace Views
             catch (Exception ex)
             {
                 MessageHelper.Info("导入出错:" + ex.Message);
+            }
+            finally
+            {
+                if (File != null)
+                {
+                    File.Close();
+                }
             }
         }
 
