@@ -111,7 +111,7 @@ namespace Views
 			UserWordService scheduler = new UserWordService();
 			// A non-null Tag is the "on" state for every toggle here. string.Empty is only a
 			// marker value.
-			bool reviewed = this.ReviewToggle.Tag != null;
+			bool reviewed = this.ReviewToggle.Tag != null && this.userWord != null;
 			if (reviewed)
 			{
 				scheduler.RefreshReviewSchedule(db, this.userWord.UserWordId);
@@ -166,7 +166,8 @@ namespace Views
 				}
 				string itemType = StringTable.Get(-712776344);
 				System.Collections.Generic.List<FenvaVio.Plug.Model.Spirit4.MyResLibrary> collectLibary;
-				// Loops until an enabled library holds this word. Each pass that finds none makes
+				// Loops until an enabled library holds this word, or stops with no library tabs
+				// when the library of itemType is disabled. Each pass that finds none makes
 				// sure a library of itemType exists, creating one named after the notebook if
 				// needed, then inserts an empty item for the word into it and queries again.
 				while (true)
@@ -185,6 +186,10 @@ namespace Views
 						break;
 					}
 					FenvaVio.Plug.Model.Spirit4.MyResLibrary myResLibrary = db.Query<FenvaVio.Plug.Model.Spirit4.MyResLibrary>().Where(x => x.ItemType == itemType).OrderBy(x => x.Sort).FirstOrDefault();
+					if (myResLibrary != null && myResLibrary.IsEnable != true)
+					{
+						break;
+					}
 					if (myResLibrary == null)
 					{
 						myResLibrary = new FenvaVio.Plug.Model.Spirit4.MyResLibrary();
