@@ -95,7 +95,7 @@ namespace Views
 			}
 
 			// A malformed ResContent is swallowed here and the panel stays hidden; the SPICE3
-			// branch lets the parse exception leave ShowSubject.
+			// branch does the same.
 			if (item.SubjectType == "SPICE2")
 			{
 				try
@@ -116,15 +116,21 @@ namespace Views
 			}
 			else if (item.SubjectType == "SPICE3")
 			{
-				var json3 = JObject.Parse(item.ResContent);
-				var ill = new LibraryPanel();
-				ill.Width = 350;
-				ill.Height = 350;
+				try
+				{
+					var json3 = JObject.Parse(item.ResContent);
+					var ill = new LibraryPanel();
+					ill.Width = 350;
+					ill.Height = 350;
 
-				ill.ShowJsonCanvas(item.ItemName, json3);
+					ill.ShowJsonCanvas(item.ItemName, json3);
 
-				itemPanel.Children.Add(ill);
-				itemPanel.Visibility = Visibility.Visible;
+					itemPanel.Children.Add(ill);
+					itemPanel.Visibility = Visibility.Visible;
+				}
+				catch
+				{
+				}
 			}
 		}
 
