@@ -126,6 +126,9 @@ namespace Views
 
         private   void OnLoaded(object sender, RoutedEventArgs args)
         {
+            MouseEnter -= OnMouseEnter;
+            MouseLeave -= OnMouseLeave;
+            MouseDown -= new MouseButtonEventHandler(OnMouseDown);
             MouseEnter += OnMouseEnter;
             MouseLeave += OnMouseLeave;
             MouseDown += new MouseButtonEventHandler(OnMouseDown);
