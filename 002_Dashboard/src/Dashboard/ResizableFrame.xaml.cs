@@ -517,6 +517,9 @@ namespace Dashboard
             // The move handlers are attached in code at load. Presses on a handle never start a
             // move, because each handle marks its MouseDown as handled before it can bubble to the
             // canvas.
+            this.ContentCanvas.MouseDown -= new MouseButtonEventHandler(this.ContentCanvas_MouseDown);
+            this.ContentCanvas.MouseMove -= new MouseEventHandler(this.ContentCanvas_MouseMove);
+            this.ContentCanvas.MouseUp -= new MouseButtonEventHandler(this.ContentCanvas_MouseUp);
             this.ContentCanvas.MouseDown += new MouseButtonEventHandler(this.ContentCanvas_MouseDown);
             this.ContentCanvas.MouseMove += new MouseEventHandler(this.ContentCanvas_MouseMove);
             this.ContentCanvas.MouseUp += new MouseButtonEventHandler(this.ContentCanvas_MouseUp);

@@ -200,6 +200,9 @@ namespace Dashboard
         /// </summary>
         private void OnLoaded(object sender, System.Windows.RoutedEventArgs args)
         {
+            MouseEnter -= new System.Windows.Input.MouseEventHandler(HandleMouseEnter);
+            MouseLeave -= new System.Windows.Input.MouseEventHandler(HandleMouseLeave);
+            MouseDown -= new System.Windows.Input.MouseButtonEventHandler(HandleMouseDown);
             MouseEnter += new System.Windows.Input.MouseEventHandler(HandleMouseEnter);
             MouseLeave += new System.Windows.Input.MouseEventHandler(HandleMouseLeave);
             MouseDown += new System.Windows.Input.MouseButtonEventHandler(HandleMouseDown);

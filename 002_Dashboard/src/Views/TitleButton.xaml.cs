@@ -104,6 +104,7 @@ namespace Views
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
+            this.MouseDown -= UserControl_MouseDown;
             this.MouseDown += UserControl_MouseDown;
         }
 
