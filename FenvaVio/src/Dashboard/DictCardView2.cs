@@ -118,7 +118,7 @@ namespace Dashboard
             // Only a card that was hovered is removed when the roller closes.
             if (isHover)
             {
-                this.__n27dc8250549b4ef6618c1c4f(new CallBack(RemoveFromRoller));
+                this.FadeOut(new CallBack(RemoveFromRoller));
             }
         } 
 
@@ -149,7 +149,7 @@ namespace Dashboard
             if (AddPlanTime != null && AddPlanTime.hmi())
             {
                 this.AddPlanTime.dwh(false);
-                this.__n27dc8250549b4ef6618c1c4f(new CallBack(RemoveAfterPlan));
+                this.FadeOut(new CallBack(RemoveAfterPlan));
 
                 UserWordService _ui = new UserWordService();
                 // Minute doubles as a code: -1 and -2 select the fixed cases, and any other value

@@ -48,7 +48,7 @@ namespace Dashboard
         private ColumnChartView chartView = null;
         private SentenceListView sentenceList = null;
         private CommentPanel commentPanel = null;
-        private i11IIlIIilll infoCard = null;
+        private InfoCard infoCard = null;
         private DictionaryView dictionaryView = null;
         private WordSummaryPanel dictInfoPanel = null;
         private SentenceGridView sentenceGrid = null;
@@ -108,7 +108,7 @@ namespace Dashboard
                         ItemsPanel.Children.Add(commentPanel);
                         break;
                     case string key when key == Localizer.ut(-712807775):
-                        infoCard = new i11IIlIIilll();
+                        infoCard = new InfoCard();
                         ItemsPanel.Children.Add(infoCard);
                         break;
                     case string key when key == Localizer.ut(-712807728):

@@ -308,14 +308,5 @@ namespace Dashboard
 		{
 			runPathMode = AppHost.GetInstance().GetConfig().basic.runPathMode;
 		}
-
-		// The same members under the hashed names the callers use.
-		public Point hmt() { return GetLocation(); }
-
-		protected void erf(bool value) { SetPathFrozen(value); }
-
-		public void __n27dc8250549b4ef6618c1c4f(CallBack callback) { FadeOut(callback); }
-
-		public double eqy { set { BaseLeft = value; } }
 	}
 }

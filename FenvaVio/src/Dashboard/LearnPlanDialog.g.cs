@@ -35,7 +35,7 @@ namespace Dashboard {
             timeIntervalGrid.ItemsSource = timeIntervals;
         }
 
-        private void ii1i1i1IIlll(object sender, EventArgs e) {
+        private void OnOkClick(object sender, EventArgs e) {
             if (libraryComboBox.SelectedItem == null) {
                 MessageBoxHelper.ShowMessage(Localizer.GetString(-712816817));
                 return;
@@ -88,11 +88,11 @@ namespace Dashboard {
             DialogResult = true;
         }
 
-        private void I1iIil1Il1II(object sender, EventArgs e) {
+        private void OnCancelClick(object sender, EventArgs e) {
             DialogResult = false;
         }
 
-        private void l1lilliIililI(object sender, RoutedEventArgs e) {
+        private void OnLoaded(object sender, RoutedEventArgs e) {
             hostWindow.Message = Localizer.GetString(-712816985);
             DbSession db = AppHost.GetInstance().OpenDb();
             List<WordLibrary> libraries = db.Query<WordLibrary>().OrderBy(library => library.CreateTime).ToList();
@@ -115,7 +115,7 @@ namespace Dashboard {
             timeIntervalGrid.ItemsSource = timeIntervals;
         }
 
-        private void l11iIIlIi1iI1(object sender, MouseButtonEventArgs e) {
+        private void OnEnableToggleMouseDown(object sender, MouseButtonEventArgs e) {
             enableToggle.Level = enableToggle.Level == 1 ? 0 : 1;
         }
 

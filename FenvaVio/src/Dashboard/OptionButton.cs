@@ -24,7 +24,7 @@ public class OptionButton : Border
 		base.Child = textBlock;
 	}
 
-	public string l1lilliIililI
+	public string Text
 	{
 		set
 		{

@@ -36,7 +36,7 @@ namespace Dashboard
 		{
 			InitializeComponent();
 
-			erf(true);
+			SetPathFrozen(true);
 		}
 
 		public override void OnRollerHovered(IRollerItem listControl)
@@ -68,7 +68,7 @@ namespace Dashboard
 					var com = AppHost.hhv().hio();
 					com.Insert(Plan);
 				}
-				__n27dc8250549b4ef6618c1c4f(delegate
+				FadeOut(delegate
 				{
 					AppHost.hhv().hii().DelWordEle(this);
 				});
@@ -87,7 +87,7 @@ namespace Dashboard
 			// OptionsPanel has children (four in the XAML).
 			foreach (OptionButton child in OptionsPanel.Children)
 			{
-				child.l1lilliIililI = testOption.ListOption[num];
+				child.Text = testOption.ListOption[num];
 				num++;
 			}
 

@@ -719,8 +719,8 @@ namespace Dashboard
                     ctrlotate2 = new TipItem();
                     ctrlotate2.Foreground = System.Windows.Media.Brushes.White;
                     ctrlotate2.FontSize = 20;
-                    ctrlotate2.l1lilliIililI = nodeId.ToString();
-                    ctrlotate2.ii1i1i1IIlll = no;
+                    ctrlotate2.Text = nodeId.ToString();
+                    ctrlotate2.Word = no;
                     BottomTipPanel.Children.Add(ctrlotate2);
                 }
 
@@ -1190,7 +1190,7 @@ namespace Dashboard
             ChatRoller bubble = new ChatRoller();
             bubble.fns(message);
             Point point = layoutHelper.hja(0);
-            bubble.eqy = point.X;
+            bubble.BaseLeft = point.X;
             bubble.SetValue(Canvas.LeftProperty, point.X);
             bubble.SetValue(Canvas.TopProperty, point.Y);
             RollerCanvas.Children.Add(bubble);
@@ -1378,9 +1378,9 @@ namespace Dashboard
             // when none does or the panel is empty.
             foreach (TipItem child in BottomTipPanel.Children)
             {
-                if (!TextChecker.IsChinese(child.l1lilliIililI))
+                if (!TextChecker.IsChinese(child.Text))
                 {
-                    return child.l1lilliIililI;
+                    return child.Text;
                 }
             }
             return string.Empty;
@@ -1695,7 +1695,7 @@ namespace Dashboard
                     JoinPoint jp = owner.TsGetNextPoint();
                     // Seeded with counter+1, so the same position in every batch gets the same
                     // offset, from -100 up to 299.
-                    wordRoller.eqy = jp.X + new Random(counter + 1).Next(-100, 300);
+                    wordRoller.BaseLeft = jp.X + new Random(counter + 1).Next(-100, 300);
                     wordRoller.SetValue(Canvas.LeftProperty, jp.X);
                     wordRoller.SetValue(Canvas.TopProperty, jp.Y);
                     owner.RollerCanvas.Children.Add(wordRoller);

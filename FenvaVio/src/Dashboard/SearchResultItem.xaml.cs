@@ -98,7 +98,7 @@ namespace Dashboard {
             string name = item.Name;
             switch( name ){
             case "ReviewMenuItem":
-                this.OnPointerMoved(this, this.hmt());
+                this.OnPointerMoved(this, this.GetLocation());
                 break;
             case "AddMenuItem":
             {
@@ -114,7 +114,7 @@ namespace Dashboard {
                 result.SynchVersion = new int?(SyncVersion.ady(true));
                 Chloe.DbContext db = AppHost.hhv().hio();
                 db.Insert<FenvaVio.Plug.Model.Spirit4.LearnPlanResult>(result);
-                this.__n27dc8250549b4ef6618c1c4f(new FenvaVio.Plug.CallBack(this.OnPlanResultSaved));
+                this.FadeOut(new FenvaVio.Plug.CallBack(this.OnPlanResultSaved));
                 break;
             }
             }
@@ -189,7 +189,7 @@ namespace Dashboard {
             result.SynchVersion = new int?(SyncVersion.ady(true));
             Chloe.DbContext insertDb = AppHost.hhv().hio();
             insertDb.Insert<FenvaVio.Plug.Model.Spirit4.LearnPlanResult>(result);
-            this.__n27dc8250549b4ef6618c1c4f(new FenvaVio.Plug.CallBack(this.OnNoteJoined));
+            this.FadeOut(new FenvaVio.Plug.CallBack(this.OnNoteJoined));
         }
 
         /// <summary>
@@ -197,7 +197,7 @@ namespace Dashboard {
         /// settings, which also loads the autoJoinNote flag.
         /// </summary>
         private void Panel_Loaded(object sender, System.Windows.RoutedEventArgs e) {
-            this.erf(true);
+            this.SetPathFrozen(true);
             screenWidth = System.Windows.SystemParameters.PrimaryScreenWidth;
             this.ApplySettings();
         }

@@ -14,7 +14,7 @@ namespace Dashboard {
             InitializeComponent();
         }
 
-        private void l1lilliIililI(object sender, RoutedEventArgs e) {
+        private void OnLoaded(object sender, RoutedEventArgs e) {
             startDatePicker.SelectedDate = DateTime.Now.Date;
             endDatePicker.SelectedDate = DateTime.Now.Date.AddDays(30d);
             if (!string.IsNullOrEmpty(AppHost.GetInstance().GetUserData().smallTarget.startDate)) {
@@ -26,7 +26,7 @@ namespace Dashboard {
             }
         }
 
-        private void ii1i1i1IIlll(object sender, EventArgs e) {
+        private void OnConfirmClick(object sender, EventArgs e) {
             try {
                 AppHost.GetInstance().GetUserData().smallTarget.startDate = startDatePicker.SelectedDate.Value.ToString(Localizer.GetString(-712781425));
                 AppHost.GetInstance().GetUserData().smallTarget.endDate = endDatePicker.SelectedDate.Value.ToString(Localizer.GetString(-712781425));
@@ -40,7 +40,7 @@ namespace Dashboard {
             }
         }
 
-        private void I1iIil1Il1II(object sender, EventArgs e) {
+        private void OnDismissClick(object sender, EventArgs e) {
             DialogResult = false;
         }
 

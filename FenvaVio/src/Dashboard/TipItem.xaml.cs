@@ -1,5 +1,5 @@
 /*
- * One note line of the roller window's bottom bar: l1lilliIililI is its text, ii1i1i1IIlll the
+ * One note line of the roller window's bottom bar: Text is its text, Word the
  * word whose note it is.
  */
 using System.Windows.Controls;
@@ -11,7 +11,7 @@ public partial class TipItem : UserControl
 		InitializeComponent();
 	}
 
-	public string l1lilliIililI
+	public string Text
 	{
 		get
 		{
@@ -23,7 +23,7 @@ public partial class TipItem : UserControl
 		}
 	}
 
-	public string ii1i1i1IIlll
+	public string Word
 	{
 		get;
 		set;

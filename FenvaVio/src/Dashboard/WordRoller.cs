@@ -195,8 +195,8 @@ namespace Dashboard
 			}
 			MindMapPanel notifier = AppHost.GetInstance().hii().GetNotifier();
 			notifier.Visibility = Visibility.Collapsed;
-			WordPanel.ii1i1i1IIlll = CurrentWord.Word;
-			WordPanel.l1lilliIililI = tipDetail;
+			WordPanel.Word = CurrentWord.Word;
+			WordPanel.Text = tipDetail;
 		}
 
 		public WSentence GetCurrentSentence()

@@ -29,7 +29,7 @@ namespace Dashboard
     }
 
     /// <summary>A card of the mini dictionary popup; nothing in the program shows its content.</summary>
-    public sealed class i11IIlIIilll : System.Windows.Controls.UserControl
+    public sealed class InfoCard : System.Windows.Controls.UserControl
     {
     }
 }

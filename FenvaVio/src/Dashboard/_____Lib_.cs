@@ -294,7 +294,7 @@ namespace Dashboard
             this.countText.Text = "词条量\t" + this.Library.WordNum;
         }
 
-        private void l1lilliIililI(object sender, EventArgs e)
+        private void OnStatusButtonClick(object sender, EventArgs e)
         {
             if (activated != null)
             {
@@ -337,7 +337,7 @@ namespace Dashboard
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void l1lilliIililI(object sender, RoutedEventArgs e)
+        private void OnLoaded(object sender, RoutedEventArgs e)
         {
             //创建数据文件管理上下文
             using (DbSession o = AppHost.GetCurrent().OpenResourceDb())
@@ -392,7 +392,7 @@ namespace Dashboard
             this.ShowPage(1);
         }
 
-        private void ii1i1i1IIlll(object sender, string text)
+        private void OnFilterSegmentClick(object sender, string text)
         {
             switch (text)
             {

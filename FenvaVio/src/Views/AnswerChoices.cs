@@ -54,7 +54,7 @@ namespace Views
             {
                 option = new OptionButton();
                 option.Margin = new Thickness(10.0, 5.0, 10.0, 5.0);
-                option.l1lilliIililI = string.Format("{0}. {1}", titleText[i], text);
+                option.Text = string.Format("{0}. {1}", titleText[i], text);
                 option.MouseDown += Option_MouseDown;
                 option.MouseLeave += Option_MouseLeave;
                 OptionsPanel.Children.Add(option);

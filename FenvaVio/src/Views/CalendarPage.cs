@@ -184,7 +184,7 @@ namespace Views
             selectedCell.BorderThickness = new Thickness(1, 1, 1, 1);
         }
 
-        private void l1lilliIililI(object sender, EventArgs args)
+        private void OnBackToTimelineClick(object sender, EventArgs args)
         {
             timelineScroll.Visibility = Visibility.Visible;
             dayHeaderPanel.Visibility = Visibility.Visible;

@@ -37,7 +37,7 @@ namespace Views
             InitializeComponent();
         }
 
-        private void l1lilliIililI(object sender, System.Windows.RoutedEventArgs args)
+        private void OnLoaded(object sender, System.Windows.RoutedEventArgs args)
         {
             LoadDictionary();
         }
@@ -82,7 +82,7 @@ namespace Views
             UiDispatcher.Async(new ThreadStart(context.Run));
         }
 
-        private void ii1i1i1IIlll(object sender, System.EventArgs args)
+        private void OnPlayPronunciationClick(object sender, System.EventArgs args)
         {
             bool isEmpty = pronunciation.Trim() == string.Empty;
             if (!isEmpty)

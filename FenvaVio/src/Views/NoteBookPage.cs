@@ -96,7 +96,7 @@ namespace Views {
         }
         
         
-        private void l1lilliIililI(object sender, EventArgs args) {
+        private void OnAddNoteBookClick(object sender, EventArgs args) {
             var accepted = true;
             NoteBookEditDialog dialog = new NoteBookEditDialog();
             if (dialog.ShowDialog() == accepted) {
@@ -134,7 +134,7 @@ namespace Views {
             frame.Navigate(new Uri(StringTable.ut(-712815878) + noteItem.NoteBook.NoteId, UriKind.RelativeOrAbsolute));
         }
         
-        private void ii1i1i1IIlll(object sender, System.Windows.RoutedEventArgs args) {
+        private void OnLoaded(object sender, System.Windows.RoutedEventArgs args) {
             LoadNoteBooks();
         }
     }

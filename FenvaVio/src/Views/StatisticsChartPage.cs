@@ -44,7 +44,7 @@ namespace Views {
             set { yFormatter = value; }
         }
 
-        private void l1lilliIililI(object sender, System.Windows.RoutedEventArgs args) {
+        private void OnLoaded(object sender, System.Windows.RoutedEventArgs args) {
             LoadChartData();
             UpdateLevelInfo();
         }
@@ -81,7 +81,7 @@ namespace Views {
             dxp(StringTable.ut(-712805770),
                 request, new CallBackJson(OnChartDataLoaded), (ci) => { });
         }
-        private void ii1i1i1IIlll(object sender, EventArgs args) {
+        private void OnSideMenuClick(object sender, EventArgs args) {
             LoadChartData();
             UpdateLevelInfo();
         }

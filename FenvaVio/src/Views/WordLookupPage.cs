@@ -19,7 +19,7 @@ namespace Views {
             this.InitializeComponent();
         }
         
-        private void l1lilliIililI(object sender, RoutedEventArgs args) {
+        private void OnLoaded(object sender, RoutedEventArgs args) {
             var word = dxp(StringTable.ut(-712791283));
             WordDescribe describe = AppHost.hhv().hiu().Query<WordDescribe>().Where(p => p.Word == word).FirstOrDefault();
             if (describe != null) {
