@@ -1,5 +1,5 @@
 /*
- * The notice line in the main window's header (MainWindow.2.xaml, noticeBar). No code fills it,
+ * The notice line in the main window's header (MainWindow.xaml, noticeBar). No code fills it,
  * so it is an empty placeholder. It lives in the global namespace because that xaml maps its
  * prefix to clr-namespace:.
  */
