@@ -1,5 +1,5 @@
 /*
- * The program's hidden-string look-up. The first commit hides its own strings behind numbered keys
+ * The program's hidden-string look-up. The code hides its own strings behind numbered keys
  * and ships no table for them, so the look-up gives the key itself back as text ("-712782107").
  * Nothing is decoded here. StringTable, ResourceStrings and StringDecoder are the same look-up
  * under the other names the code calls it by.

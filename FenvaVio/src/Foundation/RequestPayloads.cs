@@ -1,5 +1,5 @@
 /*
- * The request bodies of web API calls that the first commit built as anonymous objects; the
+ * The request bodies of web API calls that the code builds as anonymous objects; the
  * properties are the values their callers pass, in order.
  */
 
