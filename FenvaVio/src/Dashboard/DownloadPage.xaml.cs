@@ -118,8 +118,8 @@ namespace Dashboard
                 //音频下载
                 UploadRecord<string, string, string> cwStrs = new UploadRecord<string, string, string>(
                         AppHost.hhv().hid().userId,
-                        TextEncoder.ags(TokenSigner.avf(OkreadResInfo)),
-                        TextEncoder.ags(JsonConvert.SerializeObject(item))
+                        PayloadCodec.Encode(JsonConvert.SerializeObject(OkreadResInfo)),
+                        PayloadCodec.Encode(JsonConvert.SerializeObject(item))
                    );
                 // Segments are sent one at a time on this thread, in MediaContent order, and each
                 // send is followed by a UI-thread update.

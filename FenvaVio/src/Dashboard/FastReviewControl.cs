@@ -99,7 +99,7 @@ namespace Dashboard
 				titleText.Margin = new Thickness(0, 0, 0, 20);
 				stackPanel.Children.Add(titleText);
 
-				string str = $"{ResourceStrings.ut(-712807842)}{TokenSigner.UrlEncode(mod.ItemName)}{ResourceStrings.ut(-712789030)}{lib.ResId}{ResourceStrings.ut(-712828177)}";
+				string str = $"{ResourceStrings.ut(-712807842)}{Uri.EscapeDataString(mod.ItemName)}{ResourceStrings.ut(-712789030)}{lib.ResId}{ResourceStrings.ut(-712828177)}";
 
 				// Each entry gets a fixed 350 by 700 frame inside the wrapping panel, so a wider
 				// window shows more libraries side by side.

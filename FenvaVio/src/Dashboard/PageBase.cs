@@ -26,7 +26,7 @@ namespace Dashboard
 		/// <summary>
 		/// Returns an empty string when the page has no current source. Otherwise it applies a
 		/// pattern built around name to the source URI, and when the match has four groups (group 0
-		/// plus three captures) it passes the text of group 2 through TokenSigner.avi; any other
+		/// plus three captures) it passes the text of group 2 through Uri.UnescapeDataString; any other
 		/// result gives an empty string.
 		/// </summary>
 		protected string ReadNavigationParam(string name)
@@ -44,7 +44,7 @@ namespace Dashboard
 				bool flag2 = match != null && match.Groups.Count == 4;
 				if (flag2)
 				{
-					text = TokenSigner.avi(match.Groups[2].Value);
+					text = Uri.UnescapeDataString(match.Groups[2].Value);
 				}
 				else
 				{
@@ -147,7 +147,7 @@ namespace Dashboard
 
 			public void Run()
 			{
-				string text = WordNormalizer.yf(Url, Body);
+				string text = HttpHelper.Post(Url, Body);
 				Owner.Dispatcher.BeginInvoke(new Action(() => Callback(text)));
 			}
 		}

@@ -232,13 +232,13 @@ namespace Dashboard
         /// <summary>
         /// JSON callback of the load call; it replaces both shared lists. The notes value is
         /// converted directly, while the words value is read as a string, passed through
-        /// TextEncoder.agu, and only then parsed as JSON.
+        /// PayloadCodec.Decode, and only then parsed as JSON.
         /// </summary>
         private void OnDataLoaded(Newtonsoft.Json.Linq.JObject data)
         {
             notes = data[Localizer.ut(-712804834)].ToObject<System.Collections.Generic.List<FenvaVio.Plug.Model.Net.NoteInfo>>();
             string encoded = data[Localizer.ut(-712818694)].ToString();
-            encoded = TextEncoder.agu(encoded);
+            encoded = PayloadCodec.Decode(encoded);
             words = Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.List<FenvaVio.Plug.Model.Net.UserDict>>(encoded);
             foreach (FenvaVio.Plug.Model.Net.NoteInfo note in notes)
             {

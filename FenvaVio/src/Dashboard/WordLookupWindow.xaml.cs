@@ -250,7 +250,7 @@ namespace Dashboard
 
             // Builds "Key?word=<url-encoded word>&scale=<seconds>". The time value makes each URI
             // differ from the last, even for the same page and word.
-            ContentFrame.Source = new Uri(item.Key + "?word=" + TokenSigner.UrlEncode(WordVal) + "&scale=" + TimeHelper.GetNetTimeSecod(true).ToString(), UriKind.RelativeOrAbsolute);
+            ContentFrame.Source = new Uri(item.Key + "?word=" + Uri.EscapeDataString(WordVal) + "&scale=" + TimeHelper.GetNetTimeSecod(true).ToString(), UriKind.RelativeOrAbsolute);
             currentSelectItem = item;
             currentSelectItem.IsHighlighted = true;
             // Choosing DefaultOption also switches FavoriteIndicator on if it is off, so the

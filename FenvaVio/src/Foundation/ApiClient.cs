@@ -27,13 +27,13 @@ public static class ApiClient
     public static object Post(string name, object value)
     {
         object obj;
-        string text = AppVersionProvider.acy(Localizer.ut(-712777698)) + Localizer.ut(-712777709);
+        string text = ConfigurationManager.AppSettings[Localizer.ut(-712777698)] + Localizer.ut(-712777709);
         SingleEntryDictionary<string, object> entry = new SingleEntryDictionary<string, object>(name, value);
         // The single name/value entry is serialized without indentation and then passed
-        // through PayloadCodec2.acu before it is sent with the URL.
+        // through PayloadCodec.Encode before it is sent with the URL.
         string text2 = JObject.FromObject(entry).ToString(Newtonsoft.Json.Formatting.None, new JsonConverter[0]);
-        text2 = PayloadCodec2.acu(text2);
-        string text3 = WordNormalizer.yf(text, text2);
+        text2 = PayloadCodec.Encode(text2);
+        string text3 = HttpHelper.Post(text, text2);
         bool flag = text3 == string.Empty;
         if (flag)
         {
@@ -48,7 +48,7 @@ public static class ApiClient
                 if (flag2)
                 {
                     string text4 = jobject[Localizer.ut(-712777653)].ToString();
-                    obj = PayloadCodec2.acv(text4);
+                    obj = PayloadCodec.Decode(text4);
                 }
                 else
                 {
@@ -56,12 +56,12 @@ public static class ApiClient
                     if (flag3)
                     {
                         string text5 = jobject[Localizer.ut(-712777653)].ToString();
-                        obj = PayloadCodec2.acv(text5);
+                        obj = PayloadCodec.Decode(text5);
                     }
                     else
                     {
                         string text6 = jobject[Localizer.ut(-712777653)].ToString();
-                        text6 = PayloadCodec2.acv(text6);
+                        text6 = PayloadCodec.Decode(text6);
                         JObject jobject2 = JObject.Parse(text6);
                         obj = jobject2;
                     }
@@ -113,12 +113,6 @@ public sealed class SingleEntryDictionary<TKey, TValue> : Dictionary<TKey, TValu
 
 public static class AppVersionProvider
 {
-    /// <summary>The app setting under key.</summary>
-    public static string acy(string key)
-    {
-        return ConfigurationManager.AppSettings[key];
-    }
-
     /// <summary>The program's version, from its assembly.</summary>
     public static string GetVersion()
     {
@@ -126,10 +120,10 @@ public static class AppVersionProvider
     }
 }
 
-public static class WordNormalizer
+public static class HttpHelper
 {
     /// <summary>POSTs body to url and returns the answer's text; empty when the server can't be reached.</summary>
-    public static string yf(string url, string body)
+    public static string Post(string url, string body)
     {
         try
         {
@@ -156,38 +150,11 @@ public static class WordNormalizer
 
 /// <summary>
 /// The payload codec both sides of the web API share: DES with the program's default key, as hex
-/// (CryptoHelper). PayloadCodec2 and TextEncoder are the same codec under their other names.
+/// (CryptoHelper).
 /// </summary>
 public static class PayloadCodec
 {
     public static string Encode(string text) { return CryptoHelper.Encrypt(text); }
 
     public static string Decode(string text) { return CryptoHelper.DecryptIfNotEmpty(text); }
-}
-
-public static class PayloadCodec2
-{
-    public static string acu(string text) { return PayloadCodec.Encode(text); }
-
-    public static string acv(string text) { return PayloadCodec.Decode(text); }
-}
-
-public static class TextEncoder
-{
-    public static string ags(string text) { return PayloadCodec.Encode(text); }
-
-    public static string agu(string text) { return PayloadCodec.Decode(text); }
-}
-
-/// <summary>Text helpers for values carried in page URIs.</summary>
-public static class TokenSigner
-{
-    /// <summary>Decodes a value taken from a URI.</summary>
-    public static string avi(string text) { return Uri.UnescapeDataString(text); }
-
-    /// <summary>Encodes a value to carry in a URI.</summary>
-    public static string UrlEncode(string text) { return Uri.EscapeDataString(text); }
-
-    /// <summary>A record as the JSON text sent for it.</summary>
-    public static string avf(object value) { return JsonConvert.SerializeObject(value); }
 }

@@ -136,7 +136,7 @@ namespace Views
 				ReviewItemControl itemControl = new ReviewItemControl();
 				itemControl.Margin = new System.Windows.Thickness(10.0, 0.0, 0.0, 0.0);
 				itemControl.Title = item.Title;
-				itemControl.Key = StringTable.Get(-712789113) + TokenSigner.UrlEncode(_currentWord.Word) + StringTable.Get(-712789030) + item.ResId + StringTable.Get(-712789048) + _currentWord.NoteId;
+				itemControl.Key = StringTable.Get(-712789113) + Uri.EscapeDataString(_currentWord.Word) + StringTable.Get(-712789030) + item.ResId + StringTable.Get(-712789048) + _currentWord.NoteId;
 				itemControl.MouseDown += new System.Windows.Input.MouseButtonEventHandler(Item_MouseDown);
 				ItemsPanel.Children.Add(itemControl);
 				if (_selectedItem == null)

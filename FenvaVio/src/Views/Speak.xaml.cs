@@ -227,7 +227,7 @@ namespace Views
 					ReviewItemControl libraryItem = new ReviewItemControl();
 					libraryItem.Margin = new System.Windows.Thickness(10.0, 0.0, 0.0, 0.0);
 					libraryItem.Title = library.Title;
-					libraryItem.Key = StringTable.Get(-712807842) + TokenSigner.UrlEncode(plan.Word) + StringTable.Get(-712789030) + library.ResId + StringTable.Get(-712789048) + plan.NoteId;
+					libraryItem.Key = StringTable.Get(-712807842) + System.Uri.EscapeDataString(plan.Word) + StringTable.Get(-712789030) + library.ResId + StringTable.Get(-712789048) + plan.NoteId;
 					libraryItem.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.WordItem_MouseDown);
 					this.WordItemsPanel.Children.Add(libraryItem);
 					if (this.selectedItem == null)
@@ -241,7 +241,7 @@ namespace Views
 				ReviewItemControl extraItem = new ReviewItemControl();
 				extraItem.Margin = new System.Windows.Thickness(10.0, 0.0, 0.0, 0.0);
 				extraItem.Title = StringTable.Get(-712807824);
-				extraItem.Key = StringTable.Get(-712807835) + TokenSigner.UrlEncode(plan.Word);
+				extraItem.Key = StringTable.Get(-712807835) + System.Uri.EscapeDataString(plan.Word);
 				extraItem.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.WordItem_MouseDown);
 				this.WordItemsPanel.Children.Add(extraItem);
 				// userWord may be null. If so, no view is logged, no quiz is set up, and
@@ -423,7 +423,7 @@ namespace Views
 				ReviewItemControl item = new ReviewItemControl();
 				item.Margin = new System.Windows.Thickness(10.0, 0.0, 0.0, 0.0);
 				item.Title = title;
-				item.Key = StringTable.Get(-712807842) + TokenSigner.UrlEncode(this.userWord.Word) + StringTable.Get(-712789030) + resId + StringTable.Get(-712789048) + this.userWord.NoteId;
+				item.Key = StringTable.Get(-712807842) + System.Uri.EscapeDataString(this.userWord.Word) + StringTable.Get(-712789030) + resId + StringTable.Get(-712789048) + this.userWord.NoteId;
 				item.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.WordItem_MouseDown);
 				this.WordItemsPanel.Children.Add(item);
 			}
