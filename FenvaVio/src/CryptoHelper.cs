@@ -41,9 +41,9 @@ public sealed class CryptoHelper
         //需加密的字符串
         byte[] inputBytes = Encoding.UTF8.GetBytes(text);
         //获得key
-        des.Key = Encoding.ASCII.GetBytes(ag.ya(sKey).ToUpper().Substring(0, 8));
+        des.Key = Encoding.ASCII.GetBytes(Md5Helper.HexDigest(sKey).ToUpper().Substring(0, 8));
         //获得向量
-        des.IV = Encoding.ASCII.GetBytes(ag.ya(sKey).ToUpper().Substring(0, 8));
+        des.IV = Encoding.ASCII.GetBytes(Md5Helper.HexDigest(sKey).ToUpper().Substring(0, 8));
         //用于数据流的写
         MemoryStream ms = new MemoryStream();
         CryptoStream cstream = new CryptoStream(ms, des.CreateEncryptor(), CryptoStreamMode.Write);
@@ -117,9 +117,9 @@ public sealed class CryptoHelper
             inputBytes[i] = (byte)value;
         }
         //获得key
-        des.Key = Encoding.ASCII.GetBytes(ag.ya(sKey).ToUpper().Substring(0, 8));
+        des.Key = Encoding.ASCII.GetBytes(Md5Helper.HexDigest(sKey).ToUpper().Substring(0, 8));
         //获得向量
-        des.IV = Encoding.ASCII.GetBytes(ag.ya(sKey).ToUpper().Substring(0, 8));
+        des.IV = Encoding.ASCII.GetBytes(Md5Helper.HexDigest(sKey).ToUpper().Substring(0, 8));
         //用于数据流的写
         MemoryStream ms = new MemoryStream();
         CryptoStream cstream = new CryptoStream(ms, des.CreateDecryptor(), CryptoStreamMode.Write);

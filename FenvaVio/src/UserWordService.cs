@@ -54,7 +54,7 @@ public sealed class UserWordService
         {
             reviewPlan.ReviewTime = _reviePlan.ReviewTime;
         }
-        hb.apx(c, ju.AddWord);
+        UserScoreService.AddScore(c, ScoreAction.AddWord);
         // This is string concatenation, so the argument is "900010".
         AppHost.hhv().hii().ShowTip("9000" + 10);
         return _userWord;
@@ -289,7 +289,7 @@ public sealed class UserWordService
         }
         _userWord.SynchVersion = SyncClock.ady(true);
         c.Update(_userWord);
-        hb.apx(c, ju.ReviewWord);
+        UserScoreService.AddScore(c, ScoreAction.ReviewWord);
         // This is string concatenation, so the argument is "90003", not 9003.
         AppHost.hhv().hii().ShowTip("9000" + 3);
         return _addReviewPlan;

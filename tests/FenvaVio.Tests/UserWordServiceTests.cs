@@ -44,7 +44,7 @@ namespace FenvaVio.Tests
                 Assert.Equal(0, plan.Result);
                 AssertNear(DateTime.Now.AddDays(1).AddHours(2).AddMinutes(30), plan.ReviewTime);
                 AssertNear(plan.ReviewTime.Value, shown.ReviewTime);
-                Assert.Equal(10, UserScoreService.apx(c).Score);
+                Assert.Equal(10, UserScoreService.GetToday(c).Score);
                 Assert.Equal(new[] { "900010" }, Roller.Tips);
             }
         }
@@ -59,7 +59,7 @@ namespace FenvaVio.Tests
                 UserWord first = service.FindOrAddUserWord(c, "apple", "n1", null);
                 Assert.Equal(first.UserWordId, service.FindOrAddUserWord(c, "apple", "n1", null).UserWordId);
                 Assert.Single(Plans(c, first.UserWordId));
-                Assert.Equal(10, UserScoreService.apx(c).Score);
+                Assert.Equal(10, UserScoreService.GetToday(c).Score);
 
                 Assert.NotEqual(first.UserWordId, service.FindOrAddUserWord(c, "apple", "n2", null).UserWordId);
                 UserWord unplanned = service.FindOrAddUserWord(c, "pear", "empty", null);
@@ -111,7 +111,7 @@ namespace FenvaVio.Tests
                 // The step is read from ReviewCount as it stood before this review (step 0 here).
                 AssertNear(DateTime.Now.AddMinutes(10), next.ReviewTime);
                 Assert.Equal(1, c.Query<UserWord>().Where(w => w.UserWordId == word.UserWordId).FirstOrDefault().ReviewCount);
-                Assert.Equal(13, UserScoreService.apx(c).Score);
+                Assert.Equal(13, UserScoreService.GetToday(c).Score);
                 Assert.Single(c.Query<UserScore>().ToList());
                 Assert.Equal(new[] { "900010", "90003" }, Roller.Tips);
             }
@@ -131,7 +131,7 @@ namespace FenvaVio.Tests
                 Assert.Equal(2, c.Query<UserWord>().Where(w => w.UserWordId == word.UserWordId).FirstOrDefault().ReviewCount);
 
                 Assert.Null(service.MarkReviewed(c, "no such word", 0));
-                Assert.Equal(16, UserScoreService.apx(c).Score);
+                Assert.Equal(16, UserScoreService.GetToday(c).Score);
             }
         }
 

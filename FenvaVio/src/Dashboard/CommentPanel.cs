@@ -140,7 +140,7 @@ namespace Dashboard
             this.CommentLoader.SetEnabled(true);
             // The same 30 goes to UserScoreService.apx and is appended to the notice text, which
             // ends in "30"; change both together.
-            UserScoreService.apx(AppHost.hhv().hio(), 30);
+            UserScoreService.AddScore(AppHost.hhv().hio(), 30);
             AppHost.hhv().hii().ShowTip(Localizer.ut(-712778213) + 30.ToString());
         }
 

@@ -132,7 +132,7 @@ namespace Dashboard
 					Plan.Result = 1;
 					Plan.FactReviewTime = DateTime.Now;
 					ctx.Update(Plan);
-					UserScoreService.apx(ctx, ju.ReviewWord);
+					UserScoreService.AddScore(ctx, ScoreAction.ReviewWord);
 					AppHost.hhv().hii().ShowTip("index=" + 3);
 				}
 				else

@@ -529,7 +529,7 @@ namespace Dashboard
 			RankText.Text = string.Format(Localizer.ut(-712816874), result[Localizer.ut(-712816889)].ToString());
 			NameText.Text = result[Localizer.ut(-712816847)].ToString();
 			TotalScoreText.Text = result[Localizer.ut(-712816857)].ToString();
-			UserScore userScore = UserScoreService.apx(AppHost.hhv().hit());
+			UserScore userScore = UserScoreService.GetToday(AppHost.hhv().hit());
 			// GetValueOrDefault() > 0 already implies HasValue, so the score only shows when it is
 			// positive.
 			if (userScore.Score.GetValueOrDefault() > 0 && userScore.Score.HasValue)

@@ -9,9 +9,9 @@ public static class UserFlags
 }
 
 /// <summary>The text hash the DES helpers derive their key from: the MD5 of the text, as hex.</summary>
-public static class ag
+public static class Md5Helper
 {
-    public static string ya(string text)
+    public static string HexDigest(string text)
     {
         using (var md5 = System.Security.Cryptography.MD5.Create())
         {

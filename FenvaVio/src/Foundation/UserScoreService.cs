@@ -1,13 +1,12 @@
 /*
  * The study score: each day has one UserScore row in the user DB, and each scored act adds its
  * points to today's row (adding a word 10, reviewing one 3: the numbers the notices carry).
- * hb is the same service under its other name.
  */
 using System;
 using System.Linq;
 using FenvaVio.Plug.Model.Spirit4;
 
-public enum ju
+public enum ScoreAction
 {
     AddWord = 10,
     ReviewWord = 3,
@@ -16,15 +15,15 @@ public enum ju
 public static class UserScoreService
 {
     /// <summary>Today's score row, or null before anything is scored today.</summary>
-    public static UserScore apx(DbSession c)
+    public static UserScore GetToday(DbSession c)
     {
         DateTime today = DateTime.Today;
         return c.Query<UserScore>().Where(s => s.StatisticDate == today).FirstOrDefault();
     }
 
-    public static void apx(DbSession c, int points)
+    public static void AddScore(DbSession c, int points)
     {
-        UserScore score = apx(c);
+        UserScore score = GetToday(c);
         if (score == null)
         {
             score = new UserScore { RowId = Guid.NewGuid().ToString(), StatisticDate = DateTime.Today, Score = points, SynchVersion = SyncClock.ady(true) };
@@ -36,10 +35,5 @@ public static class UserScoreService
         c.Update(score);
     }
 
-    public static void apx(DbSession c, ju act) { apx(c, (int)act); }
-}
-
-public static class hb
-{
-    public static void apx(DbSession c, ju act) { UserScoreService.apx(c, act); }
+    public static void AddScore(DbSession c, ScoreAction act) { AddScore(c, (int)act); }
 }
