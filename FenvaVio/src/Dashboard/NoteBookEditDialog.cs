@@ -129,6 +129,8 @@ namespace Dashboard
                 timeSwitch.Hour = dialog.Hour;
                 timeSwitch.Minute = dialog.Minute;
                 this.ReviewTimePanel.Children.Add(timeSwitch);
+                timeSwitch.AddClick(new OnButtonClick(this.OnReviewTimeRemove));
+                timeSwitch.MouseUp += new MouseButtonEventHandler(this.OnReviewTimeMouseUp);
             }
         }
 

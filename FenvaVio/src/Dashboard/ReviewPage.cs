@@ -50,8 +50,6 @@ namespace Dashboard
 		{
 			base.OnRollerClosed(listControl);
 
-			SetMode(0);
-
 			// Result above zero means the word was answered here; an unanswered card leaves
 			// without rescheduling.
 			if (Plan.Result > 0)
@@ -73,6 +71,9 @@ namespace Dashboard
 					AppHost.hhv().hii().DelWordEle(this);
 				});
 			}
+
+			// The compact look collapses the review checkbox, so it follows the check above.
+			SetMode(0);
 		}
 
 		public void LoadPlan(ReviewPlan reviewPlan, TestOption option)

@@ -45,12 +45,9 @@ namespace Dashboard {
             color.Show();
             color.SetCallback(new FenvaVio.Plug.CallBackObject((arg) =>
             {
-                // The picked colour is stored only while the saved background is already a colour;
-                // if the background is an image name, the setting is left alone.
-                if (AppHost.hhv().hhx().rollerStyle.background.StartsWith("#"))
-                {
-                    AppHost.hhv().hhx().rollerStyle.background = ColorParser.Convert(brush.Color);
-                }
+                // The picked colour replaces the saved background, whether that was a colour or an
+                // image name.
+                AppHost.hhv().hhx().rollerStyle.background = ColorParser.Convert(brush.Color);
             }));
 
         }

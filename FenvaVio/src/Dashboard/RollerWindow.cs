@@ -117,6 +117,9 @@ namespace Dashboard
             SlotBorderOne.Visibility = Visibility.Visible;
             SlotBorderTwo.Visibility = Visibility.Visible;
             SlotBorderThree.Visibility = Visibility.Visible;
+            SlotBorderOne.MouseDown -= BxSettingTips_MouseDown;
+            SlotBorderThree.MouseDown -= BxReading_MouseDown;
+            SlotBorderTwo.MouseDown -= BxTips_MouseDown;
             SlotBorderOne.MouseDown += BxSettingTips_MouseDown;
             SlotBorderThree.MouseDown += BxReading_MouseDown;
             SlotBorderTwo.MouseDown += BxTips_MouseDown;

@@ -1028,8 +1028,8 @@ namespace Dashboard
         //检查是否已经存在内容
         public bool HasContent()
         {
-            //内容为空
-            if (this.currColoring.Children.Count == 0)
+            //内容为空(选中框不算内容)
+            if (this.currColoring.Children.Cast<UIElement>().All(child => child == this.selectionFrame))
             {
                 return false;
             }
@@ -1215,8 +1215,8 @@ namespace Dashboard
                 }
                 Double left = (Double)element.GetValue(Canvas.LeftProperty);//X  
                 Double top = (Double)element.GetValue(Canvas.TopProperty);//Y
-                Double width = element.Width;
-                Double height = element.Height;
+                Double width = element.ActualWidth;
+                Double height = element.ActualHeight;
                 if (position.X >= left && position.Y >= top && position.X < (left + width) && position.Y < (top + height))
                 {
                     //切换到图块绘制后选中

@@ -310,7 +310,11 @@ namespace Dashboard
 
         private void Example_Click(object sender, EventArgs e)
         {
-            // Opens a separate window for the shown word.
+            // Opens a separate window for the shown word; does nothing when no entry is shown.
+            if (CurrentDict == null)
+            {
+                return;
+            }
             WordExampleWindow window = new WordExampleWindow(CurrentDict.Dict1);
             window.Show();
         }

@@ -449,11 +449,12 @@ namespace Dashboard
             else
             {
                 fileName = System.Guid.NewGuid().ToString() + Localizer.ut(-712774335);
+                string previousPath = FilePath;
                 FilePath = storageDirectory + fileName;
                 client = new System.Net.WebClient();
                 // Any exception from DownloadFile, such as a bad address or a network error, is
-                // caught and reported in a message. The call blocks the UI thread until the file
-                // is written.
+                // caught and reported in a message, and FilePath goes back to the file it named
+                // before. The call blocks the UI thread until the file is written.
                 try
                 {
                     client.DownloadFile(urlTextBox.Text.Trim(), FilePath);
@@ -461,6 +462,7 @@ namespace Dashboard
                 }
                 catch
                 {
+                    FilePath = previousPath;
                     MessageBoxHelper.ShowMessage(Localizer.ut(-712770994));
                 }
             }

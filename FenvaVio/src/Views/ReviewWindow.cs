@@ -102,6 +102,10 @@ namespace Views
 				}
 				string itemType = StringTable.Get(-712776344);
 				MyResLibrary library = db.Query<MyResLibrary>().Where(a => a.ItemType == itemType).OrderBy(a => a.Sort).FirstOrDefault();
+				if (library != null && library.IsEnable != true)
+				{
+					break;
+				}
 				if (library == null)
 				{
 					library = new MyResLibrary();
@@ -147,6 +151,9 @@ namespace Views
 			WordViewLog viewLog = new UserWordService().AddWordViewLog(db, _currentWord.UserWordId, _currentWord.Word);
 			List<ReviewTime> reviewTimes = JsonConvert.DeserializeObject<List<ReviewTime>>(noteBook.ReviewPlan);
 			bool inPlan = reviewTimes.Count > _currentWord.ReviewCount && _currentWord.AddTime.HasValue && _currentWord.ReviewCount > 0;
+			AnswerPanel.Visibility = System.Windows.Visibility.Collapsed;
+			BackdropBlur.Radius = 0.0;
+			BackgroundHost.GetBlurEffect().Radius = 0.0;
 			if (inPlan)
 			{
 				ReviewTime reviewTime = reviewTimes[_currentWord.ReviewCount.GetValueOrDefault() - 1];

@@ -58,6 +58,7 @@ namespace Views
 
         private void CollectNote(int pageNo)//收藏词数据刷新
         {
+            PageNo = pageNo;
             // Pages are 1-based. With pageNo 3 and PageSize 20, it skips 40 and takes items 41 to
             // 60. The last page may hold fewer.
             List<UserWord> teams = userWords.Skip((pageNo - 1) * PageSize).Take(PageSize).ToList();
@@ -151,10 +152,13 @@ namespace Views
 
         private void ListScroller_ScrollChanged(object sender, ScrollChangedEventArgs e)
         {
-            if (ListScroller.VerticalOffset >= ListScroller.ScrollableHeight)
+            // Only a scroll down by the user that reaches the bottom turns to the next page of the
+            // shown list; layout changes and the last page do not.
+            if (e.VerticalChange > 0 && ListScroller.VerticalOffset >= ListScroller.ScrollableHeight && PageNo * PageSize < userWords.Count)
             {
                 PageNo++;
-                CollectNote();
+                CollectNote(PageNo);
+                ListScroller.ScrollToTop();
             }
         }
 
@@ -192,7 +196,7 @@ namespace Views
                 var keyValues = new List<KeyValueEntity>();
                 using (var flie = File.OpenRead(dialog.FileName))
                 {
-                    var Exce = new HSSFWorkbook(flie);
+                    var Exce = WorkbookFactory.Create(flie);
                     sheet = Exce.GetSheetAt(0);//取出第0个Excle
                     var title = sheet.GetRow(0);
                     // Row 0 is the header, so reading starts at 1. LastRowNum is zero-based, so
