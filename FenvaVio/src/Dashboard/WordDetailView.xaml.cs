@@ -159,8 +159,8 @@ namespace Dashboard
 
         public void ShowError(string value)
         {
-            // The message is inserted into a localized format string. With CurrentDict null, both
-            // pronunciation handlers return early.
+            // The message is inserted into a localized format string. With CurrentDict null, the
+            // pronunciation, add, info and example handlers return early.
             wordTitle.Text = string.Format(Localizer.ut(-712828568), value);
             MeanList.Children.Clear();
             CurrentDict = null;
@@ -198,6 +198,10 @@ namespace Dashboard
 
         private void NoteAdd_Click(object sender, EventArgs e)
         {
+            if (CurrentDict == null)
+            {
+                return;
+            }
 
             var dc = AppHost.hhv().hio();
             // Notebooks are ordered by CreateTime, oldest first.
@@ -269,6 +273,10 @@ namespace Dashboard
 
         private void WordInfo_Click(object sender, EventArgs e)
         {
+            if (CurrentDict == null)
+            {
+                return;
+            }
             WordInfoWindow window = new WordInfoWindow(CurrentDict.Dict1);
             window.Show();
             // ProgressChanged(0) is raised after the info window is shown; the null check allows
